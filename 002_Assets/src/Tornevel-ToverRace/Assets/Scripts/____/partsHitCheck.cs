@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class partsHitCheck : MonoBehaviour {
+	
+	private partsData _pd;
+	
+}
