@@ -1,0 +1,103 @@
+using UnityEngine;
+
+// Music ids besides the course numbers (1..10) that races play; -1 is the menu music.
+public enum BGM {
+	SETTING = 0
+}
+
+// Sound effect ids (0 decide, 1 large decide, 2 cancel, 3 select, 6.. race sounds).
+public enum SE {
+	DECIDE = 0,
+	CANCEL = 2,
+	INVALID = 2
+}
+
+// Volumes 0..1 (settingGroup writes them from config).
+public class SoundVolume {
+	public float BGM = 0.4f;
+	public float SE = 0.8f;
+	public float Voice = 1.0f;
+}
+
+// The one sound player of the game: music, effects and voices through its three AudioSources.
+// Clips come from Resources: sound/bgm/menu, sound/bgm/bgmNN (00 builder, NN course), sound/se/seNN, sound/voice/<voice type>_NN.
+public class SoundManager : MonoBehaviour {
+
+	static SoundManager _instance;
+	public static SoundManager Instance {
+		get {
+			if (_instance == null) _instance = new GameObject("SoundManager").AddComponent<SoundManager>();
+			return _instance;
+		}
+	}
+
+	public SoundVolume volume = new SoundVolume();
+	public AudioSource _bgmSource;
+	public AudioSource _seSource;
+	public AudioSource _voiceSource;
+	int _currentBgm = -99;
+
+	void Awake () {
+		if (_instance != null && _instance != this) {
+			Destroy(gameObject);
+			return;
+		}
+		_instance = this;
+		DontDestroyOnLoad(gameObject);
+		if (_bgmSource == null) _bgmSource = gameObject.AddComponent<AudioSource>();
+		if (_seSource == null) _seSource = gameObject.AddComponent<AudioSource>();
+		if (_voiceSource == null) _voiceSource = gameObject.AddComponent<AudioSource>();
+		_bgmSource.loop = true;
+		volume.BGM = config._sBGMvol * 0.1f;
+		volume.SE = config._sSEvol * 0.08f;
+		volume.Voice = config._sVOICEvol * 0.1f;
+		applyVolume();
+	}
+
+	void Update () {
+		applyVolume();
+	}
+
+	void applyVolume () {
+		_bgmSource.volume = volume.BGM;
+		_seSource.volume = volume.SE;
+		_voiceSource.volume = volume.Voice;
+	}
+
+	// -1 the menu music, BGM.SETTING the builder, n the course n; the music already playing goes on
+	public void PlayBGM (int index) {
+		if (index == _currentBgm) return;
+		_currentBgm = index;
+		_bgmSource.Stop();
+		_bgmSource.clip = Resources.Load<AudioClip>(index < 0 ? "sound/bgm/menu" : "sound/bgm/bgm" + index.ToString("d2"));
+		_bgmSource.volume = volume.BGM;
+		_bgmSource.Play();
+	}
+
+	public void PlayBGM (BGM bgm) {
+		PlayBGM((int)bgm);
+	}
+
+	public void PlaySE (int index) {
+		AudioClip _clip = Resources.Load<AudioClip>("sound/se/se" + index.ToString("d2"));
+		_seSource.volume = volume.SE;
+		_seSource.PlayOneShot(_clip);
+	}
+
+	public void PlaySE (SE se) {
+		PlaySE((int)se);
+	}
+
+	// voiceType: the voice set chosen in the settings (config._voiceType), -1 for no voice
+	public void PlayVoice (int voiceType, int index) {
+		if (voiceType < 0) return;
+		_voiceSource.Stop();
+		_voiceSource.clip = Resources.Load<AudioClip>("sound/voice/" + voiceType + "_" + index.ToString("d2"));
+		_voiceSource.volume = volume.Voice;
+		_voiceSource.Play();
+	}
+
+	public void StopVoice () {
+		_voiceSource.Stop();
+	}
+}

@@ -1,0 +1,132 @@
+// Stand-in for Photon PUN classic's data types (PhotonPlayer, Room, RoomInfo, RoomOptions, PhotonStream, ...): the Photon cloud is a game's server; this is a plain single-client stand-in.
+using System;
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+
+public enum CloudRegionCode { eu = 0, us = 1, asia = 2, jp = 3, none = 4 }
+public enum ClientState { PeerCreated, ConnectingToMasterserver, ConnectedToMaster, JoinedLobby, Joining, Joined, Leaving, Disconnected }
+public enum PhotonTargets { All, Others, MasterClient, AllBuffered, OthersBuffered, AllViaServer, AllBufferedViaServer }
+
+[AttributeUsage(AttributeTargets.Method)]
+public class PunRPC : Attribute {}
+
+public class ServerSettings
+{
+	public string AppID = string.Empty;
+	public string ChatAppID = string.Empty;
+}
+
+public class TypedLobby
+{
+	public string Name = string.Empty;
+	public static readonly TypedLobby Default = new TypedLobby();
+}
+
+public class RoomOptions
+{
+	public bool IsVisible = true;
+	public bool IsOpen = true;
+	public byte MaxPlayers;
+	public Hashtable CustomRoomProperties;
+	public string[] CustomRoomPropertiesForLobby = new string[0];
+}
+
+public class PhotonPlayer
+{
+	public int ID { get; internal set; }
+	public bool IsLocal { get; private set; }
+	public string NickName { get; set; }
+	public string UserId { get; set; }
+	public Hashtable CustomProperties { get; internal set; }
+	public PhotonPlayer(bool isLocal, int actorID, string name) { IsLocal = isLocal; ID = actorID; NickName = name; CustomProperties = new Hashtable(); }
+	// host/test convenience: another client's player with its nickname and properties
+	public PhotonPlayer(string name, Hashtable properties) : this(false, 0, name) { PhotonNetwork.Merge(CustomProperties, properties); }
+
+	public bool IsMasterClient
+	{
+		get { Room r = PhotonNetwork.room; return PhotonNetwork.offlineMode ? IsLocal : r != null && r.masterId == ID && r.players.Contains(this); }
+	}
+	public void SetCustomProperties(Hashtable propertiesToSet, Hashtable expectedValues = null, bool webForward = false)
+	{
+		if (propertiesToSet == null) return;
+		Hashtable changed = new Hashtable(propertiesToSet);
+		PhotonNetwork.Merge(CustomProperties, changed);
+		if (PhotonNetwork.room != null && PhotonNetwork.room.players.Contains(this)) PhotonNetwork.Raise("OnPhotonPlayerPropertiesChanged", new object[] { new object[] { this, changed } });
+	}
+	public static PhotonPlayer Find(int id)
+	{
+		Room r = PhotonNetwork.room;
+		if (r == null) return id != 0 && id == PhotonNetwork.player.ID ? PhotonNetwork.player : null;
+		return r.players.Find(p => p.ID == id);
+	}
+	public override string ToString() { return "#" + ID.ToString("00") + " '" + NickName + "'" + (IsMasterClient ? "(master)" : ""); }
+}
+
+public class RoomInfo
+{
+	internal int playerCount;
+	public string Name { get; internal set; }
+	public bool IsOpen { get; protected set; }
+	public bool IsVisible { get; protected set; }
+	public int MaxPlayers { get; protected set; }
+	public int PlayerCount { get { return this is Room r ? r.players.Count : playerCount; } }
+	public Hashtable CustomProperties { get; internal set; }
+	internal RoomInfo(string name) { Name = name; IsOpen = true; IsVisible = true; CustomProperties = new Hashtable(); }
+	internal RoomInfo(Room r, Hashtable props) : this(r.Name) { IsOpen = r.IsOpen; IsVisible = r.IsVisible; MaxPlayers = r.MaxPlayers; playerCount = r.PlayerCount; CustomProperties = props; }
+	public override string ToString() { return "Room: '" + Name + "' " + (IsVisible ? "visible" : "hidden") + "," + (IsOpen ? "open" : "closed") + " " + MaxPlayers + " players: " + PlayerCount; }
+}
+
+// A room on the stand-in's server (PhotonNetwork.room is the joined one).
+public class Room : RoomInfo
+{
+	internal readonly List<PhotonPlayer> players = new List<PhotonPlayer>();
+	internal int masterId, lastActor;
+	internal string[] lobbyKeys;
+	internal Room(string name) : base(name) {}
+	public new bool IsOpen { get { return base.IsOpen; } set { base.IsOpen = value; } }
+	public new bool IsVisible { get { return base.IsVisible; } set { base.IsVisible = value; } }
+	public new int MaxPlayers { get { return base.MaxPlayers; } set { base.MaxPlayers = value; } }
+	public void SetCustomProperties(Hashtable propertiesToSet, Hashtable expectedValues = null, bool webForward = false)
+	{
+		if (propertiesToSet == null) return;
+		Hashtable changed = new Hashtable(propertiesToSet);
+		PhotonNetwork.Merge(CustomProperties, changed);
+		if (PhotonNetwork.room == this) PhotonNetwork.Raise("OnPhotonCustomRoomPropertiesChanged", changed);
+	}
+	internal void Add(PhotonPlayer p)
+	{
+		p.ID = ++lastActor;
+		if (players.Count == 0) masterId = p.ID;
+		players.Add(p);
+	}
+}
+
+public struct PhotonMessageInfo
+{
+	public readonly PhotonPlayer sender;
+	public readonly PhotonView photonView;
+	public PhotonMessageInfo(PhotonPlayer player, int timestamp, PhotonView view) { sender = player; photonView = view; }
+	public override string ToString() { return "[PhotonMessageInfo: Sender='" + sender + "']"; }
+}
+
+// OnPhotonSerializeView's stream: written values queue up and are read back in the same order.
+public class PhotonStream
+{
+	readonly bool write;
+	readonly Queue<object> data;
+	public PhotonStream(bool write, object[] incomingData) { this.write = write; data = new Queue<object>(incomingData ?? new object[0]); }
+	public bool isWriting { get { return write; } }
+	public bool isReading { get { return !write; } }
+	public int Count { get { return data.Count; } }
+	public void SendNext(object obj)
+	{
+		if (!write) { UnityEngine.Debug.LogError("Error: you cannot write/send to a stream that is in \"reading\" mode!"); return; }
+		data.Enqueue(obj);
+	}
+	public object ReceiveNext()
+	{
+		if (write) { UnityEngine.Debug.LogError("Error: you cannot read this stream that you are writing!"); return null; }
+		return data.Dequeue();
+	}
+	public object[] ToArray() { return data.ToArray(); }
+}

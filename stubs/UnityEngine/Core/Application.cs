@@ -1,0 +1,99 @@
+// Stand-in for UnityEngine.Debug, Application, ScreenCapture and Resources (log to stdout and EngineHost.Log; assets from EngineHost.ResourceLoader).
+using System;
+using System.Globalization;
+using System.IO;
+
+namespace UnityEngine
+{
+	public static class Debug
+	{
+		public static bool isDebugBuild { get { return false; } }   // a shipped player
+		static string Str(object m) { return m == null ? "Null" : Convert.ToString(m, CultureInfo.InvariantCulture); }
+		static void Write(string prefix, string line)
+		{
+			line = prefix + line;
+			lock (EngineHost.Log) EngineHost.Log.Add(line);
+			Console.WriteLine(line);
+		}
+		public static void Log(object message) { Write("", Str(message)); }
+		public static void Log(object message, Object context) { Log(message); }
+		public static void LogWarning(object message) { Write("[Warning] ", Str(message)); }
+		public static void LogWarning(object message, Object context) { LogWarning(message); }
+		public static void LogError(object message) { Write("[Error] ", Str(message)); }
+		public static void LogError(object message, Object context) { LogError(message); }
+		public static void LogFormat(string format, params object[] args) { Log(string.Format(CultureInfo.InvariantCulture, format, args)); }
+		public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(CultureInfo.InvariantCulture, format, args)); }
+		public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(CultureInfo.InvariantCulture, format, args)); }
+		public static void LogException(Exception e) { LogException(e, null); }
+		public static void LogException(Exception e, Object context)
+		{
+			string at = e.StackTrace?.Split('\n')[0].Trim();
+			Write("[Error] ", e.GetType().Name + ": " + e.Message + (at != null ? " (" + at + ")" : ""));
+		}
+		public static void DrawLine(Vector3 start, Vector3 end, Color color = default(Color), float duration = 0f, bool depthTest = true) { }
+		public static void DrawRay(Vector3 start, Vector3 dir, Color color = default(Color), float duration = 0f, bool depthTest = true) { }
+		public static void Break() { }
+	}
+
+	public static class Application
+	{
+		public static string persistentDataPath { get { return EngineHost.PersistentDataPath; } }
+		public static string dataPath { get { return Directory.GetCurrentDirectory(); } }
+		public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
+		public static string temporaryCachePath { get { return Path.GetTempPath(); } }
+		public static bool isPlaying { get { return true; } }
+		public static bool isEditor { get { return false; } }
+		public static bool isMobilePlatform { get { return false; } }
+		public static string version = "1.0";
+		public static string productName = "Tornevel";
+		public static string unityVersion { get { return "5.6.0f3"; } }
+		public static int targetFrameRate = -1;
+		public static bool runInBackground;
+		public static string loadedLevelName { get { return SceneManagement.SceneManager.GetActiveScene().name; } }
+		public static void Quit() { EngineHost.QuitRequested = true; Debug.Log("Application.Quit"); }
+		public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
+		public static void CaptureScreenshot(string filename) { ScreenCapture.CaptureScreenshot(filename, 1); }
+		public static void CaptureScreenshot(string filename, int superSize) { ScreenCapture.CaptureScreenshot(filename, superSize); }
+	}
+
+	public static class ScreenCapture
+	{
+		// a valid 1x1 transparent PNG: there is no renderer
+		static readonly byte[] _blank = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg==");
+		public static void CaptureScreenshot(string filename) { CaptureScreenshot(filename, 1); }
+		public static void CaptureScreenshot(string filename, int superSize)
+		{
+			string path = Path.GetFullPath(filename);
+			Directory.CreateDirectory(Path.GetDirectoryName(path));
+			File.WriteAllBytes(path, _blank);
+		}
+	}
+
+	public static class Resources
+	{
+		public static Object Load(string path) { return Load(path, typeof(Object)); }
+		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+		public static Object Load(string path, Type systemTypeInstance)
+		{
+			// the loader's objects are templates: kept inactive (their scripts never run) and out of every scene
+			Object o = null;
+			EngineHost.DeferActivation++;
+			try
+			{
+				o = EngineHost.ResourceLoader?.Invoke(path, systemTypeInstance);
+				GameObject go = o as GameObject ?? (o as Component)?.gameObject;
+				if (go != null)
+				{
+					go._isTemplate = true; go._activeSelf = false;
+					go._scene = SceneManagement.SceneManager.TemplateScene;
+					if (typeof(Component).IsAssignableFrom(systemTypeInstance)) return go.GetComponent(systemTypeInstance);
+					if (systemTypeInstance == typeof(GameObject)) return go;
+				}
+			}
+			finally { EngineHost.EndDefer(); }
+			return o != null && systemTypeInstance.IsInstanceOfType(o) ? o : null;
+		}
+		public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Complete(); return op; }
+		public static void UnloadAsset(Object assetToUnload) { }
+	}
+}
