@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Loader;
 using System.Text;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -14,9 +15,36 @@ public class Host {
 	int _logSeen;
 	public bool Quit;
 
-	// a fresh world on dataDir (persistentDataPath and PlayerPrefs), then the first scene
+	// the game's static fields (config, playerParameter, commonVariables, ...) as a new process has them: plain values read from a
+	// second load of the game's assemblies; other objects start null or are made by the game
+	static List<KeyValuePair<FieldInfo, object>> _statics;
+	class Fresh : AssemblyLoadContext {
+		public Fresh() : base(true) { }
+		protected override Assembly Load(AssemblyName n) { return n.Name.StartsWith("Assembly-CSharp") ? LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, n.Name + ".dll")) : null; }
+	}
+	public static void FreshStatics() {
+		if (_statics == null) {
+			var fresh = new Fresh();
+			_statics = new List<KeyValuePair<FieldInfo, object>>();
+			foreach (Assembly a in _assemblies.Take(2)) {
+				Assembly fa = fresh.LoadFromAssemblyName(a.GetName());
+				foreach (System.Type t in a.GetTypes().Where(t => !t.ContainsGenericParameters))
+					foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
+						if (f.IsLiteral || f.IsInitOnly) continue;
+						object v = fa.GetType(t.FullName).GetField(f.Name, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).GetValue(null);
+						System.Type vt = v is Array arr ? arr.GetType().GetElementType() : v?.GetType();
+						if (v == null || vt.Assembly == typeof(object).Assembly && (vt.IsPrimitive || vt == typeof(string)) || vt.IsValueType && !vt.Assembly.GetName().Name.StartsWith("Assembly-CSharp"))
+							_statics.Add(new KeyValuePair<FieldInfo, object>(f, v));
+					}
+			}
+		}
+		foreach (var kv in _statics) kv.Key.SetValue(null, kv.Value is Array a ? a.Clone() : kv.Value);
+	}
+
+	// a fresh run on dataDir (persistentDataPath and PlayerPrefs): a new world, the game's statics as a new process has them, then the first scene
 	public void Start(string dataDir) {
 		Directory.CreateDirectory(dataDir);
+		FreshStatics();
 		EngineHost.SceneBuilder = Scenes.Build;
 		EngineHost.ResourceLoader = Prefabs.Load;
 		EngineHost.RaycastProvider = null;
@@ -115,11 +143,13 @@ public class Host {
 		return Convert.ChangeType(s, t, System.Globalization.CultureInfo.InvariantCulture);
 	}
 
-	// "Type.field text": what is typed into a UIInput (or a label or string field)
+	// "Type.field text": what is typed into a UIInput (or a label or string field); "Type.property value" (a slider's value) is dragged to
 	static void TypeInto(string rest) {
 		string[] p = rest.Split(new[] { ' ' }, 2);
 		string name, text = p.Length > 1 ? p[1] : "";
 		Component c = Target(p[0], out name);
+		PropertyInfo pr = c.GetType().GetField(name) == null ? c.GetType().GetProperty(name) : null;
+		if (pr != null) { pr.SetValue(c, Arg(text, pr.PropertyType)); return; }
 		FieldInfo f = c.GetType().GetField(name) ?? throw new Exception("no field " + name);
 		object v = f.GetValue(c);
 		if (v is UIInput i) i.value = text;
@@ -148,7 +178,7 @@ public class Host {
 		}
 	}
 
-	// the active objects' label texts, panels, enabled buttons and played tweens
+	// the active objects' label and text-mesh texts, panels, enabled buttons and played tweens
 	void Show() {
 		Print("scenes: " + string.Join(", ", LoadedScenes()));
 		var buttons = new Dictionary<string, List<string>>();
@@ -156,6 +186,7 @@ public class Host {
 			if (go == null || !go.activeInHierarchy) continue;
 			foreach (Component c in go.GetComponents<Component>()) {
 				if (c is UILabel l && l.enabled && l.text.Length > 0) Print("label " + go.name + ": " + l.text.Replace("\n", "\\n"));
+				else if (c is TextMesh tm && tm.text.Length > 0) Print("text " + go.name + ": " + tm.text.Replace("\n", "\\n"));
 				else if (c is UIPanel p && p.enabled) Print("panel " + go.name);
 				else if (c is UITweener tw && tw.tweenFactor > 0) Print("tween " + go.name + " " + tw.tweenFactor.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
 				else if (c is UIButton b && b.enabled && b.isEnabled) {

@@ -182,6 +182,8 @@ public static class Prefabs {
 			typeof(photonSender), typeof(chkPointReceiver), typeof(battleSoundsController), typeof(particleRateControler) })
 			go.AddComponent(t);
 		go.GetComponent<aiMaster>().enabled = false;
+		go.GetComponent<statusManagement>()._isMine = false;	// the prefab's value; machineInitialize sets it on the own machine
+		go.GetComponent<PhotonView>().ObservedComponents.AddRange(new Component[] { go.GetComponent<PhotonTransformView>(), go.GetComponent<photonSender>() });
 		Wiring.Obj("lockTarget", go.transform);
 		GameObject bonus = Wiring.Make<BoxCollider>("bonusCollider", go.transform).gameObject;	// the part that triggers course bonus pads
 		bonus.layer = 20;
@@ -203,6 +205,7 @@ public static class Prefabs {
 		cameraActionControl cam = Wiring.Get<cameraActionControl>(mi._camera);
 		cam.mainCam = Wiring.Make<Camera>("mainCam", mi._camera.transform);
 		cam.mainCam.gameObject.tag = "MainCamera";
+		cam._isMain = true;
 		cam._localPositions = new Vector3[4];
 		cam._localRots = new Vector3[4];
 		cam._camNearClippings = new float[] { 0.3f, 0.3f, 0.3f, 0.3f };
@@ -210,6 +213,7 @@ public static class Prefabs {
 		prc._rates = new float[8];
 		attitudeControl att = go.GetComponent<attitudeControl>();
 		att.myTransform = go.transform;
+		att.mask = 1 << 10;	// the ground layer
 		att._playerInnerObj = model.gameObject;
 		movingPlayer mp = go.GetComponent<movingPlayer>();
 		mp._playerModelBase = bm._autoCruise._playerModelBase = units.gameObject;

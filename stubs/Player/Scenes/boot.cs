@@ -8,7 +8,7 @@ public static partial class Scenes {
 		keyAssignSetup keys = Wiring.Make<keyAssignSetup>("keyAssignSetup");
 		forcefeedbackManage vibration = Wiring.Make<forcefeedbackManage>("forcefeedbackManage");
 		screenshotCaptureSc shot = Wiring.Make<screenshotCaptureSc>("screenshotCaptureSc", null, false);
-		shot._savedPanel = Wiring.Obj("_savedPanel", shot.transform, false);
+		shot._savedPanel = Wiring.Make<UIPanel>("_savedPanel", shot.transform, false).gameObject;
 		shot._savedText = Wiring.Make<TextMesh>("_savedText", shot._savedPanel.transform);
 		gameBoot start = Wiring.Make<gameBoot>("gameBoot");
 		start._keepObjects = new[] { sound.gameObject, steam.gameObject, keys.gameObject, vibration.gameObject, shot.gameObject };

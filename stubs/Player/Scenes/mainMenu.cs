@@ -1,11 +1,11 @@
 // Scene "mainMenu": the title menu (menuManageMain), settings (settingGroup), single play (singleData), the load window
-// (dataloadStandalone) and the machine preview.
+// (dataloadStandalone with its slot browser sumbnailLoaderSvld) and the machine preview (the rig of Prefabs).
 using UnityEngine;
 
 public static partial class Scenes {
 	public static void mainMenu() {
 		Transform ui = Wiring.Make<UIPanel>("mainMenuPanel").transform;
-		Preview preview = new Preview(Wiring.Obj("machinePreview").transform);
+		buildMachine machine = Prefabs.MachineRig(null);
 
 		menuManageMain menu = Wiring.Make<menuManageMain>("menuManageMain", ui);
 		menu._titleMenuCursors = Wiring.Objs("_titleMenuCursors", 7, menu.transform, false);
@@ -14,19 +14,24 @@ public static partial class Scenes {
 		menu._descriptionBoxes = Wiring.Objs("_descriptionBoxes", 7, menu.transform, false);
 		menu._descriptionLabels = new UILabel[7];
 		for (int i = 0; i < 7; i++) menu._descriptionLabels[i] = Wiring.Make<UILabel>("_descriptionLabels" + i, menu._descriptionBoxes[i].transform);
-		foreach (string n in new[] { "_lvLvuObj", "_lvEarnGP", "_lvExrace", "_lvSecret01Obj", "_lvSecret02Obj", "_trialMes", "_loadingObj" })
-			typeof(menuManageMain).GetField(n).SetValue(menu, Wiring.Obj(n, menu.transform, false));
+		// the grade-up / unlock notices: panels in the widget that fades in for 4 s
+		menu._lvWidgetTw = Wiring.Make<TweenAlpha>("_lvWidgetTw", menu.transform);
+		foreach (string n in new[] { "_lvLvuObj", "_lvEarnGP", "_lvExrace", "_lvSecret01Obj", "_lvSecret02Obj" })
+			typeof(menuManageMain).GetField(n).SetValue(menu, Wiring.Make<UIPanel>(n, menu._lvWidgetTw.transform, false).gameObject);
+		menu._trialMes = Wiring.Obj("_trialMes", menu.transform, false);
+		menu._loadingObj = Wiring.Obj("_loadingObj", menu.transform, false);
+		// the first-run offer of assist control: its three pages
 		menu._usingAIcontrolPanel = Wiring.Make<TweenAlpha>("_usingAIcontrolPanel", menu.transform);
-		menu._usingAIcontrolSSA = Wiring.Obj("_usingAIcontrolSSA", menu._usingAIcontrolPanel.transform);
-		menu._usingAIcontrolAFA = Wiring.Obj("_usingAIcontrolAFA", menu._usingAIcontrolPanel.transform, false);
-		menu._usingAIcontrolAnno = Wiring.Obj("_usingAIcontrolAnno", menu._usingAIcontrolPanel.transform, false);
+		menu._usingAIcontrolSSA = Wiring.Make<UIPanel>("_usingAIcontrolSSA", menu._usingAIcontrolPanel.transform).gameObject;
+		menu._usingAIcontrolAFA = Wiring.Make<UIPanel>("_usingAIcontrolAFA", menu._usingAIcontrolPanel.transform, false).gameObject;
+		menu._usingAIcontrolAnno = Wiring.Make<UIPanel>("_usingAIcontrolAnno", menu._usingAIcontrolPanel.transform, false).gameObject;
 		Wiring.Buttons(menu);
 		menu._grandprixBtn = Wiring.Button(menu, "loadSingleRaceGp");
-		menu._buildMachine = preview.machine;
-		menu._buildLwep = preview.wepL;
-		menu._buildRwep = preview.wepR;
-		menu._buildData = preview.data;
-		menu._status = preview.status;
+		menu._buildMachine = machine;
+		menu._buildLwep = machine._buildWepL;
+		menu._buildRwep = machine._buildWepR;
+		menu._buildData = machine.GetComponent<machineBuildingData>();
+		menu._status = machine._status;
 		Wiring.Fill(menu);
 
 		settingGroup settings = Wiring.Make<settingGroup>("settingGroup", ui);
@@ -47,31 +52,18 @@ public static partial class Scenes {
 		Wiring.Fill(single);
 
 		dataloadStandalone load = Wiring.Make<dataloadStandalone>("dataloadStandalone", ui);
-		load._buildMachine = preview.machine;
-		load._buildWepL = preview.wepL;
-		load._buildWepR = preview.wepR;
-		load._buildData = preview.data;
+		load._buildMachine = machine;
+		load._buildWepL = machine._buildWepL;
+		load._buildWepR = machine._buildWepR;
+		load._buildData = machine.GetComponent<machineBuildingData>();
 		Wiring.Fill(load);
 		Wiring.Buttons(load);
+
+		// the load window's slot browser (a place-0 scene: it lists the saved slots up to the first empty one)
+		sumbnailLoaderSvld slots = Wiring.Make<sumbnailLoaderSvld>("sumbnailLoaderSvld", load.transform);
+		slots._scrollview = Wiring.Make<UIPanel>("slotScrollView", slots.transform).gameObject;
+		slots._svScrollView = Wiring.Get<UIScrollView>(slots._scrollview);
+		Wiring.Buttons(slots);
 	}
 
-	// the machine shown on the menus: builder, weapons, colours and status (the full rig comes with the part prefabs)
-	public class Preview {
-		public buildMachine machine;
-		public buildWeapon wepL, wepR;
-		public machineBuildingData data;
-		public machineStatus status;
-		public Preview(Transform parent) {
-			machine = Wiring.Make<buildMachine>("machine", parent);
-			status = Wiring.Get<machineStatus>(machine.gameObject);
-			data = Wiring.Get<machineBuildingData>(machine.gameObject);
-			wepL = Wiring.Make<buildWeapon>("wepL", machine.transform);
-			wepR = Wiring.Make<buildWeapon>("wepR", machine.transform);
-			machine._status = status;
-			machine._buildWepL = wepL;
-			machine._buildWepR = wepR;
-			foreach (buildWeapon w in new[] { wepL, wepR }) { w._wepSys = Wiring.Get<weaponSystem>(w.gameObject); Wiring.Fill(w, 3); }
-			Wiring.Fill(machine, 10);
-		}
-	}
 }

@@ -190,7 +190,7 @@ namespace KiiCorp.Cloud.Storage
 		KiiClause(Func<Dictionary<string, object>, bool> test) { _test = test; }
 		internal bool Test(Dictionary<string, object> o) { return _test(o); }
 
-		public static new KiiClause Equals(string key, object value) { return Where(key, value, c => c == 0); }
+		public static KiiClause Equals(string key, object value) { return Where(key, value, c => c == 0); }
 		public static KiiClause GreaterThan(string key, object value) { return Where(key, value, c => c > 0); }
 		public static KiiClause LessThanOrEqual(string key, object value) { return Where(key, value, c => c <= 0); }
 		public static KiiClause And(params KiiClause[] clauses) { return new KiiClause(o => clauses.All(c => c.Test(o))); }

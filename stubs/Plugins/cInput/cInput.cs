@@ -90,7 +90,15 @@ public class cInput : MonoBehaviour
 			PlayerPrefs.DeleteKey("cInput_" + d.Key);
 		}
 		_listenName = null;
-		if (OnKeyChanged != null) OnKeyChanged();
+		Raise();
+	}
+
+	// Handlers of objects destroyed without OnDisable (a host reset) are dropped.
+	static void Raise()
+	{
+		if (OnKeyChanged == null) return;
+		foreach (Action a in OnKeyChanged.GetInvocationList())
+			if (a.Target is UnityEngine.Object && (UnityEngine.Object)a.Target == null) OnKeyChanged -= a; else a();
 	}
 
 	static bool Read(string name, int mode)
@@ -142,7 +150,7 @@ public class cInput : MonoBehaviour
 			_keys[name][_listenSlot] = n;
 			_listenName = null;
 			foreach (KeyValuePair<string, string[]> k in _keys) PlayerPrefs.SetString("cInput_" + k.Key, k.Value[0] + "\t" + k.Value[1]);
-			if (OnKeyChanged != null) OnKeyChanged();
+			Raise();
 			return;
 		}
 	}

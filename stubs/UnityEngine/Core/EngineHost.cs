@@ -33,14 +33,13 @@ namespace UnityEngine
 			foreach (GameObject go in _objects) { go._destroyed = true; foreach (Component c in go._components) c._destroyed = true; }
 			_objects.Clear(); _behaviours.Clear(); _coroutines.Clear(); _destroyQueue.Clear(); _invokes.Clear(); _deferred.Clear();
 			lock (_posted) _posted.Clear();
-			DeferActivation = 0;
+			DeferActivation = 0; _phase = 0;
 			Log.Clear(); QuitRequested = false;
 			PersistentDataPath = persistentDataPath ?? PersistentDataPath;
 			System.IO.Directory.CreateDirectory(PersistentDataPath);
 			Time.Reset();
 			SceneManager.Reset();
-			Input.Reset();
-			PlayerPrefs.Reset();
+			TypesHost.Reset();
 		}
 
 		public static List<GameObject> AllObjects() { return _objects.FindAll(g => !g._destroyed); }

@@ -304,7 +304,7 @@ public class racingUI : MonoBehaviour
 					string _as = string.Empty;
 					for(int astCnt = 0;astCnt < 3;astCnt++)
 					{
-						if(commonVariables._astNames[astCnt] == string.Empty)
+						if(commonVariables._astNames[astCnt] == null)
 						{
 							_as += "[ A" + (astCnt + 1) + " ] none";
 						}
@@ -312,7 +312,7 @@ public class racingUI : MonoBehaviour
 						{
 							_as += "[ A" + (astCnt + 1) + " ] " + commonVariables._astNames[astCnt] + " " + 
 									commonVariables._astRemanings[astCnt] + "/" + 
-									commonVariables._astRemanings[astCnt];
+									commonVariables._astMaxNum[astCnt];
 						}
 						
 						if(astCnt != 2)

@@ -70,7 +70,7 @@ public class chatSystem : MonoBehaviour, ExitGames.Client.Photon.Chat.IChatClien
 			_sendString += "\n" + _s;
 		}
 
-		_sendString = _sendString.Substring (2);
+		_sendString = _sendString.Substring (1);
 
 		_uiInRoomChatBody.text = _sendString;
 

@@ -46,7 +46,7 @@ public class settingGroup : MonoBehaviour {
     string[] _charChS = { "启用", "停用", "优质", "良好", "简化", "全屏", "窗口", "", "", "",
                         "日本語", "English", "繁體中文", "简体字", "한국", "FXAA", "強", "弱", "启用", "停用"};
     string[] _charKr = { "Enabled", "Disabled", "Beautiful","Good","Simple","Full screen","Window","","","",
-                        "日本語","English", "繁體中文","简体字","한국","FXAA","강","약","Complex","Simple"};
+                        "日本語","English", "繁體中文","简体字","한국","FXAA","강","약","Simple","Complex"};
 
     int[,] _resoList = {
                            {3840,2160},{3200,1800},{2560,1440},{2048,1152},{1920,1080},{1600,900},
@@ -202,7 +202,6 @@ public class settingGroup : MonoBehaviour {
         }
         else if (config._gShadow == 1)
         {
-            config._gShadow--;
             _gT02C04value.text = _charMaster[4];
         }
         else

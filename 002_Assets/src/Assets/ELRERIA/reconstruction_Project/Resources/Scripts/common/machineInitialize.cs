@@ -323,9 +323,9 @@ public class machineInitialize : MonoBehaviour {
 		string[,] _cpr = null;
 		if(_type == 0){
 			_cpr = presets.presetN;
-		}else if(_type == 2){
+		}else if(_type == 1){
 			_cpr = presets.presetS;
-		}else if(_type == 3){
+		}else if(_type == 2){
 			_cpr = presets.presetB;
 		}else{
 			_cpr = presets.presetT;
