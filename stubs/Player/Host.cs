@@ -45,6 +45,7 @@ public class Host {
 	public void Start(string dataDir) {
 		Directory.CreateDirectory(dataDir);
 		FreshStatics();
+		PhotonNetwork.Disconnect();	// a new process starts disconnected; the server's rooms stay
 		EngineHost.SceneBuilder = Scenes.Build;
 		EngineHost.ResourceLoader = Prefabs.Load;
 		EngineHost.RaycastProvider = null;
