@@ -246,5 +246,7 @@ public class MainMenuTests : IDisposable
 		s = run("hold LeftShift", "press F11", "release LeftShift", "wait 1", "show", "log");
 		Assert.Contains("panel _savedPanel", s);
 		Assert.DoesNotContain("captured", s);	// the 2x capture
+		byte[] png = File.ReadAllBytes(Directory.GetFiles(Path.Combine(_dir, "screenshot"), "*.png").OrderBy(File.GetLastWriteTimeUtc).Last());
+		Assert.Equal(Screen.width * 2, png[16] << 24 | png[17] << 16 | png[18] << 8 | png[19]);
 	}
 }

@@ -58,14 +58,35 @@ namespace UnityEngine
 
 	public static class ScreenCapture
 	{
-		// a valid 1x1 transparent PNG: there is no renderer
-		static readonly byte[] _blank = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg==");
+		// a blank (black) PNG of the screen's size times superSize: there is no renderer
 		public static void CaptureScreenshot(string filename) { CaptureScreenshot(filename, 1); }
 		public static void CaptureScreenshot(string filename, int superSize)
 		{
+			int w = Screen.width * Math.Max(1, superSize), h = Screen.height * Math.Max(1, superSize);
+			var rows = new MemoryStream();
+			using (var z = new System.IO.Compression.ZLibStream(rows, System.IO.Compression.CompressionLevel.Optimal, true))
+				for (int y = 0; y < h; y++) z.Write(new byte[w + 1], 0, w + 1);	// filter byte and w black pixels
+			var png = new MemoryStream();
+			png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
+			Chunk(png, "IHDR", new byte[] { (byte)(w >> 24), (byte)(w >> 16), (byte)(w >> 8), (byte)w, (byte)(h >> 24), (byte)(h >> 16), (byte)(h >> 8), (byte)h, 8, 0, 0, 0, 0 });
+			Chunk(png, "IDAT", rows.ToArray());
+			Chunk(png, "IEND", new byte[0]);
 			string path = Path.GetFullPath(filename);
 			Directory.CreateDirectory(Path.GetDirectoryName(path));
-			File.WriteAllBytes(path, _blank);
+			File.WriteAllBytes(path, png.ToArray());
+		}
+
+		static void Chunk(Stream s, string type, byte[] data)
+		{
+			byte[] body = new byte[data.Length + 4];
+			System.Text.Encoding.ASCII.GetBytes(type, 0, 4, body, 0);
+			data.CopyTo(body, 4);
+			uint crc = 0xFFFFFFFF;
+			foreach (byte b in body) { crc ^= b; for (int k = 0; k < 8; k++) crc = (crc >> 1) ^ (0xEDB88320 & (uint)-(int)(crc & 1)); }
+			crc = ~crc;
+			s.Write(new[] { (byte)(data.Length >> 24), (byte)(data.Length >> 16), (byte)(data.Length >> 8), (byte)data.Length }, 0, 4);
+			s.Write(body, 0, body.Length);
+			s.Write(new[] { (byte)(crc >> 24), (byte)(crc >> 16), (byte)(crc >> 8), (byte)crc }, 0, 4);
 		}
 	}
 
