@@ -16,14 +16,12 @@ namespace KiiCorp.Cloud.Storage
 {
 	public class CloudException : Exception
 	{
-		public int Status;
-		public CloudException(int status, string message) : base(message) { Status = status; }
+		public CloudException(string message) : base(message) { }
 	}
 
 	public static class Kii
 	{
 		public static Func<long> ServerTimeMs = () => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();	// the server's clock (settable for tests)
-		public static bool Unreachable;	// a setting: every call fails as when the network is down
 		// Deployed server code: entry name -> function of the argument giving the "returnedValue".
 		public static readonly Dictionary<string, Func<JsonObject, object>> ServerCode = new Dictionary<string, Func<JsonObject, object>> {
 			{ "server_time", arg => ServerTimeMs().ToString() },
@@ -44,14 +42,12 @@ namespace KiiCorp.Cloud.Storage
 			return path;
 		}
 
-		internal static void Online() { if (Unreachable) throw new CloudException(0, "network unreachable"); }
-
 		// Runs the request now and gives its result, or its failure, to the callback on the next frame.
 		internal static void Call<T>(Func<T> request, Action<T, Exception> callback)
 		{
 			T result = default(T);
 			Exception error = null;
-			try { Online(); result = request(); } catch (Exception e) { error = e; }
+			try { result = request(); } catch (Exception e) { error = e; }
 			EngineHost.Post(() => callback(result, error));
 		}
 	}
@@ -66,7 +62,6 @@ namespace KiiCorp.Cloud.Storage
 		}
 
 		public string Username { get; private set; }
-		public static KiiUser CurrentUser { get; private set; }
 
 		public static Builder BuilderWithName(string name) { return new Builder(name); }
 
@@ -86,11 +81,10 @@ namespace KiiCorp.Cloud.Storage
 		{
 			Kii.Call(() => {
 				if (!Regex.IsMatch(Username ?? "", "^[a-zA-Z0-9._-]{3,64}$") || !Regex.IsMatch(password ?? "", "^[\\x20-\\x7e]{4,50}$"))
-					throw new CloudException(400, "INVALID_INPUT_DATA");
+					throw new CloudException("INVALID_INPUT_DATA");
 				Dictionary<string, string> users = Users();
-				if (users.ContainsKey(Username)) throw new CloudException(409, "USER_ALREADY_EXISTS");
+				if (users.ContainsKey(Username)) throw new CloudException("USER_ALREADY_EXISTS");
 				System.IO.File.AppendAllText(Kii.File("users.txt"), Username + "\t" + Hash(Username, password) + "\n");
-				CurrentUser = this;
 				return this;
 			}, callback);
 		}
@@ -99,8 +93,8 @@ namespace KiiCorp.Cloud.Storage
 		{
 			Kii.Call(() => {
 				string hash;
-				if (name == null || !Users().TryGetValue(name, out hash) || hash != Hash(name, password)) throw new CloudException(400, "invalid_grant: wrong user name or password");
-				return CurrentUser = new KiiUser { Username = name };
+				if (name == null || !Users().TryGetValue(name, out hash) || hash != Hash(name, password)) throw new CloudException("invalid_grant: wrong user name or password");
+				return new KiiUser { Username = name };
 			}, callback);
 		}
 	}
@@ -175,7 +169,6 @@ namespace KiiCorp.Cloud.Storage
 		// Writes the object to its bucket (the SDK's blocking Save).
 		public void Save()
 		{
-			Kii.Online();
 			if (ID == null) _data["_id"] = Guid.NewGuid().ToString("N");
 			List<Dictionary<string, object>> all = _bucket.Load();
 			int at = all.FindIndex(o => o.TryGetValue("_id", out object id) && (string)id == ID);
@@ -219,14 +212,11 @@ namespace KiiCorp.Cloud.Storage
 	{
 		readonly KiiClause _clause;
 		string _sortKey;
-		bool _descending;
 
-		public KiiQuery() { }
 		public KiiQuery(KiiClause clause) { _clause = clause; }
 
 		public int Limit { get; set; }	// 0: no limit
-		public void SortByAsc(string key) { _sortKey = key; _descending = false; }
-		public void SortByDesc(string key) { _sortKey = key; _descending = true; }
+		public void SortByAsc(string key) { _sortKey = key; }
 
 		internal bool Matches(Dictionary<string, object> o) { return _clause == null || _clause.Test(o); }
 
@@ -238,7 +228,7 @@ namespace KiiCorp.Cloud.Storage
 				Func<Dictionary<string, object>, object> v = o => { object x; return o.TryGetValue(_sortKey, out x) ? x : null; };
 				IComparer<Dictionary<string, object>> cmp = Comparer<Dictionary<string, object>>.Create((a, b) =>
 					v(a) == null ? (v(b) == null ? 0 : -1) : v(b) == null ? 1 : KiiClause.Compare(v(a), v(b)) ?? 0);
-				found = (_descending ? found.OrderByDescending(o => o, cmp) : found.OrderBy(o => o, cmp)).ToList();	// stable
+				found = found.OrderBy(o => o, cmp).ToList();	// stable
 			}
 			return Limit > 0 ? found.Take(Limit) : found;
 		}
@@ -266,7 +256,7 @@ namespace KiiCorp.Cloud.Storage
 		{
 			Kii.Call(() => {
 				Func<JsonObject, object> code;
-				if (!Kii.ServerCode.TryGetValue(EntryName, out code)) throw new CloudException(404, "ENDPOINT_NOT_FOUND: " + EntryName);
+				if (!Kii.ServerCode.TryGetValue(EntryName, out code)) throw new CloudException("ENDPOINT_NOT_FOUND: " + EntryName);
 				return new KiiServerCodeExecResult { ReturnedValue = new JsonObject().Put("returnedValue", code(argument == null ? null : argument.Argument)) };
 			}, (r, e) => callback(this, argument, r, e));
 		}

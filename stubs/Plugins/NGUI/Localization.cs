@@ -4,14 +4,13 @@ using UnityEngine;
 
 public static class Localization {
 	public static string[] knownLanguages = { "Japanese", "English", "ChinaT", "ChinaS", "Korean" };
-	// key -> one value per known language (the host may load them with Set)
+	// key -> one value per known language
 	public static Dictionary<string, string[]> dictionary = new Dictionary<string, string[]>();
 	static string mLanguage = "Japanese";
 	public static string language {
 		get { return mLanguage; }
 		set { mLanguage = value; UILocalize.active.RemoveAll(l => l == null); foreach (UILocalize l in UILocalize.active.ToArray()) l.OnLocalize(); }
 	}
-	public static void Set(string key, params string[] values) { dictionary[key] = values; }
 	// the value in the current language, or the key itself when there is none (as NGUI does)
 	public static string Get(string key) {
 		string[] vals;

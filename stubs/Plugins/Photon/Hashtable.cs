@@ -3,8 +3,8 @@ using System.Collections.Generic;
 
 namespace ExitGames.Client.Photon
 {
-	public enum ConnectionProtocol : byte { Udp = 0, Tcp = 1 }
-	public enum DebugLevel : byte { OFF = 0, ERROR = 1, WARNING = 2, INFO = 3, ALL = 5 }
+	public enum ConnectionProtocol : byte { Udp = 0 }
+	public enum DebugLevel : byte { ERROR = 1, WARNING = 2 }
 
 	// Photon's Hashtable: a dictionary whose missing key reads null.
 	public class Hashtable : Dictionary<object, object>
@@ -12,12 +12,5 @@ namespace ExitGames.Client.Photon
 		public Hashtable() {}
 		public Hashtable(IDictionary<object, object> d) : base(d) {}
 		public new object this[object key] { get { object v; return key != null && TryGetValue(key, out v) ? v : null; } set { base[key] = value; } }
-		public object Clone() { return new Hashtable(this); }
-		public override string ToString()
-		{
-			var parts = new List<string>();
-			foreach (KeyValuePair<object, object> kv in this) parts.Add(kv.Key + "=" + kv.Value);
-			return "{" + string.Join(", ", parts) + "}";
-		}
 	}
 }

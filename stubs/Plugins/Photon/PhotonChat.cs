@@ -5,12 +5,11 @@ using System.Collections.Generic;
 
 namespace ExitGames.Client.Photon.Chat
 {
-	public enum ChatState { Uninitialized, ConnectingToNameServer, ConnectedToNameServer, Authenticating, Authenticated, DisconnectingFromNameServer, ConnectingToFrontEnd, ConnectedToFrontEnd, DisconnectingFromFrontEnd, QueuedComingFromFrontEnd, Disconnecting, Disconnected }
+	public enum ChatState { Uninitialized, ConnectingToFrontEnd, ConnectedToFrontEnd, Disconnected }
 
 	public class AuthenticationValues
 	{
 		public string UserId { get; set; }
-		public AuthenticationValues() {}
 		public AuthenticationValues(string userId) { UserId = userId; }
 	}
 

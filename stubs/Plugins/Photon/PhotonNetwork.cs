@@ -14,9 +14,6 @@ public static class PhotonNetwork
 	public static bool autoJoinLobby = true;
 	public static PhotonPlayer player { get; private set; } = new PhotonPlayer(true, -1, string.Empty);
 
-	// ---- host/test API ----
-	public static bool ServerReachable = true;   // false: connecting fails (OnFailedToConnectToPhoton)
-
 	static readonly Dictionary<CloudRegionCode, List<Room>> servers = new Dictionary<CloudRegionCode, List<Room>>();
 	static CloudRegionCode region = CloudRegionCode.none;
 	static ClientState state = ClientState.PeerCreated;
@@ -68,7 +65,6 @@ public static class PhotonNetwork
 		offline = false; offlineRoom = null;
 		region = code; state = ClientState.ConnectingToMasterserver;
 		Later(() => {
-			if (!ServerReachable) { state = ClientState.Disconnected; RaiseNow("OnFailedToConnectToPhoton"); return; }
 			state = ClientState.ConnectedToMaster;
 			if (autoJoinLobby) EnterLobby(); else RaiseNow("OnConnectedToMaster");
 		});
@@ -217,8 +213,7 @@ public static class PhotonNetwork
 	}
 
 	// ---- host/test API: what other clients would do on the server ----
-	// A room that another client made, in the current region (jp when not connected), with those clients' players (the first is the master).
-	public static Room SeedRoom(string name, Hashtable props, params PhotonPlayer[] others) { return SeedRoom(region == CloudRegionCode.none ? CloudRegionCode.jp : region, name, props, others); }
+	// A room that another client made, in that region, with those clients' players (the first is the master).
 	public static Room SeedRoom(CloudRegionCode code, string name, Hashtable props, params PhotonPlayer[] others)
 	{
 		if (Rooms(code).Exists(x => x.Name == name)) throw new ArgumentException("room exists: " + name);
@@ -269,7 +264,7 @@ public static class PhotonNetwork
 		servers.Clear(); gen++;
 		region = CloudRegionCode.none; state = ClientState.PeerCreated;
 		offline = false; current = offlineRoom = null; viewCount = roomCount = 0;
-		autoJoinLobby = true; ServerReachable = true;
+		autoJoinLobby = true;
 		player = new PhotonPlayer(true, -1, string.Empty);
 		ExitGames.Client.Photon.Chat.ChatClient.ResetServer();
 	}

@@ -5,20 +5,18 @@ using ExitGames.Client.Photon;
 
 public enum CloudRegionCode { eu = 0, us = 1, asia = 2, jp = 3, none = 4 }
 public enum ClientState { PeerCreated, ConnectingToMasterserver, ConnectedToMaster, JoinedLobby, Joining, Joined, Leaving, Disconnected }
-public enum PhotonTargets { All, Others, MasterClient, AllBuffered, OthersBuffered, AllViaServer, AllBufferedViaServer }
+public enum PhotonTargets { All, Others, MasterClient }
 
 [AttributeUsage(AttributeTargets.Method)]
 public class PunRPC : Attribute {}
 
 public class ServerSettings
 {
-	public string AppID = string.Empty;
 	public string ChatAppID = string.Empty;
 }
 
 public class TypedLobby
 {
-	public string Name = string.Empty;
 	public static readonly TypedLobby Default = new TypedLobby();
 }
 
@@ -59,7 +57,6 @@ public class PhotonPlayer
 		if (r == null) return id != 0 && id == PhotonNetwork.player.ID ? PhotonNetwork.player : null;
 		return r.players.Find(p => p.ID == id);
 	}
-	public override string ToString() { return "#" + ID.ToString("00") + " '" + NickName + "'" + (IsMasterClient ? "(master)" : ""); }
 }
 
 public class RoomInfo
@@ -73,7 +70,6 @@ public class RoomInfo
 	public Hashtable CustomProperties { get; internal set; }
 	internal RoomInfo(string name) { Name = name; IsOpen = true; IsVisible = true; CustomProperties = new Hashtable(); }
 	internal RoomInfo(Room r, Hashtable props) : this(r.Name) { IsOpen = r.IsOpen; IsVisible = r.IsVisible; MaxPlayers = r.MaxPlayers; playerCount = r.PlayerCount; CustomProperties = props; }
-	public override string ToString() { return "Room: '" + Name + "' " + (IsVisible ? "visible" : "hidden") + "," + (IsOpen ? "open" : "closed") + " " + MaxPlayers + " players: " + PlayerCount; }
 }
 
 // A room on the stand-in's server (PhotonNetwork.room is the joined one).
@@ -104,9 +100,7 @@ public class Room : RoomInfo
 public struct PhotonMessageInfo
 {
 	public readonly PhotonPlayer sender;
-	public readonly PhotonView photonView;
-	public PhotonMessageInfo(PhotonPlayer player, int timestamp, PhotonView view) { sender = player; photonView = view; }
-	public override string ToString() { return "[PhotonMessageInfo: Sender='" + sender + "']"; }
+	public PhotonMessageInfo(PhotonPlayer player) { sender = player; }
 }
 
 // OnPhotonSerializeView's stream: written values queue up and are read back in the same order.
@@ -116,8 +110,6 @@ public class PhotonStream
 	readonly Queue<object> data;
 	public PhotonStream(bool write, object[] incomingData) { this.write = write; data = new Queue<object>(incomingData ?? new object[0]); }
 	public bool isWriting { get { return write; } }
-	public bool isReading { get { return !write; } }
-	public int Count { get { return data.Count; } }
 	public void SendNext(object obj)
 	{
 		if (!write) { UnityEngine.Debug.LogError("Error: you cannot write/send to a stream that is in \"reading\" mode!"); return; }
@@ -128,5 +120,4 @@ public class PhotonStream
 		if (write) { UnityEngine.Debug.LogError("Error: you cannot read this stream that you are writing!"); return null; }
 		return data.Dequeue();
 	}
-	public object[] ToArray() { return data.ToArray(); }
 }

@@ -8,10 +8,7 @@ using UnityEngine;
 
 namespace Photon
 {
-	public class MonoBehaviour : UnityEngine.MonoBehaviour
-	{
-		public PhotonView photonView { get { return GetComponent<PhotonView>(); } }
-	}
+	public class MonoBehaviour : UnityEngine.MonoBehaviour {}
 
 	// PUN's callbacks as overridable methods (those the scripts override); PhotonNetwork calls them by name like the plain ones.
 	public class PunBehaviour : MonoBehaviour
@@ -40,7 +37,7 @@ public class PhotonView : Photon.MonoBehaviour
 	public void RPC(string methodName, PhotonTargets target, params object[] parameters)
 	{
 		if (!CanSend(methodName)) return;
-		if (target == PhotonTargets.Others || target == PhotonTargets.OthersBuffered) return;   // other clients are not on this machine
+		if (target == PhotonTargets.Others) return;   // other clients are not on this machine
 		if (target == PhotonTargets.MasterClient && !PhotonNetwork.isMasterClient) return;
 		Execute(methodName, parameters);
 	}
@@ -61,7 +58,7 @@ public class PhotonView : Photon.MonoBehaviour
 	void Execute(string methodName, object[] parameters)
 	{
 		object[] args = parameters ?? new object[0];
-		var info = new PhotonMessageInfo(PhotonNetwork.player, 0, this);
+		var info = new PhotonMessageInfo(PhotonNetwork.player);
 		bool found = false;
 		foreach (UnityEngine.MonoBehaviour mb in GetComponents<UnityEngine.MonoBehaviour>())
 			foreach (MethodInfo m in mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
@@ -78,26 +75,11 @@ public class PhotonView : Photon.MonoBehaviour
 			}
 		if (!found) Debug.LogError("PhotonView with ID " + viewID + " has no method \"" + methodName + "\" marked with the [PunRPC](C#) or @PunRPC(JS) property! Args: " + string.Join(", ", Array.ConvertAll(args, x => x == null ? "null" : x.GetType().Name)));
 	}
-
-	// PUN's serialization entry points: the observed scripts' OnPhotonSerializeView with a writing or a reading stream
-	public void SerializeView(PhotonStream stream, PhotonMessageInfo info) { Observe(stream, info); }
-	public void DeserializeView(PhotonStream stream, PhotonMessageInfo info) { Observe(stream, info); }
-	void Observe(PhotonStream stream, PhotonMessageInfo info)
-	{
-		foreach (Component c in ObservedComponents)
-		{
-			if (c == null) continue;
-			MethodInfo m = c.GetType().GetMethod("OnPhotonSerializeView", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			if (m != null) m.Invoke(c, new object[] { stream, info });
-		}
-	}
 }
 
 public class PhotonTransformView : UnityEngine.MonoBehaviour
 {
-	public Vector3 synchronizedSpeed;
-	public float synchronizedTurnSpeed;
-	public void SetSynchronizedValues(Vector3 speed, float turnSpeed) { synchronizedSpeed = speed; synchronizedTurnSpeed = turnSpeed; }
+	public void SetSynchronizedValues(Vector3 speed, float turnSpeed) {}
 }
 
 public class PhotonAnimatorView : UnityEngine.MonoBehaviour {}

@@ -1,5 +1,5 @@
-// Stand-in for Steamworks.NET's SteamManager sample: the Steam API counts as initialised (a setting of the host).
+// Stand-in for Steamworks.NET's SteamManager sample: the Steam API counts as initialised.
 public class SteamManager
 {
-	public static bool Initialized { get; set; } = true;
+	public static bool Initialized { get; } = true;
 }

@@ -24,26 +24,23 @@ namespace Steamworks
 		public override string ToString() { return m_SteamID.ToString(); }
 	}
 
-	public struct UserAchievementStored_t { public ulong m_nGameID; public string m_rgchAchievementName; }
+	public struct UserAchievementStored_t { }
 
 	public class Callback<T> { }
 
 	public static class SteamUtils
 	{
-		public static uint AppId = 0;
-		public static AppId_t GetAppID() { return new AppId_t(AppId); }
+		public static AppId_t GetAppID() { return new AppId_t(0); }
 	}
 
 	public static class SteamFriends
 	{
-		public static string PersonaName = Environment.GetEnvironmentVariable("STEAM_NAME") ?? "Player";
-		public static string GetPersonaName() { return PersonaName; }
+		public static string GetPersonaName() { return Environment.GetEnvironmentVariable("STEAM_NAME") ?? "Player"; }
 	}
 
 	public static class SteamUser
 	{
-		public static ulong Id = ulong.TryParse(Environment.GetEnvironmentVariable("STEAM_ID"), out ulong id) ? id : 76561190000000001UL;
-		public static CSteamID GetSteamID() { return new CSteamID(Id); }
+		public static CSteamID GetSteamID() { return new CSteamID(ulong.TryParse(Environment.GetEnvironmentVariable("STEAM_ID"), out ulong id) ? id : 76561190000000001UL); }
 	}
 
 	public static class SteamUserStats
@@ -93,7 +90,5 @@ namespace Steamworks
 
 		public static bool SetAchievement(string name) { return Change(name, true); }
 		public static bool ClearAchievement(string name) { return Change(name, false); }
-		public static bool StoreStats() { return true; }
-		public static bool RequestCurrentStats() { return true; }
 	}
 }

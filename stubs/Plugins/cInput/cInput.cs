@@ -45,23 +45,14 @@ public class cInput : MonoBehaviour
 
 	public static void SetAxis(string name, string positive, float sensitivity = 3f, float gravity = 3f) { SetAxis(name, null, positive, sensitivity, gravity); }
 
-	public static bool GetKey(string name) { return Read(name, 0); }
 	public static bool GetKeyDown(string name) { return Read(name, 1); }
-	public static bool GetKeyUp(string name) { return Read(name, 2); }
 	public static bool GetButton(string name) { return Read(name, 0); }
 	public static bool GetButtonDown(string name) { return Read(name, 1); }
-	public static bool GetButtonUp(string name) { return Read(name, 2); }
 
 	public static float GetAxis(string name)
 	{
 		Axis a;
 		return _axes.TryGetValue(name, out a) ? a.value : 0f;
-	}
-
-	public static float GetAxisRaw(string name)
-	{
-		Axis a;
-		return _axes.TryGetValue(name, out a) ? Target(a) : 0f;
 	}
 
 	// The name bound to an action's input 1 (primary) or 2 (secondary); "None" when nothing is bound.
@@ -108,12 +99,12 @@ public class cInput : MonoBehaviour
 		return Pressed(k[0], mode) || Pressed(k[1], mode);
 	}
 
-	// mode 0 held, 1 went down this frame, 2 went up this frame.
+	// mode 0 held, 1 went down this frame.
 	static bool Pressed(string input, int mode)
 	{
 		KeyCode code;
 		if (!ToKeyCode(input, out code)) return false;
-		return mode == 0 ? Input.GetKey(code) : mode == 1 ? Input.GetKeyDown(code) : Input.GetKeyUp(code);	// mouse buttons are KeyCodes there too
+		return mode == 0 ? Input.GetKey(code) : Input.GetKeyDown(code);	// mouse buttons are KeyCodes there too
 	}
 
 	// Key names are KeyCode names ("A", "Space", "Mouse0", "F11"); a single digit means the Alpha key. Joystick names read as unbound.

@@ -16,14 +16,8 @@ namespace UnityEngine
 			Console.WriteLine(line);
 		}
 		public static void Log(object message) { Write("", Str(message)); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Write("[Warning] ", Str(message)); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Write("[Error] ", Str(message)); }
-		public static void LogError(object message, Object context) { LogError(message); }
-		public static void LogFormat(string format, params object[] args) { Log(string.Format(CultureInfo.InvariantCulture, format, args)); }
-		public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(CultureInfo.InvariantCulture, format, args)); }
-		public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(CultureInfo.InvariantCulture, format, args)); }
 		public static void LogException(Exception e) { LogException(e, null); }
 		public static void LogException(Exception e, Object context)
 		{
@@ -32,23 +26,11 @@ namespace UnityEngine
 		}
 		public static void DrawLine(Vector3 start, Vector3 end, Color color = default(Color), float duration = 0f, bool depthTest = true) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color = default(Color), float duration = 0f, bool depthTest = true) { }
-		public static void Break() { }
 	}
 
 	public static class Application
 	{
 		public static string persistentDataPath { get { return EngineHost.PersistentDataPath; } }
-		public static string dataPath { get { return Directory.GetCurrentDirectory(); } }
-		public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
-		public static string temporaryCachePath { get { return Path.GetTempPath(); } }
-		public static bool isPlaying { get { return true; } }
-		public static bool isEditor { get { return false; } }
-		public static bool isMobilePlatform { get { return false; } }
-		public static string version = "1.0";
-		public static string productName = "Tornevel";
-		public static string unityVersion { get { return "5.6.0f3"; } }
-		public static int targetFrameRate = -1;
-		public static bool runInBackground;
 		public static string loadedLevelName { get { return SceneManagement.SceneManager.GetActiveScene().name; } }
 		public static void Quit() { EngineHost.QuitRequested = true; Debug.Log("Application.Quit"); }
 		public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
@@ -59,7 +41,6 @@ namespace UnityEngine
 	public static class ScreenCapture
 	{
 		// a blank (black) PNG of the screen's size times superSize: there is no renderer
-		public static void CaptureScreenshot(string filename) { CaptureScreenshot(filename, 1); }
 		public static void CaptureScreenshot(string filename, int superSize)
 		{
 			int w = Screen.width * Math.Max(1, superSize), h = Screen.height * Math.Max(1, superSize);
@@ -115,6 +96,5 @@ namespace UnityEngine
 			return o != null && systemTypeInstance.IsInstanceOfType(o) ? o : null;
 		}
 		public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Complete(); return op; }
-		public static void UnloadAsset(Object assetToUnload) { }
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity player loop: object registry, lifecycle messages, coroutines, Invoke, deferred Destroy, simulated Time.
+// Stand-in for the Unity player loop: object registry, lifecycle messages, coroutines, deferred Destroy, simulated Time.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -24,14 +24,12 @@ namespace UnityEngine
 		static List<Action> _posted = new List<Action>();
 		static List<GameObject> _deferred = new List<GameObject>();
 		internal static int DeferActivation;
-		class InvokeEntry { public MonoBehaviour mb; public string name; public double at; public float rate; }
-		static List<InvokeEntry> _invokes = new List<InvokeEntry>();
 		static int _phase;   // frameCount*10 + phase, stamps coroutine yields
 
 		public static void Reset(string persistentDataPath)
 		{
 			foreach (GameObject go in _objects) { go._destroyed = true; foreach (Component c in go._components) c._destroyed = true; }
-			_objects.Clear(); _behaviours.Clear(); _coroutines.Clear(); _destroyQueue.Clear(); _invokes.Clear(); _deferred.Clear();
+			_objects.Clear(); _behaviours.Clear(); _coroutines.Clear(); _destroyQueue.Clear(); _deferred.Clear();
 			lock (_posted) _posted.Clear();
 			DeferActivation = 0; _phase = 0;
 			Log.Clear(); QuitRequested = false;
@@ -65,10 +63,10 @@ namespace UnityEngine
 			_phase = f + 1;
 			if (Time.timeScale > 0f)
 			{
-				Time._deltaTime = Time.fixedDeltaTime * Time.timeScale; Time._inFixed = true;
+				Time._deltaTime = Time.fixedDeltaTime * Time.timeScale;
 				Broadcast("FixedUpdate");
 				Guard(() => Physics.Step(Time.fixedDeltaTime * Time.timeScale));
-				Time._inFixed = false; Time._deltaTime = FrameStep * Time.timeScale;
+				Time._deltaTime = FrameStep * Time.timeScale;
 				Resume(c => c._wait is WaitForFixedUpdate, f + 1);
 			}
 			_phase = f + 2;
@@ -77,7 +75,6 @@ namespace UnityEngine
 			Resume(c => c._wait == null || c._wait is WaitForSeconds && Time._time + 1e-6 >= c._resumeAt || c._wait is AsyncOperation op && op.isDone
 				|| !(c._wait is YieldInstruction), f);
 			_phase = f + 4;
-			RunInvokes();
 			_phase = f + 5;
 			Broadcast("LateUpdate");
 			_phase = f + 6;
@@ -164,7 +161,7 @@ namespace UnityEngine
 		{
 			object[] args = m.GetParameters().Length == 0 ? null : new object[] { arg };
 			object r = m.Invoke(mb, BindingFlags.DoNotWrapExceptions, null, args, null);
-			if (r is IEnumerator e && m.ReturnType == typeof(IEnumerator)) StartCoroutine(mb, e, m.Name);
+			if (r is IEnumerator e && m.ReturnType == typeof(IEnumerator)) StartCoroutine(mb, e);
 			return r;
 		}
 		internal static void Call(MonoBehaviour mb, string name)
@@ -182,7 +179,7 @@ namespace UnityEngine
 		}
 
 		// ---- coroutines ----
-		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string methodName)
+		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
 		{
 			if (routine == null) throw new NullReferenceException("routine is null");
 			if (mb._destroyed || !mb.gameObject.activeInHierarchy)
@@ -190,7 +187,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
 				return null;
 			}
-			var c = new Coroutine { _owner = mb, _routine = routine, _methodName = methodName };
+			var c = new Coroutine { _owner = mb, _routine = routine };
 			_coroutines.Add(c);
 			Step(c);
 			return c;
@@ -209,7 +206,7 @@ namespace UnityEngine
 			if (y is WaitForSeconds w) c._resumeAt = Time._time + w._seconds;
 			else if (y is IEnumerator e)
 			{
-				Coroutine child = c._owner.gameObject.activeInHierarchy ? StartCoroutine(c._owner, e, null) : null;
+				Coroutine child = c._owner.gameObject.activeInHierarchy ? StartCoroutine(c._owner, e) : null;
 				c._wait = child != null && !child._done ? child : null;
 			}
 			else if (y is Coroutine ch && ch._done) c._wait = null;
@@ -230,25 +227,6 @@ namespace UnityEngine
 		{
 			foreach (Coroutine c in _coroutines.ToArray())
 				if (c._owner == (object)mb && match(c)) { c._done = true; _coroutines.Remove(c); }
-		}
-
-		// ---- Invoke ----
-		internal static void AddInvoke(MonoBehaviour mb, string name, float time, float rate)
-		{
-			_invokes.Add(new InvokeEntry { mb = mb, name = name, at = Time._time + time, rate = rate });
-		}
-		internal static void CancelInvoke(MonoBehaviour mb, string name) { _invokes.RemoveAll(i => i.mb == (object)mb && (name == null || i.name == name)); }
-		internal static bool IsInvoking(MonoBehaviour mb, string name) { return _invokes.Exists(i => i.mb == (object)mb && (name == null || i.name == name)); }
-		static void RunInvokes()
-		{
-			foreach (InvokeEntry i in _invokes.ToArray())
-			{
-				if (!_invokes.Contains(i)) continue;
-				if (i.mb._destroyed) { _invokes.Remove(i); continue; }
-				if (Time._time + 1e-6 < i.at) continue;
-				if (i.rate > 0f) i.at += i.rate; else _invokes.Remove(i);
-				if (!CallMessage(i.mb, i.name, null)) Debug.LogError("Trying to Invoke method: " + i.mb.GetType().Name + "." + i.name + " couldn't be called.");
-			}
 		}
 
 		// ---- destroy ----
@@ -294,34 +272,25 @@ namespace UnityEngine
 		static void Kill(Component c)
 		{
 			c._destroyed = true;
-			if (c is MonoBehaviour mb) { StopCoroutines(mb, x => true); CancelInvoke(mb, null); }
+			if (c is MonoBehaviour mb) StopCoroutines(mb, x => true);
 		}
 	}
 
 	public static class Time
 	{
-		internal static double _time, _unscaled, _levelLoad;
+		internal static double _time, _unscaled;
 		internal static float _deltaTime = EngineHost.FrameStep, _timeScale = 1f;
-		internal static bool _inFixed;
 		public static float fixedDeltaTime = EngineHost.FrameStep;
-		public static float maximumDeltaTime = 1f / 3f;
 		public static int frameCount { get; private set; }
 		public static float deltaTime { get { return _deltaTime; } }
-		public static float smoothDeltaTime { get { return _deltaTime; } }
-		public static float unscaledDeltaTime { get { return EngineHost.FrameStep; } }
 		public static float time { get { return (float)_time; } }
-		public static float fixedTime { get { return (float)_time; } }
-		public static float unscaledTime { get { return (float)_unscaled; } }
 		public static float realtimeSinceStartup { get { return (float)_unscaled; } }
-		public static float timeSinceLevelLoad { get { return (float)(_time - _levelLoad); } }
-		public static bool inFixedTimeStep { get { return _inFixed; } }
 		public static float timeScale
 		{
 			get { return _timeScale; }
 			set { if (value < 0f) throw new ArgumentException("Time.timeScale can't be negative"); _timeScale = value; }
 		}
 		internal static void Advance(float step) { _time += step * _timeScale; _unscaled += step; frameCount++; }
-		internal static void LevelLoaded() { _levelLoad = _time; }
-		internal static void Reset() { _time = _unscaled = _levelLoad = 0; frameCount = 0; _timeScale = 1f; _deltaTime = EngineHost.FrameStep; fixedDeltaTime = EngineHost.FrameStep; _inFixed = false; }
+		internal static void Reset() { _time = _unscaled = 0; frameCount = 0; _timeScale = 1f; _deltaTime = EngineHost.FrameStep; fixedDeltaTime = EngineHost.FrameStep; }
 	}
 }

@@ -14,7 +14,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, null) { }
 		public GameObject(string name, params Type[] components)
 		{
@@ -29,7 +28,6 @@ namespace UnityEngine
 		public Transform transform { get { return _transform; } }
 		public bool activeSelf { get { return _activeSelf; } }
 		public bool activeInHierarchy { get { return !_destroyed && _activeSelf && (_transform._parent == null || _transform._parent.gameObject.activeInHierarchy); } }
-		public bool isStatic { get; set; }
 		public Scene scene { get { return _transform.root.gameObject._scene; } }
 		public void SetActive(bool value)
 		{
@@ -37,7 +35,6 @@ namespace UnityEngine
 			_activeSelf = value;
 			EngineHost.Activate(this);
 		}
-		public bool CompareTag(string t) { return tag == t; }
 
 		// ---- components ----
 		internal Component AddComponentRaw(Type t)
@@ -58,8 +55,6 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component GetComponent(Type t) { foreach (Component c in _components) if (t.IsInstanceOfType(c) && !c._destroyed) return c; return null; }
 		public T GetComponent<T>() { foreach (Component c in _components) if (c is T r && !c._destroyed) return r; return default(T); }
-		public Component GetComponent(string type) { foreach (Component c in _components) if (c.GetType().Name == type && !c._destroyed) return c; return null; }
-		public bool TryGetComponent<T>(out T c) { c = GetComponent<T>(); return c != null; }
 		public Component[] GetComponents(Type t) { var l = new List<Component>(); foreach (Component c in _components) if (t.IsInstanceOfType(c) && !c._destroyed) l.Add(c); return l.ToArray(); }
 		public T[] GetComponents<T>() { var l = new List<T>(); foreach (Component c in _components) if (c is T r && !c._destroyed) l.Add(r); return l.ToArray(); }
 
@@ -73,38 +68,16 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { var l = new List<T>(); CollectInChildren(l, includeInactive, null); return l.ToArray(); }
 		public Component[] GetComponentsInChildren(Type t, bool includeInactive = false) { var l = new List<Component>(); CollectInChildren(l, includeInactive, t); return l.ToArray(); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { T[] a = GetComponentsInChildren<T>(includeInactive); return a.Length > 0 ? a[0] : default(T); }
-		public Component GetComponentInChildren(Type t, bool includeInactive = false) { Component[] a = GetComponentsInChildren(t, includeInactive); return a.Length > 0 ? a[0] : null; }
 		public T GetComponentInParent<T>() { for (Transform p = _transform; p != null; p = p._parent) { if (!p.gameObject.activeInHierarchy) continue; T c = p.gameObject.GetComponent<T>(); if (c != null) return c; } return default(T); }
-		public Component GetComponentInParent(Type t) { for (Transform p = _transform; p != null; p = p._parent) { if (!p.gameObject.activeInHierarchy) continue; Component c = p.gameObject.GetComponent(t); if (c != null) return c; } return null; }
 		public T[] GetComponentsInParent<T>(bool includeInactive = false) { var l = new List<T>(); for (Transform p = _transform; p != null; p = p._parent) if (includeInactive || p.gameObject.activeInHierarchy) l.AddRange(p.gameObject.GetComponents<T>()); return l.ToArray(); }
 
 		// ---- messages ----
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			bool any = false;
 			foreach (Component c in _components.ToArray())
 				if (c is MonoBehaviour mb && !c._destroyed) any |= EngineHost.CallMessage(mb, methodName, value);
 			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			var l = new List<MonoBehaviour>(); CollectInChildren(l, false, null);
-			bool any = false;
-			foreach (MonoBehaviour mb in l) if (!mb._destroyed) any |= EngineHost.CallMessage(mb, methodName, parameter);
-			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-		}
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			bool any = false;
-			for (Transform p = _transform; p != null; p = p._parent)
-				foreach (Component c in p.gameObject._components.ToArray()) if (c is MonoBehaviour mb && !c._destroyed) any |= EngineHost.CallMessage(mb, methodName, value);
-			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessageUpwards " + methodName + " has no receiver!");
 		}
 
 		// ---- finds ----

@@ -8,7 +8,6 @@ namespace UnityEngine
 {
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 	public enum Space { World, Self }
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
 
 	public class Object
 	{
@@ -16,10 +15,8 @@ namespace UnityEngine
 		int _id = ++_nextId;
 		string _name = "";
 		internal bool _destroyed;
-		public HideFlags hideFlags;
 
 		public virtual string name { get { return _name; } set { _name = value; } }
-		public int GetInstanceID() { return _id; }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 		public override bool Equals(object o) { return o is Object b ? this == b : (o == null && _destroyed); }
 		public override int GetHashCode() { return _id; }
@@ -71,8 +68,6 @@ namespace UnityEngine
 		}
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, null, true, position, rotation); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Clone(original, parent, true, position, rotation); }
-		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
 

@@ -11,10 +11,7 @@ namespace UnityEngine.SceneManagement
 		internal int _handle;
 		internal string _name;
 		public string name { get { return _name; } }
-		public int handle { get { return _handle; } }
 		public bool isLoaded { get { int h = _handle; return h > 0 && SceneManager._loaded.Exists(s => s._handle == h); } }
-		public int buildIndex { get { return -1; } }
-		public bool IsValid() { return _handle != 0; }
 		public GameObject[] GetRootGameObjects()
 		{
 			int h = _handle;
@@ -48,7 +45,6 @@ namespace UnityEngine.SceneManagement
 		static SceneManager() { Reset(); }
 
 		public static Scene GetActiveScene() { return _active; }
-		public static bool SetActiveScene(Scene s) { if (!s.isLoaded) return false; _active = s; return true; }
 		public static Scene GetSceneAt(int i) { return _loaded[i]; }
 		public static Scene GetSceneByName(string name)
 		{
@@ -71,8 +67,6 @@ namespace UnityEngine.SceneManagement
 			_pending.Add(p);
 			return p.op;
 		}
-		public static AsyncOperation UnloadSceneAsync(Scene scene) { return UnloadSceneAsync(scene.name); }
-		public static bool UnloadScene(string sceneName) { UnloadSceneAsync(sceneName); return true; }
 
 		// at the end of the frame: unload, load and build what was asked (async loads wait for allowSceneActivation)
 		internal static void ProcessPending()
@@ -82,7 +76,7 @@ namespace UnityEngine.SceneManagement
 				Pending[] list = _pending.ToArray(); _pending.Clear();
 				foreach (Pending p in list)
 				{
-					if (p.op != null && !p.op.allowSceneActivation) { p.op._progress = 0.9f; _pending.Add(p); continue; }
+					if (p.op != null && !p.op.allowSceneActivation) { _pending.Add(p); continue; }
 					if (p.unload) Unload(p.name);
 					else Load(p.name, p.mode);
 					p.op?.Complete();
@@ -110,7 +104,6 @@ namespace UnityEngine.SceneManagement
 				foreach (Scene old in _loaded.ToArray()) { DestroyScene(old); }
 				_loaded.Clear();
 				_active = s;
-				Time.LevelLoaded();
 			}
 			_loaded.Add(s);
 			_building = s;

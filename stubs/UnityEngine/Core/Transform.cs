@@ -13,7 +13,6 @@ namespace UnityEngine
 
 		// ---- hierarchy ----
 		public Transform parent { get { return _parent; } set { SetParent(value, true); } }
-		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
 			if (p == (object)_parent) return;
@@ -37,12 +36,6 @@ namespace UnityEngine
 		public int childCount { get { return _children.Count; } }
 		public Transform GetChild(int index) { return _children[index]; }
 		public IEnumerator GetEnumerator() { return _children.ToArray().GetEnumerator(); }
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t._parent) if (t == (object)p) return true; return false; }
-		public void DetachChildren() { foreach (Transform c in _children.ToArray()) c.SetParent(null, true); }
-		public int GetSiblingIndex() { return _parent != null ? _parent._children.IndexOf(this) : 0; }
-		public void SetSiblingIndex(int i) { if (_parent == null) return; var l = _parent._children; l.Remove(this); l.Insert(Mathf.Clamp(i, 0, l.Count), this); }
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 		public Transform Find(string n)
 		{
 			Transform t = this;
@@ -74,12 +67,9 @@ namespace UnityEngine
 			get { return _parent != null ? _parent.rotation * _localRotation : _localRotation; }
 			set { localRotation = _parent != null ? Quaternion.Inverse(_parent.rotation) * value : value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return _parent != null ? Vector3.Scale(_parent.lossyScale, _localScale) : _localScale; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-		public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
 		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
-		public void SetPositionAndRotation(Vector3 p, Quaternion r) { position = p; rotation = r; }
 
 		// ---- conversions ----
 		public Vector3 TransformPoint(Vector3 p)
@@ -87,51 +77,27 @@ namespace UnityEngine
 			Vector3 v = _localPosition + _localRotation * Vector3.Scale(_localScale, p);
 			return _parent != null ? _parent.TransformPoint(v) : v;
 		}
-		public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
 			Vector3 v = _parent != null ? _parent.InverseTransformPoint(p) : p;
 			v = Quaternion.Inverse(_localRotation) * (v - _localPosition);
 			return new Vector3(Div(v.x, _localScale.x), Div(v.y, _localScale.y), Div(v.z, _localScale.z));
 		}
-		public Vector3 InverseTransformPoint(float x, float y, float z) { return InverseTransformPoint(new Vector3(x, y, z)); }
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 TransformDirection(float x, float y, float z) { return TransformDirection(new Vector3(x, y, z)); }
 		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-		public Vector3 InverseTransformDirection(float x, float y, float z) { return InverseTransformDirection(new Vector3(x, y, z)); }
-		public Vector3 TransformVector(Vector3 v) { return TransformPoint(v) - TransformPoint(Vector3.zero); }
-		public Vector3 InverseTransformVector(Vector3 v) { return InverseTransformPoint(v) - InverseTransformPoint(Vector3.zero); }
 
 		// ---- movement ----
-		public void Translate(Vector3 t) { Translate(t, Space.Self); }
 		public void Translate(Vector3 t, Space relativeTo) { position += relativeTo == Space.World ? t : TransformDirection(t); }
-		public void Translate(float x, float y, float z, Space relativeTo = Space.Self) { Translate(new Vector3(x, y, z), relativeTo); }
-		public void Translate(Vector3 t, Transform relativeTo) { position += relativeTo != null ? relativeTo.TransformDirection(t) : t; }
 		public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
 		{
 			Quaternion q = Quaternion.Euler(eulers);
 			if (relativeTo == Space.Self) localRotation = _localRotation * q;
 			else rotation = q * rotation;
 		}
-		public void Rotate(float x, float y, float z, Space relativeTo = Space.Self) { Rotate(new Vector3(x, y, z), relativeTo); }
 		public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self)
 		{
 			if (relativeTo == Space.Self) rotation = rotation * Quaternion.AngleAxis(angle, axis);
 			else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-		}
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
-		}
-		public void LookAt(Transform target) { if (target != null) LookAt(target.position, Vector3.up); }
-		public void LookAt(Transform target, Vector3 worldUp) { if (target != null) LookAt(target.position, worldUp); }
-		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
-		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
-		{
-			Vector3 d = worldPosition - position;
-			if (d.sqrMagnitude > 1e-10f) rotation = Quaternion.LookRotation(d, worldUp);
 		}
 	}
 }

@@ -41,7 +41,6 @@ namespace UnityEngine
 			if (isHeld && held.Add(key)) pressed.Add(key);
 			else if (!isHeld && held.Remove(key)) released.Add(key);
 		}
-		public static void SetAxis(string axis, float value) { axes[axis] = value; }
 		public static Vector3 mousePosition { get; set; }
 		internal static void BeginFrame()
 		{
@@ -63,18 +62,9 @@ namespace UnityEngine
 		// script side
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-		public static bool GetKey(string name) { return held.Contains(KeyFromName(name)); }
-		public static bool GetKeyDown(string name) { return down.Contains(KeyFromName(name)); }
-		public static bool GetKeyUp(string name) { return up.Contains(KeyFromName(name)); }
 		public static bool GetMouseButton(int b) { return GetKey(KeyCode.Mouse0 + b); }
 		public static bool GetMouseButtonDown(int b) { return GetKeyDown(KeyCode.Mouse0 + b); }
-		public static bool GetMouseButtonUp(int b) { return GetKeyUp(KeyCode.Mouse0 + b); }
-		public static bool anyKey { get { return held.Count > 0; } }
-		public static bool anyKeyDown { get { return down.Count > 0; } }
 		public static string inputString { get; private set; } = "";
-		public static Vector2 mouseScrollDelta { get { return new Vector2(0f, GetAxisRaw("Mouse ScrollWheel")); } }
-		public static string[] GetJoystickNames() { return new string[0]; }
 
 		// the default input manager's axes and buttons; a value set by the host wins
 		public static float GetAxis(string name) { return GetAxisRaw(name); }
@@ -101,37 +91,5 @@ namespace UnityEngine
 			}
 		}
 		public static bool GetButton(string name) { foreach (KeyCode k in ButtonKeys(name)) if (GetKey(k)) return true; float v; return axes.TryGetValue(name, out v) && v != 0f; }
-		public static bool GetButtonDown(string name) { foreach (KeyCode k in ButtonKeys(name)) if (GetKeyDown(k)) return true; return false; }
-		public static bool GetButtonUp(string name) { foreach (KeyCode k in ButtonKeys(name)) if (GetKeyUp(k)) return true; return false; }
-
-		// Unity's key names: "a", "1", "[1]", "left shift", "up", "f1", "mouse 0", "joystick button 0", "joystick 1 button 0" ...
-		public static KeyCode KeyFromName(string name)
-		{
-			if (string.IsNullOrEmpty(name)) return KeyCode.None;
-			string n = name.Trim().ToLowerInvariant();
-			if (n.Length == 1 && n[0] >= ' ' && n[0] < 127 && !(n[0] >= 'A' && n[0] <= 'Z')) return (KeyCode)n[0];
-			if (n.Length == 3 && n[0] == '[' && n[2] == ']' && char.IsDigit(n[1])) return KeyCode.Keypad0 + (n[1] - '0');
-			switch (n)
-			{
-				case "backspace": return KeyCode.Backspace; case "tab": return KeyCode.Tab; case "return": return KeyCode.Return; case "enter": return KeyCode.KeypadEnter;
-				case "escape": return KeyCode.Escape; case "space": return KeyCode.Space; case "delete": return KeyCode.Delete; case "insert": return KeyCode.Insert;
-				case "home": return KeyCode.Home; case "end": return KeyCode.End; case "page up": return KeyCode.PageUp; case "page down": return KeyCode.PageDown;
-				case "up": return KeyCode.UpArrow; case "down": return KeyCode.DownArrow; case "left": return KeyCode.LeftArrow; case "right": return KeyCode.RightArrow;
-				case "left shift": return KeyCode.LeftShift; case "right shift": return KeyCode.RightShift; case "left ctrl": return KeyCode.LeftControl; case "right ctrl": return KeyCode.RightControl;
-				case "left alt": return KeyCode.LeftAlt; case "right alt": return KeyCode.RightAlt; case "[.]": return KeyCode.KeypadPeriod; case "[/]": return KeyCode.KeypadDivide;
-				case "[*]": return KeyCode.KeypadMultiply; case "[-]": return KeyCode.KeypadMinus; case "[+]": return KeyCode.KeypadPlus; case "equals": return KeyCode.KeypadEquals;
-			}
-			if (n.Length >= 2 && n[0] == 'f' && int.TryParse(n.Substring(1), out int f) && f >= 1 && f <= 15) return KeyCode.F1 + (f - 1);
-			if (n.StartsWith("mouse ") && int.TryParse(n.Substring(6), out int m) && m >= 0 && m <= 6) return KeyCode.Mouse0 + m;
-			if (n.StartsWith("joystick button ") && int.TryParse(n.Substring(16), out int jb) && jb >= 0 && jb < 20) return KeyCode.JoystickButton0 + jb;
-			if (n.StartsWith("joystick ") && n.Length > 10)
-			{
-				string[] p = n.Split(' ');
-				if (p.Length == 4 && p[2] == "button" && int.TryParse(p[1], out int j) && int.TryParse(p[3], out int b) && j >= 1 && j <= 2 && b >= 0 && b < 20) return KeyCode.Joystick1Button0 + (j - 1) * 20 + b;
-			}
-			KeyCode k;
-			if (System.Enum.TryParse(name, true, out k)) return k;
-			throw new System.ArgumentException("Input Key named: " + name + " is unknown");
-		}
 	}
 }

@@ -36,9 +36,6 @@ namespace UnityEngine
 		public static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
 		public static Quaternion Inverse(Quaternion q) { float n = Dot(q, q); if (n < 1E-20f) return q; return new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n); }
 		public static Quaternion Normalize(Quaternion q) { float m = (float)System.Math.Sqrt(Dot(q, q)); return m < Mathf.Epsilon ? identity : new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m); }
-		public Quaternion normalized { get { return Normalize(this); } }
-		public void Normalize() { this = Normalize(this); }
-		public static float Angle(Quaternion a, Quaternion b) { float d = Mathf.Min(Mathf.Abs(Dot(a, b)), 1f); return d > 0.999999f ? 0f : (float)System.Math.Acos(d) * 2f * Mathf.Rad2Deg; }
 
 		public static Quaternion Euler(float x, float y, float z)
 		{
@@ -74,13 +71,6 @@ namespace UnityEngine
 			double h = angle * Mathf.Deg2Rad * 0.5; float s = (float)System.Math.Sin(h);
 			return new Quaternion(n.x * s, n.y * s, n.z * s, (float)System.Math.Cos(h));
 		}
-		public void ToAngleAxis(out float angle, out Vector3 axis)
-		{
-			Quaternion q = Normalize(this);
-			angle = 2f * (float)System.Math.Acos(Mathf.Clamp(q.w, -1f, 1f)) * Mathf.Rad2Deg;
-			float s = (float)System.Math.Sqrt(1.0 - q.w * q.w);
-			axis = s < 1E-6f ? Vector3.right : new Vector3(q.x / s, q.y / s, q.z / s);
-		}
 		public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
 		public static Quaternion LookRotation(Vector3 forward, Vector3 up)
 		{
@@ -103,8 +93,6 @@ namespace UnityEngine
 			else { float s = (float)System.Math.Sqrt(1f + m22 - m00 - m11) * 2f; q = new Quaternion((m02 + m20) / s, (m12 + m21) / s, 0.25f * s, (m10 - m01) / s); }
 			return Normalize(q);
 		}
-		public void SetLookRotation(Vector3 forward) { this = LookRotation(forward); }
-		public void SetLookRotation(Vector3 forward, Vector3 up) { this = LookRotation(forward, up); }
 		public static Quaternion FromToRotation(Vector3 from, Vector3 to)
 		{
 			Vector3 a = from.normalized, b = to.normalized;
@@ -119,27 +107,11 @@ namespace UnityEngine
 			Vector3 c = Vector3.Cross(a, b);
 			return Normalize(new Quaternion(c.x, c.y, c.z, 1f + d));
 		}
-		public void SetFromToRotation(Vector3 from, Vector3 to) { this = FromToRotation(from, to); }
 		public static Quaternion Lerp(Quaternion a, Quaternion b, float t) { return LerpUnclamped(a, b, Mathf.Clamp01(t)); }
 		public static Quaternion LerpUnclamped(Quaternion a, Quaternion b, float t)
 		{
 			if (Dot(a, b) < 0f) b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
 			return Normalize(new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
-		}
-		public static Quaternion Slerp(Quaternion a, Quaternion b, float t) { return SlerpUnclamped(a, b, Mathf.Clamp01(t)); }
-		public static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
-		{
-			float d = Dot(a, b);
-			if (d < 0f) { b = new Quaternion(-b.x, -b.y, -b.z, -b.w); d = -d; }
-			if (d > 0.9995f) return LerpUnclamped(a, b, t);
-			double th = System.Math.Acos(d), s = System.Math.Sin(th);
-			float wa = (float)(System.Math.Sin((1 - t) * th) / s), wb = (float)(System.Math.Sin(t * th) / s);
-			return Normalize(new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb));
-		}
-		public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegrees)
-		{
-			float ang = Angle(from, to);
-			return ang == 0f ? to : SlerpUnclamped(from, to, Mathf.Min(1f, maxDegrees / ang));
 		}
 	}
 }

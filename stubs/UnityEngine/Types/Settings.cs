@@ -64,7 +64,6 @@ namespace UnityEngine
 		public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
 		public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
 		public static void DeleteKey(string key) { if (Prefs.Remove(key)) Save(); }
-		public static void DeleteAll() { Prefs.Clear(); Save(); }
 		// forgets the cache; the next call reads the file under the current PersistentDataPath
 		internal static void Reset() { cache = null; }
 	}
@@ -81,15 +80,9 @@ namespace UnityEngine
 		public static int width { get; private set; } = 1920;
 		public static int height { get; private set; } = 1080;
 		public static bool fullScreen = true;
-		public static int sleepTimeout;
-		public static float dpi = 96f;
 		// in full screen the resolution that was set, in a window the desktop's (as Unity)
 		public static Resolution currentResolution { get { return fullScreen ? new Resolution { width = width, height = height, refreshRate = 60 } : desktop; } }
-		public static Resolution[] resolutions = {
-			new Resolution { width = 1280, height = 720, refreshRate = 60 }, new Resolution { width = 1366, height = 768, refreshRate = 60 },
-			new Resolution { width = 1600, height = 900, refreshRate = 60 }, new Resolution { width = 1920, height = 1080, refreshRate = 60 } };
 		public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
-		public static void SetResolution(int w, int h, bool full, int preferredRefreshRate) { SetResolution(w, h, full); }
 		internal static void Reset() { width = 1920; height = 1080; fullScreen = true; }
 	}
 
@@ -99,20 +92,18 @@ namespace UnityEngine
 		public static string[] names = { "Low", "Medium", "High" };
 		static int level = 2;
 		public static ShadowResolution shadowResolution = ShadowResolution.High;
-		public static int vSyncCount = 1, antiAliasing, pixelLightCount = 4, masterTextureLimit;
-		public static float shadowDistance = 150f, lodBias = 1f;
+		public static int vSyncCount = 1;
 		public static int GetQualityLevel() { return level; }
 		public static void SetQualityLevel(int index, bool applyExpensiveChanges = true) { level = Mathf.Clamp(index, 0, names.Length - 1); }
 		public static void IncreaseLevel(bool applyExpensiveChanges = false) { SetQualityLevel(level + 1); }
 		public static void DecreaseLevel(bool applyExpensiveChanges = false) { SetQualityLevel(level - 1); }
-		internal static void Reset() { level = names.Length - 1; shadowResolution = ShadowResolution.High; vSyncCount = 1; antiAliasing = 0; }
+		internal static void Reset() { level = names.Length - 1; shadowResolution = ShadowResolution.High; vSyncCount = 1; }
 	}
 
 	public static class Cursor
 	{
 		public static bool visible = true;
-		public static CursorLockMode lockState;
-		internal static void Reset() { visible = true; lockState = CursorLockMode.None; }
+		internal static void Reset() { visible = true; }
 	}
 
 	// everything of the value types and components that a fresh world must forget (called by EngineHost.Reset)

@@ -1,6 +1,6 @@
 // Stand-in for Unity's uGUI (UnityEngine.UI): only Text, which keeps what the scripts set.
 namespace UnityEngine.UI
 {
-	public class Graphic : MonoBehaviour { public Color color = Color.white; public bool raycastTarget = true; }
-	public class Text : Graphic { public string text = ""; public int fontSize = 14; }
+	public class Graphic : MonoBehaviour { }
+	public class Text : Graphic { public string text = ""; }
 }
