@@ -57,12 +57,13 @@ public class MachineBuilderTests
 		Assert.Contains("[Data Load exceeds maximum limit]", find<UILabel>("_alertLabel").text);
 		Assert.True(find<UIButton>("machineDesign.rebuildcode").isEnabled);
 		Assert.Contains("is disabled", run("click machineBuilderUI.moveMainmenu"));
-		commonVariables._partsCollisionError = 1;
-		run("frames 1");
+		// the placed armour touches the left leg's first part: each hit collider counts the other
+		string a = "model/body0/A02_01/hitCol", b = "model/legL0/T03_01/hitCol";
+		run("trigger " + a + " " + b, "trigger " + b + " " + a, "frames 1");
+		Assert.Equal(2, commonVariables._partsCollisionError);
 		Assert.False(find<UIButton>("machineDesign.rebuildcode").isEnabled);
 		playerParameter._addCurrentWeight -= 100000;
-		commonVariables._partsCollisionError = 0;
-		run("frames 1");
+		run("trigger " + a + " " + b + " exit", "trigger " + b + " " + a + " exit", "frames 1");
 		Assert.True(find<UIButton>("machineDesign.rebuildcode").isEnabled && find<UIButton>("machineBuilderUI.moveMainmenu").isEnabled);
 		// the weapon's stats after its build in weapon design
 		run("ray none", "click machineDesign.rebuildcode", "wait 4", "click machineBuilderUI.currentlyWeaponDesignL", "wait 3");

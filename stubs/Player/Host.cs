@@ -168,13 +168,13 @@ public class Host {
 		};
 	}
 
-	// OnTriggerEnter(B's collider) on A's behaviours
+	// OnTriggerEnter(B's collider) on A's behaviours ("exit" after them: OnTriggerExit)
 	static void Trigger(string[] p) {
 		GameObject a = GameObject.Find(p[0]) ?? throw new Exception("no active object " + p[0]);
 		GameObject b = GameObject.Find(p[1]) ?? throw new Exception("no active object " + p[1]);
 		Collider col = b.GetComponent<Collider>() ?? throw new Exception(p[1] + " has no collider");
 		foreach (MonoBehaviour mb in a.GetComponents<MonoBehaviour>()) {
-			MethodInfo m = mb.GetType().GetMethod("OnTriggerEnter", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+			MethodInfo m = mb.GetType().GetMethod(p.Length > 2 && p[2] == "exit" ? "OnTriggerExit" : "OnTriggerEnter", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
 			if (m != null && mb.enabled) m.Invoke(mb, new object[] { col });
 		}
 	}
