@@ -83,7 +83,7 @@ namespace UnityEngine
 			try
 			{
 				o = EngineHost.ResourceLoader?.Invoke(path, systemTypeInstance);
-				GameObject go = o as GameObject ?? (o as Component)?.gameObject;
+				GameObject go = Object.GameObjectOf(o);
 				if (go != null)
 				{
 					go._isTemplate = true; go._activeSelf = false;

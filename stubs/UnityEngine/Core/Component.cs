@@ -44,9 +44,7 @@ namespace UnityEngine
 		{
 			var m = EngineHost.FindMethod(GetType(), methodName);
 			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			var args = m.GetParameters().Length == 0 ? null : new object[] { value };
-			var routine = m.Invoke(this, System.Reflection.BindingFlags.DoNotWrapExceptions, null, args, null) as IEnumerator;
-			return routine == null ? null : EngineHost.StartCoroutine(this, routine);
+			return EngineHost.Invoke(this, m, value);
 		}
 		public void StopCoroutine(IEnumerator routine) { EngineHost.StopCoroutines(this, c => c._routine == routine); }
 	}

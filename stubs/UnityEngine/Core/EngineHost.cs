@@ -74,7 +74,6 @@ namespace UnityEngine
 			_phase = f + 3;
 			Resume(c => c._wait == null || c._wait is WaitForSeconds && Time._time + 1e-6 >= c._resumeAt || c._wait is AsyncOperation op && op.isDone
 				|| !(c._wait is YieldInstruction), f);
-			_phase = f + 4;
 			_phase = f + 5;
 			Broadcast("LateUpdate");
 			_phase = f + 6;
@@ -129,15 +128,11 @@ namespace UnityEngine
 			{
 				if (!mb._awoken) { mb._awoken = true; Call(mb, "Awake"); if (mb._destroyed || !mb.gameObject.activeInHierarchy) return; }
 				if (mb._enabled && !mb._enableCalled) { mb._enableCalled = true; Call(mb, "OnEnable"); }
-				else if (!mb._enabled && mb._enableCalled) { mb._enableCalled = false; Call(mb, "OnDisable"); }
+				else if (!mb._enabled) Disable(mb);
 			}
-			else if (mb._enableCalled)
-			{
-				mb._enableCalled = false;
-				StopCoroutines(mb, c => true);
-				Call(mb, "OnDisable");
-			}
+			else if (mb._enableCalled) { StopCoroutines(mb, c => true); Disable(mb); }
 		}
+		static void Disable(MonoBehaviour mb) { if (!mb._enableCalled) return; mb._enableCalled = false; Call(mb, "OnDisable"); }
 
 		// ---- reflection ----
 		static readonly Dictionary<(Type, string, bool), MethodInfo> _methods = new Dictionary<(Type, string, bool), MethodInfo>();
@@ -157,19 +152,14 @@ namespace UnityEngine
 				}
 			return _methods[key] = found ?? first;
 		}
-		static object Invoke(MonoBehaviour mb, MethodInfo m, object arg)
+		// runs m (with arg if it takes one); a method returning IEnumerator becomes a coroutine, which is returned
+		internal static Coroutine Invoke(MonoBehaviour mb, MethodInfo m, object arg)
 		{
 			object[] args = m.GetParameters().Length == 0 ? null : new object[] { arg };
 			object r = m.Invoke(mb, BindingFlags.DoNotWrapExceptions, null, args, null);
-			if (r is IEnumerator e && m.ReturnType == typeof(IEnumerator)) StartCoroutine(mb, e);
-			return r;
+			return r is IEnumerator e && m.ReturnType == typeof(IEnumerator) ? StartCoroutine(mb, e) : null;
 		}
-		internal static void Call(MonoBehaviour mb, string name)
-		{
-			MethodInfo m = FindMethod(mb.GetType(), name);
-			if (m == null) return;
-			try { Invoke(mb, m, null); } catch (Exception e) { Debug.LogException(e); }
-		}
+		internal static void Call(MonoBehaviour mb, string name) { CallMessage(mb, name, null); }
 		internal static bool CallMessage(MonoBehaviour mb, string name, object arg)
 		{
 			MethodInfo m = FindMethod(mb.GetType(), name, arg != null);
@@ -233,11 +223,12 @@ namespace UnityEngine
 		internal static void QueueDestroy(Object obj, float t) { _destroyQueue.Add(new KeyValuePair<Object, double>(obj, Time._time + t)); }
 		static void ProcessDestroys()
 		{
+			Predicate<KeyValuePair<Object, double>> isDue = p => p.Value <= Time._time + 1e-6;
 			for (int guard = 0; guard < 10; guard++)
 			{
-				var due = _destroyQueue.FindAll(p => p.Value <= Time._time + 1e-6);
+				var due = _destroyQueue.FindAll(isDue);
 				if (due.Count == 0) break;
-				_destroyQueue.RemoveAll(p => p.Value <= Time._time + 1e-6);
+				_destroyQueue.RemoveAll(isDue);
 				foreach (var p in due) if (!p.Key._destroyed) DestroyNow(p.Key);
 			}
 			_objects.RemoveAll(g => g._destroyed);
@@ -248,7 +239,7 @@ namespace UnityEngine
 			if (obj is GameObject go)
 			{
 				var mbs = new List<MonoBehaviour>(); go.CollectInChildren(mbs, true, null);
-				foreach (MonoBehaviour mb in mbs) if (mb._enableCalled) { mb._enableCalled = false; Call(mb, "OnDisable"); }
+				foreach (MonoBehaviour mb in mbs) Disable(mb);
 				foreach (MonoBehaviour mb in mbs) if (mb._awoken && !mb._destroyed) Call(mb, "OnDestroy");
 				var all = go.GetComponentsInChildren<Transform>(true);
 				Transform p = go.transform._parent;
@@ -261,7 +252,7 @@ namespace UnityEngine
 				if (c is Transform) { Debug.LogError("Destroying the transform component is not allowed."); return; }
 				if (c is MonoBehaviour mb)
 				{
-					if (mb._enableCalled) { mb._enableCalled = false; Call(mb, "OnDisable"); }
+					Disable(mb);
 					if (mb._awoken) Call(mb, "OnDestroy");
 				}
 				c._gameObject?._components.Remove(c);

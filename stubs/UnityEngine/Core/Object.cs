@@ -37,7 +37,7 @@ namespace UnityEngine
 		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { if (!IsNull(obj)) EngineHost.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target)
 		{
-			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
+			GameObject go = GameObjectOf(target);
 			if (go != null) go.transform.root.gameObject._scene = SceneManagement.SceneManager.DontDestroyScene;
 		}
 
@@ -71,15 +71,16 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
 
-		static Transform TransformOf(Object o) { return (o as GameObject)?.transform ?? (o as Component)?.transform; }
+		internal static GameObject GameObjectOf(Object o) { return o as GameObject ?? (o as Component)?.gameObject; }
+		static Transform TransformOf(Object o) { return GameObjectOf(o)?.transform; }
 
 		static Object Clone(Object original, Transform parent, bool placed, Vector3 position, Quaternion rotation)
 		{
 			if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
-			GameObject srcGo = original as GameObject ?? (original as Component)?.gameObject;
+			GameObject srcGo = GameObjectOf(original);
 			if (srcGo == null)
 			{	// an asset (material, clip...): a shallow copy
-				Object copy = (Object)original.MemberwiseCloneObj();
+				Object copy = (Object)original.MemberwiseClone();
 				copy._id = ++_nextId; copy.name = original.name + "(Clone)";
 				return copy;
 			}
@@ -101,8 +102,6 @@ namespace UnityEngine
 			finally { EngineHost.EndDefer(); }
 			return (Object)map[original];
 		}
-
-		object MemberwiseCloneObj() { return MemberwiseClone(); }
 
 		static GameObject CloneTree(GameObject src, Dictionary<object, object> map)
 		{

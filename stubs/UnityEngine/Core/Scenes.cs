@@ -30,7 +30,11 @@ namespace UnityEngine.SceneManagement
 		internal static readonly Scene TemplateScene = new Scene { _handle = -2, _name = "" };
 		static Scene _active, _building;
 		static int _nextHandle;
-		class Pending { public string name; public LoadSceneMode mode; public bool unload; public AsyncOperation op; }
+		class Pending
+		{
+			public string name; public LoadSceneMode mode; public bool unload; public AsyncOperation op;
+			public bool held { get { return op != null && !op.allowSceneActivation; } }   // an async load kept back by allowSceneActivation
+		}
 		static readonly List<Pending> _pending = new List<Pending>();
 
 		internal static Scene CurrentScene { get { return _building._handle != 0 ? _building : _active; } }
@@ -76,12 +80,12 @@ namespace UnityEngine.SceneManagement
 				Pending[] list = _pending.ToArray(); _pending.Clear();
 				foreach (Pending p in list)
 				{
-					if (p.op != null && !p.op.allowSceneActivation) { _pending.Add(p); continue; }
+					if (p.held) { _pending.Add(p); continue; }
 					if (p.unload) Unload(p.name);
 					else Load(p.name, p.mode);
 					p.op?.Complete();
 				}
-				if (_pending.TrueForAll(p => p.op != null && !p.op.allowSceneActivation)) break;
+				if (_pending.TrueForAll(p => p.held)) break;
 			}
 		}
 		static void DestroyScene(Scene s)

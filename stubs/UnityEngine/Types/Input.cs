@@ -31,47 +31,28 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), pressed = new HashSet<KeyCode>(), released = new HashSet<KeyCode>();
-		static HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
-		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
+		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), pressed = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
 
 		// host side
 		public static void SetKey(KeyCode key, bool isHeld)
 		{
 			if (isHeld && held.Add(key)) pressed.Add(key);
-			else if (!isHeld && held.Remove(key)) released.Add(key);
+			else if (!isHeld) held.Remove(key);
 		}
 		public static Vector3 mousePosition { get; set; }
-		internal static void BeginFrame()
-		{
-			down = new HashSet<KeyCode>(pressed); up = new HashSet<KeyCode>(released);
-			pressed.Clear(); released.Clear();
-			inputString = "";
-			bool shift = held.Contains(KeyCode.LeftShift) || held.Contains(KeyCode.RightShift);
-			foreach (KeyCode k in down)
-			{
-				if (k >= KeyCode.A && k <= KeyCode.Z) inputString += shift ? char.ToUpperInvariant((char)k) : (char)k;
-				else if (k >= KeyCode.Space && k <= KeyCode.BackQuote) inputString += (char)k;
-				else if (k >= KeyCode.Keypad0 && k <= KeyCode.Keypad9) inputString += (char)('0' + (k - KeyCode.Keypad0));
-				else if (k == KeyCode.Backspace) inputString += "\b";
-				else if (k == KeyCode.Return || k == KeyCode.KeypadEnter) inputString += "\n";
-			}
-		}
-		internal static void Reset() { held.Clear(); pressed.Clear(); released.Clear(); down.Clear(); up.Clear(); axes.Clear(); mousePosition = Vector3.zero; inputString = ""; }
+		internal static void BeginFrame() { down.Clear(); down.UnionWith(pressed); pressed.Clear(); }
+		internal static void Reset() { held.Clear(); pressed.Clear(); down.Clear(); mousePosition = Vector3.zero; }
 
 		// script side
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetMouseButton(int b) { return GetKey(KeyCode.Mouse0 + b); }
 		public static bool GetMouseButtonDown(int b) { return GetKeyDown(KeyCode.Mouse0 + b); }
-		public static string inputString { get; private set; } = "";
 
-		// the default input manager's axes and buttons; a value set by the host wins
+		// the default input manager's axes and buttons
 		public static float GetAxis(string name) { return GetAxisRaw(name); }
 		public static float GetAxisRaw(string name)
 		{
-			float v;
-			if (axes.TryGetValue(name, out v)) return v;
 			if (name == "Horizontal") return Pair(KeyCode.LeftArrow, KeyCode.RightArrow) + Pair(KeyCode.A, KeyCode.D);
 			if (name == "Vertical") return Pair(KeyCode.DownArrow, KeyCode.UpArrow) + Pair(KeyCode.S, KeyCode.W);
 			return GetButton(name) ? 1f : 0f;
@@ -90,6 +71,6 @@ namespace UnityEngine
 				default: return new KeyCode[0];
 			}
 		}
-		public static bool GetButton(string name) { foreach (KeyCode k in ButtonKeys(name)) if (GetKey(k)) return true; float v; return axes.TryGetValue(name, out v) && v != 0f; }
+		public static bool GetButton(string name) { foreach (KeyCode k in ButtonKeys(name)) if (GetKey(k)) return true; return false; }
 	}
 }

@@ -52,7 +52,7 @@ namespace UnityEngine
 		internal static void Step(float dt)
 		{
 			bodies.RemoveAll(b => b._destroyed || b.gameObject == null);
-			foreach (Rigidbody b in bodies.ToArray())
+			foreach (Rigidbody b in bodies)
 				if (b.gameObject.activeInHierarchy) b.Integrate(dt);
 		}
 	}

@@ -86,9 +86,8 @@ namespace UnityEngine
 		public Rect rect = new Rect(0f, 0f, 1f, 1f);
 		public Camera() { all.Add(this); }
 
-		static bool Live(Camera c) { return !c._destroyed && c._gameObject != null && c.isActiveAndEnabled; }
 		// the first enabled camera tagged MainCamera
-		public static Camera main { get { all.RemoveAll(c => c._destroyed); foreach (Camera c in all) if (Live(c) && c.tag == "MainCamera") return c; return null; } }
+		public static Camera main { get { all.RemoveAll(c => c._destroyed); foreach (Camera c in all) if (c.isActiveAndEnabled && c.tag == "MainCamera") return c; return null; } }
 
 		public int pixelWidth { get { return Mathf.RoundToInt((targetTexture != null ? targetTexture.width : Screen.width) * rect.width); } }
 		public int pixelHeight { get { return Mathf.RoundToInt((targetTexture != null ? targetTexture.height : Screen.height) * rect.height); } }
