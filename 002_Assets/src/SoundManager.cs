@@ -32,9 +32,9 @@ public class SoundManager : MonoBehaviour {
 	}
 
 	public SoundVolume volume = new SoundVolume();
-	public AudioSource _bgmSource;
-	public AudioSource _seSource;
-	public AudioSource _voiceSource;
+	AudioSource _bgmSource;
+	AudioSource _seSource;
+	AudioSource _voiceSource;
 	int _currentBgm = -99;
 
 	void Awake () {
@@ -44,16 +44,14 @@ public class SoundManager : MonoBehaviour {
 		}
 		_instance = this;
 		DontDestroyOnLoad(gameObject);
-		if (_bgmSource == null) _bgmSource = gameObject.AddComponent<AudioSource>();
-		if (_seSource == null) _seSource = gameObject.AddComponent<AudioSource>();
-		if (_voiceSource == null) _voiceSource = gameObject.AddComponent<AudioSource>();
+		_bgmSource = gameObject.AddComponent<AudioSource>();
+		_seSource = gameObject.AddComponent<AudioSource>();
+		_voiceSource = gameObject.AddComponent<AudioSource>();
 		_bgmSource.loop = true;
-		volume.BGM = config._sBGMvol * 0.1f;
-		volume.SE = config._sSEvol * 0.08f;
-		volume.Voice = config._sVOICEvol * 0.1f;
 		applyVolume();
 	}
 
+	// the settings write volume directly: it reaches the sources every frame
 	void Update () {
 		applyVolume();
 	}
@@ -70,7 +68,6 @@ public class SoundManager : MonoBehaviour {
 		_currentBgm = index;
 		_bgmSource.Stop();
 		_bgmSource.clip = Resources.Load<AudioClip>(index < 0 ? "sound/bgm/menu" : "sound/bgm/bgm" + index.ToString("d2"));
-		_bgmSource.volume = volume.BGM;
 		_bgmSource.Play();
 	}
 
@@ -80,7 +77,6 @@ public class SoundManager : MonoBehaviour {
 
 	public void PlaySE (int index) {
 		AudioClip _clip = Resources.Load<AudioClip>("sound/se/se" + index.ToString("d2"));
-		_seSource.volume = volume.SE;
 		_seSource.PlayOneShot(_clip);
 	}
 
@@ -93,7 +89,6 @@ public class SoundManager : MonoBehaviour {
 		if (voiceType < 0) return;
 		_voiceSource.Stop();
 		_voiceSource.clip = Resources.Load<AudioClip>("sound/voice/" + voiceType + "_" + index.ToString("d2"));
-		_voiceSource.volume = volume.Voice;
 		_voiceSource.Play();
 	}
 

@@ -225,10 +225,8 @@ namespace KiiCorp.Cloud.Storage
 			List<Dictionary<string, object>> found = all.Where(Matches).ToList();
 			if (_sortKey != null)
 			{
-				Func<Dictionary<string, object>, object> v = o => { object x; return o.TryGetValue(_sortKey, out x) ? x : null; };
-				IComparer<Dictionary<string, object>> cmp = Comparer<Dictionary<string, object>>.Create((a, b) =>
-					v(a) == null ? (v(b) == null ? 0 : -1) : v(b) == null ? 1 : KiiClause.Compare(v(a), v(b)) ?? 0);
-				found = found.OrderBy(o => o, cmp).ToList();	// stable
+				IComparer<object> cmp = Comparer<object>.Create((a, b) => a == null ? (b == null ? 0 : -1) : b == null ? 1 : KiiClause.Compare(a, b) ?? 0);
+				found = found.OrderBy(o => { object x; return o.TryGetValue(_sortKey, out x) ? x : null; }, cmp).ToList();	// stable
 			}
 			return Limit > 0 ? found.Take(Limit) : found;
 		}

@@ -86,13 +86,18 @@ public static class PhotonNetwork
 	{
 		if (offline)
 		{
-			offline = false; offlineRoom = null; player.ID = -1; gen++;
+			offlineMode = false;
 			Raise("OnDisconnectedFromPhoton");
 			return;
 		}
-		if (state == ClientState.PeerCreated || state == ClientState.Disconnected) return;
+		if (state != ClientState.PeerCreated && state != ClientState.Disconnected) Drop(false);
+	}
+	// the client leaves the server (OnConnectionFail when it was lost, OnLeftRoom when in a room, OnDisconnectedFromPhoton)
+	static void Drop(bool failed)
+	{
 		bool wasInRoom = LeaveServerRoom();
 		state = ClientState.Disconnected; gen++;
+		if (failed) Raise("OnConnectionFail");
 		if (wasInRoom) Raise("OnLeftRoom");
 		Raise("OnDisconnectedFromPhoton");
 	}
@@ -251,12 +256,7 @@ public static class PhotonNetwork
 	// The connection to the server is lost (OnConnectionFail, OnLeftRoom when in a room, OnDisconnectedFromPhoton).
 	public static void SimulateConnectionFail()
 	{
-		if (offline || !connected) return;
-		bool wasInRoom = LeaveServerRoom();
-		state = ClientState.Disconnected; gen++;
-		Raise("OnConnectionFail");
-		if (wasInRoom) Raise("OnLeftRoom");
-		Raise("OnDisconnectedFromPhoton");
+		if (!offline && connected) Drop(true);
 	}
 	// A fresh server and client (tests).
 	public static void ResetServer()

@@ -66,9 +66,11 @@ namespace Steamworks
 		static bool Change(string name, bool achieved)
 		{
 			if (!Names.Contains(name)) return false;
-			if (achieved) Achieved().Add(name); else Achieved().Remove(name);
-			Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
-			File.WriteAllLines(FilePath, _achieved.OrderBy(n => n));
+			if (achieved ? Achieved().Add(name) : Achieved().Remove(name))
+			{
+				Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
+				File.WriteAllLines(FilePath, _achieved.OrderBy(n => n));
+			}
 			return true;
 		}
 
@@ -77,15 +79,13 @@ namespace Steamworks
 
 		public static bool GetAchievement(string name, out bool achieved)
 		{
-			achieved = Names.Contains(name) && Achieved().Contains(name);
+			achieved = Achieved().Contains(name);	// holds only known names
 			return Names.Contains(name);
 		}
 
 		public static string GetAchievementDisplayAttribute(string name, string key)
 		{
-			if (!Names.Contains(name)) return "";
-			if (key == "name") return "Achievement " + name.Substring(12);
-			return key == "hidden" ? "0" : "";
+			return Names.Contains(name) && key == "name" ? "Achievement " + name.Substring(12) : "";
 		}
 
 		public static bool SetAchievement(string name) { return Change(name, true); }
