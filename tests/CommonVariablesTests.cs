@@ -146,33 +146,21 @@ public class CommonVariablesTests
 		Assert.Equal(new int[] { 25, 15, 10, 0, 0, 0 }, commonVariables._playerGpPoints);
 		Assert.Equal(0, commonVariables._lockRank);
 		Assert.Equal(1f, Time.timeScale);
-
-		// what racingUI.exitRace does right after: the next course of the grand prix
-		commonVariables._currentCourseNumber = commonVariables._courseNumbers[commonVariables._raceCurrentProgress];
-		Assert.Equal(5, commonVariables._currentCourseNumber);
 	}
 
 	[Fact]
-	public void ARetryOfAFinishedRaceStartsItAgainWithItsPointsTakenBack()
+	public void ARetryStartsTheRaceAgainAndCannotTakeItsPointsBackTwice()
 	{
 		gpInProgress();
-		commonVariables._playerGpPoints = new int[] { 50, 30, 20, 0, 0, 0 };
-		commonVariables._raceCurrentProgress = 2;
 		raceEnded();
 
-		// racingUI.poseRetry
-		if (commonVariables._cv_raceStatus == 4)
-		{
-			commonVariables._raceCurrentProgress--;
-			for (int i = 0; i < 6; i++) commonVariables._playerGpPoints[i] -= commonVariables._gpPointsTmp[i];
-		}
+		// racingUI.poseRetry has taken this race's points back (_gpPointsTmp) before it calls these
 		commonVariables.initRetry();
 		commonVariables.initVarBeforeRace();
 
 		assertRaceStateReset();
 		assertGrandPrixKept();
-		Assert.Equal(1, commonVariables._raceCurrentProgress);
-		Assert.Equal(new int[] { 25, 15, 10, 0, 0, 0 }, commonVariables._playerGpPoints);
 		Assert.Equal(new int[6], commonVariables._gpPointsTmp);
+		Assert.Equal(new int[] { 25, 15, 10, 0, 0, 0 }, commonVariables._playerGpPoints);
 	}
 }

@@ -5,11 +5,9 @@ using UnityEngine;
 using Xunit;
 
 // The machine builder reached from the main menu, driven by the host's commands as a player would.
-public class MachineBuilderTests
+public class MachineBuilderTests : HostTests
 {
 	static readonly string[] _codes = { playerParameter._partsCodeMain, playerParameter._partsCodeSub, playerParameter._wepLCodeMain, playerParameter._wepRCodeMain, playerParameter._wepLCodeSub, playerParameter._wepRCodeSub, playerParameter._colorMain, playerParameter._colorSub };
-	readonly Host _host = new Host();
-	readonly string _dir = Directory.CreateTempSubdirectory("builder").FullName;
 
 	public MachineBuilderTests()
 	{
@@ -31,10 +29,6 @@ public class MachineBuilderTests
 		Assert.Equal("machineBuilder", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
 	}
 
-	string run(params string[] lines) { return string.Concat(lines.Select(l => _host.Run(l))); }
-
-	static T find<T>(string name) where T : Component { return EngineHost.AllObjects().First(g => g != null && g.name == name).GetComponent<T>(); }
-	static GameObject obj(string name) { return EngineHost.AllObjects().First(g => g != null && g.name == name); }
 	static machineDesign design { get { return find<machineDesign>("machineDesign"); } }
 
 	[Fact]

@@ -7,15 +7,9 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 // The main menu (and its additive key assignment) from the start, one test per job, driven by the host's commands.
-public class MainMenuTests : IDisposable
+public class MainMenuTests : HostTests, IDisposable
 {
-	readonly Host _host = new Host();
-	readonly string _dir = Directory.CreateTempSubdirectory("menu").FullName;
-
 	public void Dispose() { PhotonNetwork.ResetServer(); }	// the lobby's connection is not left to the next test
-	string run(params string[] lines) { return string.Concat(lines.Select(l => _host.Run(l))); }
-	static GameObject obj(string name) { return EngineHost.AllObjects().Last(g => g != null && g.name == name); }
-	static T find<T>(string name) where T : Component { return obj(name).GetComponent<T>(); }
 	static string achievements(string dir) { string f = Path.Combine(dir, "steam", "achievements.txt"); return File.Exists(f) ? File.ReadAllText(f) : ""; }
 
 	// a run on the data folder (with this saved data), up to the main menu; the statics the menu reads set after Start

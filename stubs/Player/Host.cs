@@ -56,17 +56,6 @@ public class Host {
 		EngineHost.Frame();
 	}
 
-	// runs every line of a file of commands; the output with each command echoed
-	public string RunFile(string path) {
-		var sb = new StringBuilder();
-		foreach (string line in File.ReadAllLines(path)) {
-			if (Quit) break;
-			if (line.Trim().Length == 0 || line.TrimStart().StartsWith("#")) continue;
-			sb.Append("> ").Append(line.Trim()).Append('\n').Append(Run(line));
-		}
-		return sb.ToString();
-	}
-
 	// runs one command; returns what it prints
 	public string Run(string line) {
 		_out.Clear();
@@ -149,9 +138,9 @@ public class Host {
 		string[] p = rest.Split(new[] { ' ' }, 2);
 		string name, text = p.Length > 1 ? p[1] : "";
 		Component c = Target(p[0], out name);
-		PropertyInfo pr = c.GetType().GetField(name) == null ? c.GetType().GetProperty(name) : null;
+		FieldInfo f = c.GetType().GetField(name);
+		PropertyInfo pr = f == null ? c.GetType().GetProperty(name) ?? throw new Exception("no field " + name) : null;
 		if (pr != null) { pr.SetValue(c, Arg(text, pr.PropertyType)); return; }
-		FieldInfo f = c.GetType().GetField(name) ?? throw new Exception("no field " + name);
 		object v = f.GetValue(c);
 		if (v is UIInput i) i.value = text;
 		else if (v is UILabel l) l.text = text;
@@ -168,15 +157,12 @@ public class Host {
 		};
 	}
 
-	// OnTriggerEnter(B's collider) on A's behaviours ("exit" after them: OnTriggerExit)
+	// OnTriggerEnter(B's collider) on A's scripts ("exit" after them: OnTriggerExit)
 	static void Trigger(string[] p) {
 		GameObject a = GameObject.Find(p[0]) ?? throw new Exception("no active object " + p[0]);
 		GameObject b = GameObject.Find(p[1]) ?? throw new Exception("no active object " + p[1]);
 		Collider col = b.GetComponent<Collider>() ?? throw new Exception(p[1] + " has no collider");
-		foreach (MonoBehaviour mb in a.GetComponents<MonoBehaviour>()) {
-			MethodInfo m = mb.GetType().GetMethod(p.Length > 2 && p[2] == "exit" ? "OnTriggerExit" : "OnTriggerEnter", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-			if (m != null && mb.enabled) m.Invoke(mb, new object[] { col });
-		}
+		a.SendMessage(p.Length > 2 && p[2] == "exit" ? "OnTriggerExit" : "OnTriggerEnter", col, SendMessageOptions.DontRequireReceiver);	// as physics does: disabled scripts too
 	}
 
 	// the active objects' label and text-mesh texts, panels, enabled buttons and played tweens

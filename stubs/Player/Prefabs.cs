@@ -15,11 +15,12 @@ public static class Prefabs {
 	public static UnityEngine.Object Load(string path, Type type) {
 		UnityEngine.Object o;
 		if (_cache.TryGetValue(path, out o) && o != null) return o;
+		string name = path.Substring(path.LastIndexOf('/') + 1);
 		if (path.StartsWith("sound/") || typeof(AudioClip).IsAssignableFrom(type)) o = new AudioClip();
 		else if (typeof(Texture).IsAssignableFrom(type)) o = new Texture2D(1, 1);
-		else o = Build(path, path.Substring(path.LastIndexOf('/') + 1));
+		else o = Build(path, name);
 		if (o == null) return null;
-		o.name = path.Substring(path.LastIndexOf('/') + 1);
+		o.name = name;
 		return _cache[path] = o;
 	}
 
@@ -229,7 +230,7 @@ public static class Prefabs {
 				Component[] all = go.GetComponentsInChildren(t, true);
 				char side = f.Name[f.Name.Length - 1];
 				foreach (Component c in all)
-					if (all.Length == 1 || (side == 'L' || side == 'R') && WeaponOf(c) != null && WeaponOf(c)._isLeft == (side == 'L')) { f.SetValue(mb, c); break; }
+					if (all.Length == 1 || (side == 'L' || side == 'R') && WeaponOf(c)?._isLeft == (side == 'L')) { f.SetValue(mb, c); break; }
 			}
 		foreach (Component c in new Component[] { mi, go.GetComponent<statusManagement>(), go.GetComponent<photonSender>(), go.GetComponent<battleSoundsController>(),
 			prc, dc, units.GetComponentInChildren<breakExplosion>(true), anim, att, cam, mp })
@@ -240,7 +241,7 @@ public static class Prefabs {
 	static readonly Type[] _rootTypes = { typeof(Rigidbody), typeof(PhotonView), typeof(PhotonTransformView), typeof(PhotonAnimatorView) };
 
 	static weaponSystem WeaponOf(Component c) {
-		for (Transform p = c.transform; p != null; p = p.parent) if (p.GetComponent<weaponSystem>() != null) return p.GetComponent<weaponSystem>();
+		for (Transform p = c.transform; p != null; p = p.parent) { weaponSystem w = p.GetComponent<weaponSystem>(); if (w != null) return w; }
 		return null;
 	}
 

@@ -35,8 +35,8 @@ public static class Wiring {
 				Make<UIButton>(c.GetType().Name + "." + m.Name, parent ?? c.transform);
 	}
 
-	// the button made by Buttons for c's method
-	public static UIButton Button(Component c, string method) { return c.transform.Find(c.GetType().Name + "." + method).GetComponent<UIButton>(); }
+	// the button made by Buttons for c's method (under parent if Buttons was given one)
+	public static UIButton Button(Component c, string method, Transform parent = null) { return (parent ?? c.transform).Find(c.GetType().Name + "." + method).GetComponent<UIButton>(); }
 
 	// activates the roots made since the last call, in creation order (Awake, OnEnable now; Start before the first Update)
 	public static void Activate() {
@@ -69,10 +69,8 @@ public static class Wiring {
 	}
 
 	static UnityEngine.Object Placeholder(Type t, string name, Transform parent) {
-		GameObject go = new GameObject(name);
-		go.transform.SetParent(parent, false);
-		if (t == typeof(GameObject)) return go;
-		return go.GetComponent(t) ?? go.AddComponent(t);
+		if (t == typeof(GameObject)) return Obj(name, parent);
+		return Make(t, name, parent);
 	}
 
 	// the object's component T, made if missing

@@ -11,7 +11,7 @@ public static partial class Scenes {
 		for (int i = 0; i < 3; i++) {
 			buildMachine bm = Prefabs.MachineRig(gp._resultObj.transform);
 			GameObject m = bm.gameObject;
-			m.transform.position = new Vector3(i == 0 ? 0f : i == 1 ? -12f : 12f, i == 0 ? 3f : 1.5f, 0f);
+			m.transform.position = Podium(i);
 			machineInitialize mi = Wiring.Get<machineInitialize>(m);
 			mi._gpInit = true;
 			mi._machineStatus = bm._status;

@@ -137,12 +137,12 @@ public static partial class Scenes {
 	}
 
 	// the button Wiring.Buttons made for c's method under the UI root
-	static UIButton Btn(GameObject vanish, Component c, string method) { return vanish.transform.Find(c.GetType().Name + "." + method).GetComponent<UIButton>(); }
+	static UIButton Btn(GameObject vanish, Component c, string method) { return Wiring.Button(c, method, vanish.transform); }
 
 	// a panel (inactive) with labels that are also c's fields of those names
 	static GameObject Panel(string name, Transform parent, Component c, params string[] labels) {
 		GameObject go = Wiring.Obj(name, parent, false);
-		foreach (string l in labels) c.GetType().GetField(l).SetValue(c, Wiring.Make<UILabel>(l, go.transform));
+		Put(c, go.transform, true, labels);
 		return go;
 	}
 }

@@ -51,13 +51,7 @@ public static partial class Scenes {
 		}
 		Wiring.Fill(single);
 
-		dataloadStandalone load = Wiring.Make<dataloadStandalone>("dataloadStandalone", ui);
-		load._buildMachine = machine;
-		load._buildWepL = machine._buildWepL;
-		load._buildWepR = machine._buildWepR;
-		load._buildData = machine.GetComponent<machineBuildingData>();
-		Wiring.Fill(load);
-		Wiring.Buttons(load);
+		dataloadStandalone load = LoadWindow(ui, machine);
 
 		// the load window's slot browser (a place-0 scene: it lists the saved slots up to the first empty one)
 		sumbnailLoaderSvld slots = Wiring.Make<sumbnailLoaderSvld>("sumbnailLoaderSvld", load.transform);

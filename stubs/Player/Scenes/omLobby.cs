@@ -15,7 +15,7 @@ public static partial class Scenes {
 		lobby._uiCreateBtn = Wiring.Button(lobby, "createRoom");
 		lobby._uiMachineDesignBtn = Wiring.Button(lobby, "goMachineDesign");
 		lobby._uiRegionBtn = Wiring.Make<UIButton>("_uiRegionBtn", lobby.transform);	// REGION: the four region buttons sit under it
-		foreach (string r in new[] { "regionJp", "regionAsia", "regionUs", "regionEu" }) Wiring.Button(lobby, r).transform.SetParent(lobby._uiRegionBtn.transform, false);
+		Under(lobby, lobby._uiRegionBtn.gameObject, "regionJp", "regionAsia", "regionUs", "regionEu");
 		lobby._uiRoomListParent = Wiring.Make<UIPanel>("_uiRoomListParent", lobby.transform).transform;
 		lobby._uiInRoomPlayersName = new UILabel[6];
 		lobby._uiInRoomPlayersInfo = new UILabel[6];
@@ -55,14 +55,7 @@ public static partial class Scenes {
 		Wiring.Make<UIButton>("chatSystem.sendMessage", chat.transform);
 		lobby._chatSys = chat;
 
-		dataloadStandalone load = Wiring.Make<dataloadStandalone>("dataloadStandalone", ui);
-		load._buildMachine = machine;
-		load._buildWepL = machine._buildWepL;
-		load._buildWepR = machine._buildWepR;
-		load._buildData = lobby._buildData;
-		Wiring.Fill(load);
-		Wiring.Buttons(load);
-		lobby._uiMachineLoadBtn = Wiring.Button(load, "openWin");
+		lobby._uiMachineLoadBtn = Wiring.Button(LoadWindow(ui, machine), "openWin");
 		Wiring.Fill(lobby, 6);
 	}
 

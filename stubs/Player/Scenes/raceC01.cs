@@ -3,7 +3,6 @@
 // Machines get OnTriggerEnter from raceTriggers when they pass through a checkpoint or pad (by position, each frame).
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -16,11 +15,11 @@ public static partial class Scenes {
 	public static void raceC06() { Race(6); }
 	public static void raceC01xxx() { Race(1); }	// the special quick race on course 1 (singleData)
 
-	public const int CruiseTargets = 90;
-	public const float TrackRadius = 1432f;	// 90 cruise targets 100 apart
+	const int CruiseTargets = 90;
+	const float TrackRadius = 1432f;	// 90 cruise targets 100 apart
 
 	// a point of the loop at angle a (radians, driving direction = growing a) and lateral offset (+ outside)
-	public static Vector3 OnTrack(float a, float side = 0f) { return new Vector3(Mathf.Cos(a), 0f, Mathf.Sin(a)) * (TrackRadius + side); }
+	static Vector3 OnTrack(float a, float side = 0f) { return new Vector3(Mathf.Cos(a), 0f, Mathf.Sin(a)) * (TrackRadius + side); }
 	static Quaternion Along(float a) { return Quaternion.LookRotation(new Vector3(-Mathf.Sin(a), 0f, Mathf.Cos(a))); }
 
 	static void Race(int course) {
@@ -71,7 +70,7 @@ public static partial class Scenes {
 		}
 		rs._wpBase = Wiring.Obj("_wpBase", rs.transform, false);
 		rs._wpPos = new Transform[3];
-		for (int i = 0; i < 3; i++) { rs._wpPos[i] = Wiring.Obj("_wpPos" + i, rs._wpBase.transform).transform; rs._wpPos[i].position = new Vector3(i == 0 ? 0f : i == 1 ? -12f : 12f, i == 0 ? 3f : 1.5f, 0f); }
+		for (int i = 0; i < 3; i++) { rs._wpPos[i] = Wiring.Obj("_wpPos" + i, rs._wpBase.transform).transform; rs._wpPos[i].position = Podium(i); }
 		rs._resultRanks = Wiring.Obj("_resultRanks", rs._wpBase.transform);
 		rs._resultPlayerNames = new UILabel[3];
 		for (int i = 0; i < 3; i++) rs._resultPlayerNames[i] = Wiring.Make<UILabel>("_resultPlayerNames" + i, rs._resultRanks.transform);
@@ -130,8 +129,8 @@ public static partial class Scenes {
 		help._tutorialRoot = Wiring.Obj("_tutorialRoot", ui, false);
 		Wiring.Buttons(help, help._tutorialRoot.transform);
 		help._confirmHelp = new[] { Wiring.Obj("_confirmHelp0", ui, false), Wiring.Obj("_confirmHelp1", ui, false) };
-		help._tutorialRoot.transform.Find("racingTutorial.openPanel").SetParent(pause, false);
-		foreach (string m in new[] { "confirmShowHelp", "confirmCloseHelp" }) help._tutorialRoot.transform.Find("racingTutorial." + m).SetParent(help._confirmHelp[0].transform, false);
+		Wiring.Button(help, "openPanel", help._tutorialRoot.transform).transform.SetParent(pause, false);
+		foreach (string m in new[] { "confirmShowHelp", "confirmCloseHelp" }) Wiring.Button(help, m, help._tutorialRoot.transform).transform.SetParent(help._confirmHelp[0].transform, false);
 		help._titleLabel = Wiring.Make<UILabel>("_titleLabel", help._tutorialRoot.transform);
 		help._detailLabel = Wiring.Make<UILabel>("_detailLabel", help._tutorialRoot.transform);
 		help._localizeTitle = Wiring.Get<UILocalize>(help._titleLabel.gameObject);
@@ -160,18 +159,6 @@ public static partial class Scenes {
 		m._breakableObj = breakable;
 		Wiring.Fill(m);
 		return m.gameObject;
-	}
-
-	// makes c's fields (by name) as children of parent (a GameObject, or the field's component); returns the last one's transform
-	static Transform Put(Component c, Transform parent, bool active, params string[] fields) {
-		Transform last = null;
-		foreach (string f in fields) {
-			FieldInfo fi = c.GetType().GetField(f);
-			Type t = fi.FieldType;
-			last = t == typeof(GameObject) || t == typeof(Transform) ? Wiring.Obj(f, parent, active).transform : Wiring.Make(t, f, parent, active).transform;
-			fi.SetValue(c, t == typeof(GameObject) ? (object)last.gameObject : t == typeof(Transform) ? last : last.GetComponent(t));
-		}
-		return last;
 	}
 }
 
