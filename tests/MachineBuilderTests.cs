@@ -246,6 +246,21 @@ public class MachineBuilderTests : HostTests
 	}
 
 	[Fact]
+	public void AnAssistPartFittedOnKey2FiresOnThatKeyInTheTestRace()
+	{
+		run("click machineBuilderUI.currentlyMachineDesign", "click sumbnailLoader.loadMachineAssist", "click I01_01/partsSelectBtn.selectParts", "frames 5",
+			"ray model/body0/partsConnectGuide", "frames 2", "press Mouse0", "ray model/body0/I01_01/hitCol", "frames 3", "press Mouse1", "frames 2",
+			"click machineDesign.pcaRight", "ray none", "click machineDesign.rebuildcode", "wait 4");
+		Assert.Contains("I0000101key2", playerParameter._partsCodeMain);
+		Assert.DoesNotContain("[Error]", run("log"));
+		run("click testplayUI.playStart", "wait 20");
+		for (int i = 0; i < 20 && commonVariables._astReloading[1] < 100; i++) run("wait 1");
+		run("press Alpha2", "frames 2");
+		Assert.Contains("[ A2 ] CANNON I01_01 0/1", run("show"));
+		Assert.Contains(EngineHost.AllObjects(), g => g.name == "ast_cannon(Clone)");
+	}
+
+	[Fact]
 	public void LeavingForTheMainMenuSavesTheLastMachines()
 	{
 		run("click machineBuilderUI.moveMainmenu", "wait 6");

@@ -89,7 +89,7 @@ public class RaceTests
 		h.Run("wait 0.4");
 		Assert.True(commonVariables._enabledBst);
 		Assert.True(playerParameter._currentEnergy < energy);
-		Assert.True(XInputDotNetPure.GamePad.RightMotor > 0f);
+		Assert.Matches("vibration: [0-9.]+ [0-9.]*[1-9]", show());
 		h.Run("release W");
 		energy = playerParameter._currentEnergy;
 		h.Run("wait 1");
@@ -121,28 +121,78 @@ public class RaceTests
 		Assert.True(machine(2).GetComponent<autoCruise>()._cpuLevel > 0f);
 	}
 
+	// the CPU stopped where it is (on its course, as a time attack's targets keep to theirs), the player braked to a stop 100 behind it
+	GameObject cpuAhead()
+	{
+		GameObject me = machine(0), cpu = machine(1);
+		cpu.GetComponent<autoCruise>()._enebledAutocruise = false;
+		h.Run("hold S");
+		h.Run("wait 3");
+		cpu.GetComponent<Rigidbody>().velocity = Vector3.zero;
+		me.transform.rotation = cpu.transform.rotation;
+		me.transform.position = cpu.transform.position - cpu.transform.forward * 100f;
+		return cpu;
+	}
+
+	// the player's main machine with assist parts on the free body connectors 28.. (code "I" angle, part, "key"n)
+	void withAssists(params string[] parts)
+	{
+		string[] seg = playerParameter._partsCodeMain.Split("EDAL");
+		for (int i = 0; i < parts.Length; i++) seg[28 + i] = parts[i] + "MVPR";
+		playerParameter._partsCodeMain = string.Join("EDAL", seg);
+	}
+
 	[Fact]
-	public void TheLockOnFindsTheCpuAheadAndTheWeaponsFireAndACpuBreaksAndComesBack()
+	public void TheLockOnFindsTheCpuAheadAndTheShotsHurtIt()
 	{
 		race(2);
-		GameObject me = machine(0), cpu = machine(1);
-		cpu.transform.position = me.transform.position + me.transform.forward * 100f;
-		cpu.GetComponent<autoCruise>()._enebledAutocruise = false;
+		GameObject cpu = cpuAhead();
 		h.Run("wait 1.5");
 		Assert.Same(cpu, commonVariables._lockTarget);
 		Assert.True(commonVariables._lockProgress > 0f);
 		h.Run("hold Mouse0");
 		h.Run("wait 1");
-		h.Run("release Mouse0");
-		Assert.Contains(EngineHost.AllObjects(), g => g.name.StartsWith("BLT_0Tester"));
 		Assert.Contains("[ A1 ] none", show());
 		machineStatus st = cpu.GetComponent<machineStatus>();
-		st._currentHealth = 0;
+		Assert.InRange(st._currentHealth, 1, st._maxHealth - 100);
+	}
+
+	[Fact]
+	public void TwoGravityCannonsBreakTheCpuAndItComesBackAfterTheRespawnTime()
+	{
+		race(2, toStart: false);
+		withAssists("I0000401key1", "I0000301key2");
+		until(() => commonVariables._cv_raceStatus == 2, 40);
+		machineStatus st = cpuAhead().GetComponent<machineStatus>();
+		h.Run("wait 10");	// the cannons reload (8 s, 13 s)
+		h.Run("press Alpha1");
 		h.Run("wait 1");
-		string s = show();
-		Assert.Contains("label _mesLabel: N-001 has broken down!", s);
-		h.Run("wait 6");
-		Assert.Equal(st._maxHealth, st._currentHealth);
+		h.Run("press Alpha2");
+		until(() => st._currentHealth < st._maxHealth, 6);	// charged, each laser hits once
+		until(() => st._currentHealth == 0, 2);
+		h.Run("wait 0.5");
+		Assert.Contains("label _mesLabel: N-001 has broken down!", show());
+		h.Run("wait 5");
+		Assert.Equal(0, st._currentHealth);
+		until(() => st._currentHealth == st._maxHealth, 1);
+	}
+
+	[Fact]
+	public void ASelfDestructBlastHurtsTheMachinesNear()
+	{
+		race(3, racers: 3, toStart: false);
+		withAssists("I0000801key1");
+		until(() => commonVariables._cv_raceStatus == 2, 40);
+		GameObject near = cpuAhead(), far = machine(2), me = machine(0);
+		me.transform.position = near.transform.position - near.transform.forward * 20f;
+		far.GetComponent<autoCruise>()._enebledAutocruise = false;
+		h.Run("wait 4");
+		int nearHealth = near.GetComponent<machineStatus>()._currentHealth, farHealth = far.GetComponent<machineStatus>()._currentHealth;
+		h.Run("press Alpha1");
+		h.Run("wait 1");
+		Assert.True(near.GetComponent<machineStatus>()._currentHealth < nearHealth);
+		Assert.Equal(farHealth, far.GetComponent<machineStatus>()._currentHealth);
+		Assert.True(playerParameter._currentHealth < playerParameter._maxHealth);	// the blast spares no one
 	}
 
 	[Fact]
@@ -202,9 +252,11 @@ public class RaceTests
 		until(() => commonVariables._completeWpLoad, 30);
 		h.Run("frames 2");
 		Assert.Contains("label _gpPlayerName0: Tester", show());
+		h.Run("log");
 		h.Run("click racingUI.exitRace");
 		until(() => SceneManager.GetActiveScene().name == "gpResult", 10);
 		until(() => find<gpResultSystem>()._resultUI.activeInHierarchy, 20);
+		Assert.DoesNotContain("[Error]", h.Run("log"));
 		string s = show();
 		Assert.Contains("label _nameLabel0: Tester", s);
 		Assert.Contains("label _myRankLabel: YOUR RECORD - 1st", s);
@@ -236,6 +288,23 @@ public class RaceTests
 		KiiCorp.Cloud.Storage.Kii.Bucket("course2").Count(new KiiCorp.Cloud.Storage.KiiQuery(KiiCorp.Cloud.Storage.KiiClause.Equals("name", "Tester")), (b, q, n, e) => saved = n);
 		h.Run("frames 2");
 		Assert.Equal(1, saved);
+	}
+
+	[Fact]
+	public void ATimeAttackTargetBrokenByTheGravityCannonIsGoneAndTakesTenSecondsOff()
+	{
+		race(2, mode: 3, racers: 2, toStart: false);
+		commonVariables._defaultPositions = "02";	// the target on the second cruise target
+		withAssists("I0000401key1");
+		until(() => commonVariables._cv_raceStatus == 2, 40);
+		GameObject cpu = cpuAhead();
+		h.Run("wait 6");
+		float clock = commonVariables._tatkTime - Time.time;
+		h.Run("press Alpha1");
+		until(() => cpu.GetComponent<machineStatus>()._currentHealth == 0, 6);
+		Assert.Contains("label _mesLabel: N-001 has broken down!", show());
+		until(() => cpu == null, 7);
+		Assert.Equal(clock + Time.time - 10f, commonVariables._tatkTime, 0.1f);
 	}
 
 	[Fact]

@@ -165,7 +165,7 @@ public class Host {
 		a.SendMessage(p.Length > 2 && p[2] == "exit" ? "OnTriggerExit" : "OnTriggerEnter", col, SendMessageOptions.DontRequireReceiver);	// as physics does: disabled scripts too
 	}
 
-	// the active objects' label and text-mesh texts, panels, enabled buttons and played tweens
+	// the active objects' label and text-mesh texts, panels, enabled buttons and played tweens; the pad's last vibration
 	void Show() {
 		Print("scenes: " + string.Join(", ", LoadedScenes()));
 		var buttons = new Dictionary<string, List<string>>();
@@ -185,6 +185,8 @@ public class Host {
 			}
 		}
 		foreach (var kv in buttons) Print("buttons" + (kv.Key.Length > 0 ? " " + kv.Key : "") + ": " + string.Join(" ", kv.Value));
+		if (XInputDotNetPure.GamePad.LeftMotor + XInputDotNetPure.GamePad.RightMotor > 0f)
+			Print(string.Format(System.Globalization.CultureInfo.InvariantCulture, "vibration: {0:0.##} {1:0.##}", XInputDotNetPure.GamePad.LeftMotor, XInputDotNetPure.GamePad.RightMotor));
 	}
 
 	void Log() {

@@ -89,6 +89,7 @@ public static class Prefabs {
 			ast._anim = Wiring.Get<Animator>(go);
 			ast._chargeEffects = Wiring.Obj("_chargeEffects", go.transform, false);
 			ast._laserEffects = Wiring.Obj("_laserEffects", go.transform, false);
+			ast._laserMask = 1 | 1 << 8;	// the machines: CPUs on the prefab's Default layer, the player's on 8
 			Wiring.Fill(ast);
 		}
 		return go;
@@ -174,8 +175,11 @@ public static class Prefabs {
 		go.tag = "Player";
 		buildMachine bm = Rig(go);
 		Transform units = go.transform.Find("allUnits"), model = units.Find("model");
+		units.localPosition = Vector3.up * 1.5f;	// the model rides above the root, which keeps to the ground
 		go.AddComponent<Rigidbody>();
-		go.AddComponent<BoxCollider>();
+		BoxCollider body = go.AddComponent<BoxCollider>();	// the machine's body
+		body.center = units.localPosition;
+		body.size = new Vector3(6f, 3f, 10f);
 		go.AddComponent<PhotonView>();
 		go.AddComponent<PhotonTransformView>();
 		go.AddComponent<PhotonAnimatorView>();
@@ -185,7 +189,7 @@ public static class Prefabs {
 		go.GetComponent<aiMaster>().enabled = false;
 		go.GetComponent<statusManagement>()._isMine = false;	// the prefab's value; machineInitialize sets it on the own machine
 		go.GetComponent<PhotonView>().ObservedComponents.AddRange(new Component[] { go.GetComponent<PhotonTransformView>(), go.GetComponent<photonSender>() });
-		Wiring.Obj("lockTarget", go.transform);
+		Wiring.Obj("lockTarget", go.transform).transform.localPosition = body.center;
 		GameObject bonus = Wiring.Make<BoxCollider>("bonusCollider", go.transform).gameObject;	// the part that triggers course bonus pads
 		bonus.layer = 20;
 		myAnimControl anim = Wiring.Get<myAnimControl>(model.gameObject);
@@ -264,7 +268,7 @@ public static class Prefabs {
 		go.AddComponent<SphereCollider>().isTrigger = true;
 		nb._fireLight = Wiring.Make<Light>("fireLight", go.transform);
 		nb._mainBomb = Wiring.Obj("mainBomb", go.transform, false);
-		nb._radius = 1f;
+		nb._radius = 40f;
 		return go;
 	}
 

@@ -21,6 +21,8 @@ public static partial class Scenes {
 			mi._buildData = Wiring.Get<machineBuildingData>(m);
 			mi._autoCruise = bm._autoCruise;
 			Wiring.Get<Rigidbody>(m).isKinematic = true;
+			bm._buildWepL._wepSys._sound = bm._buildWepR._wepSys._sound = Wiring.Get<battleSoundsController>(m);	// as the racing machine's weapons
+			Wiring.Fill(bm._buildWepL._wepSys._sound);
 			gp._Players[i] = m;
 		}
 		Transform ui = Wiring.Make<UIPanel>("gpResultPanel").transform;

@@ -1,8 +1,9 @@
 // Scenes "raceC01".."raceC06": the race (racingSystem, racingUI, racingTutorial), the course as a loop of flat ground round the
-// centre (checkpoints chk01..chkNN in driving order, the cruise targets, start grid, energy pad, podium) and the ground rays.
-// Machines get OnTriggerEnter from raceTriggers when they pass through a checkpoint or pad (by position, each frame).
+// centre (checkpoints chk01..chkNN in driving order, the cruise targets, start grid, energy pad, podium, the out-of-field below the
+// ground) and the rays (the ground, and the machines on the ray's layers). raceContacts delivers the contacts (by position, each frame).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -35,11 +36,24 @@ public static partial class Scenes {
 		BoxCollider ground = Wiring.Make<BoxCollider>("ground", world);
 		ground.gameObject.layer = 10;
 		ground.size = new Vector3(5000f, 0f, 5000f);
+		BoxCollider outOfField = Wiring.Make<BoxCollider>("outOfField", world);
+		outOfField.gameObject.layer = 14;
+		outOfField.transform.position = new Vector3(0f, -50f, 0f);
+		outOfField.size = new Vector3(20000f, 0f, 20000f);
 		EngineHost.RaycastProvider = (ray, dist, mask) => {
-			if (ground == null || ray.direction.y > -0.1f || (mask & (1 << 10)) == 0) return null;
-			float t = Mathf.Max(0f, ray.origin.y) / -ray.direction.y;
-			Vector3 p = ray.origin + ray.direction * t;
-			return new RaycastHit { point = new Vector3(p.x, 0f, p.z), normal = Vector3.up, distance = t, collider = ground };
+			RaycastHit? hit = null;
+			if (ground != null && ray.direction.y <= -0.1f && (mask & (1 << 10)) != 0) {
+				float t = Mathf.Max(0f, ray.origin.y) / -ray.direction.y;
+				Vector3 p = ray.origin + ray.direction * t;
+				hit = new RaycastHit { point = new Vector3(p.x, 0f, p.z), normal = Vector3.up, distance = t, collider = ground };
+			}
+			if ((mask & ~(1 << 10)) != 0)
+				foreach (Collider c in raceContacts.Solids())	// a ray that starts inside a collider doesn't meet it
+					if (c is BoxCollider b && (mask & (1 << b.gameObject.layer)) != 0 && b.gameObject.layer != 10) {
+						float t = raceContacts.Enter(b, ray.origin, ray.origin + ray.direction * Mathf.Min(dist, 10000f)) * Mathf.Min(dist, 10000f);
+						if (t > 0f && (hit == null || t < hit.Value.distance)) hit = new RaycastHit { point = ray.origin + ray.direction * t, normal = -ray.direction, distance = t, collider = b };
+					}
+			return hit;
 		};
 		for (int i = 1; i <= chks; i++) Gate("chk" + i.ToString("d2"), world, Mathf.PI * 2f * (i - 1) / chks, new Vector3(300f, 200f, 4f));
 		autoCruiseTargetsContainer cruise = Wiring.Make<autoCruiseTargetsContainer>("cruiseTargets", world);
@@ -54,7 +68,7 @@ public static partial class Scenes {
 		Wiring.Get<courseBonusEffects>(Gate("bonusEnergy", world, Mathf.PI / chks, new Vector3(300f, 200f, 20f)).gameObject)._type = 1;
 		courseLapEffects lap = Wiring.Make<courseLapEffects>("courseLapEffects", world);
 		lap._effectObj = new[] { Wiring.Obj("lapOdd", lap.transform), Wiring.Obj("lapEven", lap.transform, false) };
-		Wiring.Make<raceTriggers>("raceTriggers", world);
+		Wiring.Make<raceContacts>("raceContacts", world);
 		getFPS fps = Wiring.Make<getFPS>("getFPS", world);
 		fps.dbgText = Wiring.Get<Text>(fps.gameObject);
 
@@ -162,45 +176,81 @@ public static partial class Scenes {
 	}
 }
 
-// The engine's trigger messages for the race: each frame, a machine (tagged "Player") whose path since the last frame passes through
-// a trigger box (a checkpoint or a pad) gets OnTriggerEnter(that box), and the box's scripts get OnTriggerEnter(the machine's
-// collider, and its layer-20 part). A jump of more than 50 (a return to the course) counts only where it lands.
-public class raceTriggers : MonoBehaviour {
+// The engine's contact messages for the race, judged each frame along each body's path since the last frame (for a machine, a jump of
+// more than 50, a return to the course, counts only where it lands):
+// - a machine (tagged "Player") that passes through a trigger box (a checkpoint or a pad) gets OnTriggerEnter(that box), and the box's
+//   scripts get OnTriggerEnter(the machine's collider, and its layer-20 part);
+// - a body's own collider (a bullet, a bomb, a machine) that meets a solid collider of a machine, a breakable, the ground (layer 10) or
+//   the out-of-field (layer 14): OnCollisionEnter on both sides, each naming the other, or OnTriggerEnter on both where the body's
+//   collider is a trigger. Machines pass through each other (this stand-in has no contact response to part them).
+public class raceContacts : MonoBehaviour {
 	BoxCollider[] _zones;
-	readonly Dictionary<GameObject, Vector3> _last = new Dictionary<GameObject, Vector3>();
-	readonly HashSet<(GameObject, BoxCollider)> _inside = new HashSet<(GameObject, BoxCollider)>();
+	Dictionary<GameObject, Vector3> _last = new Dictionary<GameObject, Vector3>();
+	HashSet<(Component, Component)> _inside = new HashSet<(Component, Component)>();
 
 	void Start() { _zones = Array.FindAll(transform.parent.GetComponentsInChildren<BoxCollider>(), b => b.isTrigger); }
 
-	void Update() {
-		foreach (GameObject m in GameObject.FindGameObjectsWithTag("Player")) {
-			Vector3 p = m.transform.position, from;
-			if (!_last.TryGetValue(m, out from) || (p - from).magnitude > 50f) from = p;
-			_last[m] = p;
-			foreach (BoxCollider z in _zones) {
-				Vector3 h = z.size * 0.5f, a = z.transform.InverseTransformPoint(from) - z.center, b = z.transform.InverseTransformPoint(p) - z.center;
-				bool now = Crosses(a, b, h);
-				if (now && !_inside.Contains((m, z))) {
-					m.SendMessage("OnTriggerEnter", z, SendMessageOptions.DontRequireReceiver);
-					foreach (Collider c in m.GetComponentsInChildren<Collider>())
-						if (c.gameObject == m || c.gameObject.layer == 20) z.SendMessage("OnTriggerEnter", c, SendMessageOptions.DontRequireReceiver);
-				}
-				if (now) _inside.Add((m, z)); else _inside.Remove((m, z));
-			}
-		}
+	// the active solid colliders that bodies and rays meet
+	public static List<Collider> Solids() {
+		List<Collider> l = new List<Collider>();
+		foreach (GameObject go in EngineHost.AllObjects())
+			if ((go.tag == "Player" || go.tag == "breakable" || go.layer == 10 || go.layer == 14) && go.activeInHierarchy && go.GetComponent<Collider>() is Collider c && !c.isTrigger) l.Add(c);
+		return l;
 	}
 
-	// does the segment a-b meet the box [-h, h]
-	static bool Crosses(Vector3 a, Vector3 b, Vector3 h) {
+	void Update() {
+		Dictionary<GameObject, Vector3> last = _last;
+		HashSet<(Component, Component)> inside = _inside;
+		_last = new Dictionary<GameObject, Vector3>();
+		_inside = new HashSet<(Component, Component)>();
+		List<Collider> bodies = new List<Collider>();
+		foreach (GameObject go in EngineHost.AllObjects()) {
+			Collider c = go.GetComponent<Rigidbody>() != null && go.activeInHierarchy ? go.GetComponent<Collider>() : null;
+			if (c == null) continue;
+			bodies.Add(c);
+			Vector3 p = go.transform.position, from;
+			if (!last.TryGetValue(go, out from) || go.tag == "Player" && (p - from).magnitude > 50f) from = p;
+			_last[go] = from;
+		}
+		List<Collider> solids = Solids();
+		foreach (Collider c in bodies) {
+			GameObject m = c.gameObject;
+			Vector3 p = m.transform.position, from = _last[m];
+			if (m.tag == "Player")
+				foreach (BoxCollider z in _zones)
+					if (Enter(z, from, p) >= 0f && Met(inside, c, z)) {
+						m.SendMessage("OnTriggerEnter", z, SendMessageOptions.DontRequireReceiver);
+						foreach (Collider mc in m.GetComponentsInChildren<Collider>())
+							if (mc.gameObject == m || mc.gameObject.layer == 20) z.SendMessage("OnTriggerEnter", mc, SendMessageOptions.DontRequireReceiver);
+					}
+			foreach (Collider o in solids) {
+				GameObject og = o.gameObject;
+				Vector3 oFrom;
+				if (og == m || og.tag == "Player" && m.tag == "Player" || !(o is BoxCollider b)) continue;
+				Vector3 shift = _last.TryGetValue(og, out oFrom) ? og.transform.position - oFrom : Vector3.zero;	// the path as seen from the other side
+				if (Enter(b, from - shift, p) < 0f || !Met(inside, c, o)) continue;
+				if (c.isTrigger) { m.SendMessage("OnTriggerEnter", o, SendMessageOptions.DontRequireReceiver); og.SendMessage("OnTriggerEnter", c, SendMessageOptions.DontRequireReceiver); }
+				else { m.SendMessage("OnCollisionEnter", new Collision { collider = o }, SendMessageOptions.DontRequireReceiver); og.SendMessage("OnCollisionEnter", new Collision { collider = c }, SendMessageOptions.DontRequireReceiver); }
+			}
+		}
+		foreach (GameObject go in _last.Keys.ToArray()) _last[go] = go.transform.position;
+	}
+
+	// a meeting this frame: true when it is new
+	bool Met(HashSet<(Component, Component)> inside, Component a, Component b) { _inside.Add((a, b)); return !inside.Contains((a, b)); }
+
+	// where the segment a-b first meets the box (0..1 along it), or -1
+	public static float Enter(BoxCollider box, Vector3 from, Vector3 to) {
+		Vector3 h = box.size * 0.5f, a = box.transform.InverseTransformPoint(from) - box.center, b = box.transform.InverseTransformPoint(to) - box.center;
 		float t0 = 0f, t1 = 1f;
 		for (int i = 0; i < 3; i++) {
 			float d = b[i] - a[i];
-			if (Mathf.Abs(d) < 1e-6f) { if (a[i] < -h[i] || a[i] > h[i]) return false; continue; }
+			if (Mathf.Abs(d) < 1e-6f) { if (a[i] < -h[i] || a[i] > h[i]) return -1f; continue; }
 			float u = (-h[i] - a[i]) / d, v = (h[i] - a[i]) / d;
 			t0 = Mathf.Max(t0, Mathf.Min(u, v));
 			t1 = Mathf.Min(t1, Mathf.Max(u, v));
-			if (t0 > t1) return false;
+			if (t0 > t1) return -1f;
 		}
-		return true;
+		return t0;
 	}
 }

@@ -10,9 +10,10 @@ namespace XInputDotNetPure {
 
 	public static class GamePad {
 		public static bool Connected;			// set by the host/tests: a pad on PlayerIndex.One
-		public static float RightMotor;	// the last SetVibration call
+		public static float LeftMotor, RightMotor;	// the last SetVibration call
 		public static GamePadState GetState(PlayerIndex playerIndex) { return new GamePadState(Connected && playerIndex == PlayerIndex.One); }
 		public static void SetVibration(PlayerIndex playerIndex, float leftMotor, float rightMotor) {
+			LeftMotor = leftMotor;
 			RightMotor = rightMotor;
 		}
 	}
