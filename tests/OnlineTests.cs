@@ -164,6 +164,25 @@ public class OnlineTests {
 	}
 
 	[Fact]
+	public void LeavingDropsReadyAndPicksAndFewerRacesDropThePickBeyond() {
+		lobby();
+		create();
+		_h.Run("click lobbyMain.readyGame");
+		_h.Run("click lobbyMain.leaveRoom");
+		_h.Run("wait 1");
+		Assert.True(main._uiMachineLoadBtn.isEnabled);
+		create("crRacecountUp", "crRacecountUp", "csSelect05", "csSelect02");
+		Assert.Equal("Tester\n[MASTER]", label("_uiInRoomPlayersName0"));
+		_h.Run("click lobbyMain.leaveRoom");
+		_h.Run("wait 1");
+		_h.Run("click lobbyMain.csSelect03");
+		Assert.Equal("01: Memoried Ocean\n02: -----\n03: -----", label("_csSelectedCourses"));
+		// three picks, then two races: the third pick goes and the next pick replaces the second
+		create("csSelect01", "csSelect02", "crRacecountDown", "csSelect04");
+		Assert.Equal(new[] { 3, 4, 0 }, commonVariables._courseNumbers.Take(3));
+	}
+
+	[Fact]
 	public void JoinSeededRoomsWithAndWithoutPassword() {
 		PhotonNetwork.SeedRoom(CloudRegionCode.jp, "open", roomProps("Open Room", "", 1, true, false), other("1Host"));
 		PhotonNetwork.SeedRoom(CloudRegionCode.jp, "locked", roomProps("Locked Room", "pw", 2, true, true), other("1Keeper"));

@@ -501,6 +501,8 @@ public class lobbyMain : Photon.PunBehaviour
         if (_selectCrRacecount > 0)
         {
             _selectCrRacecount--;
+            commonVariables._courseNumbers [_selectCrRacecount + 1] = 0;
+            _csCurrentSelectPos = Mathf.Min(_csCurrentSelectPos, _selectCrRacecount);
 
             if (_selectCrRacecount == 0)
             {
@@ -1557,7 +1559,7 @@ public class lobbyMain : Photon.PunBehaviour
         commonVariables._cpuUsing [4] = "020";
         commonVariables._cpuUsing [5] = "020";
         
-        commonVariables._courseNumbers = new int[9];
+        csReset();
         
         PhotonNetwork.LeaveRoom();
         _createRoomLock = false;
@@ -1571,6 +1573,7 @@ public class lobbyMain : Photon.PunBehaviour
     public override void OnLeftRoom()
     {
         _createRoomLock = false;
+        _myReady = false;
         _uiInRoomTw.PlayReverse();
         _uiRoomlistTw.PlayReverse();
 
@@ -1580,6 +1583,7 @@ public class lobbyMain : Photon.PunBehaviour
         //マシン選択できるようにする
         if (commonVariables._errNumber == 0)
         {
+            _uiMachineLoadBtn.isEnabled = true;
             _uiCreateBtn.isEnabled = true;
             _uiMachineDesignBtn.isEnabled = true;
             _uiRegionBtn.isEnabled = true;
