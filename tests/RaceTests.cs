@@ -12,9 +12,9 @@ public class RaceTests
 	Host h = new Host();
 
 	// the menus' part (singleData.playRace): a race of racers machines (CPUs "001".."005"), then loading and the start sequence
-	void race(int course, int mode = 2, int racers = 2, int laps = 1, int raceCount = 1, bool toStart = true)
+	void race(int course, int mode = 2, int racers = 2, int laps = 1, int raceCount = 1, bool toStart = true, string dir = null)
 	{
-		h.Start(Directory.CreateTempSubdirectory("race").FullName);
+		h.Start(dir ?? Directory.CreateTempSubdirectory("race").FullName);
 		h.Run("frames 2");
 		config._isGameSaving = true; config._trialMode = false; config._usingDebug = false; config._language = 1;
 		playerParameter._networkName = "Tester";
@@ -236,6 +236,22 @@ public class RaceTests
 		KiiCorp.Cloud.Storage.Kii.Bucket("course2").Count(new KiiCorp.Cloud.Storage.KiiQuery(KiiCorp.Cloud.Storage.KiiClause.Equals("name", "Tester")), (b, q, n, e) => saved = n);
 		h.Run("frames 2");
 		Assert.Equal(1, saved);
+	}
+
+	[Fact]
+	public void ASlowerSecondPlayerOnTheSameDataRanksSecondOnline()
+	{
+		string dir = Directory.CreateTempSubdirectory("race").FullName;
+		foreach (var (name, late) in new[] { ("Alice", "1"), ("Bob", "2.23") }) {	// Bob's time reads back from the bucket above its float
+			race(2, mode: 3, racers: 1, dir: dir);
+			playerParameter._networkName = name;
+			commonVariables._serverTime = "1700000000000";
+			h.Run("wait " + late);
+			lap();
+			until(() => commonVariables._completeWpLoad, 30);
+		}
+		h.Run("frames 2");
+		Assert.Matches("label _resultRankLabel: Rank: 2 \\([0-9.]+s\\)", show());
 	}
 
 	[Fact]

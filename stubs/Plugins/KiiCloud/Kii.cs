@@ -131,7 +131,7 @@ namespace KiiCorp.Cloud.Storage
 
 		internal void Store(List<Dictionary<string, object>> objects) { System.IO.File.WriteAllText(Path, JsonSerializer.Serialize(objects)); }
 
-		static object Value(JsonElement e)
+		internal static object Value(JsonElement e)
 		{
 			switch (e.ValueKind)
 			{
@@ -188,8 +188,10 @@ namespace KiiCorp.Cloud.Storage
 		public static KiiClause LessThanOrEqual(string key, object value) { return Where(key, value, c => c <= 0); }
 		public static KiiClause And(params KiiClause[] clauses) { return new KiiClause(o => clauses.All(c => c.Test(o))); }
 
+		// the value goes to the server as JSON, as a stored one does: it compares as the stored value reads back
 		static KiiClause Where(string key, object value, Func<int, bool> ok)
 		{
+			value = KiiBucket.Value(JsonSerializer.SerializeToElement(value));
 			return new KiiClause(o => { object v; int? c; return o.TryGetValue(key, out v) && (c = Compare(v, value)) != null && ok(c.Value); });
 		}
 
