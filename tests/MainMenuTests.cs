@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using KiiCorp.Cloud.Storage;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -84,6 +85,25 @@ public class MainMenuTests : HostTests, IDisposable
 	}
 
 	[Fact]
+	public void AcceptedAssistOfferIsSavedAndRacesWithAssistSteeringAndAutoFire()
+	{
+		start();
+		run("click menuManageMain.uacSSAenable", "click menuManageMain.uacSSAclose", "click menuManageMain.uacAFAenable", "click menuManageMain.uacAFAclose");
+		start();	// the saved machines come back
+		run("click singleData.setDefaultUr", "click singleData.setCurrentLv01", "click singleData.setCurrentStage01", "click singleData.playRace", "wait 22");
+		Assert.True(commonVariables._myPlayer.GetComponent<autoCruise>()._enabledAssistCruise);
+		Assert.Equal(2, commonVariables._myPlayer.GetComponentsInChildren<autoWeaponControl>().Count(a => a._isPlayerAutoFire && a.enabled));
+	}
+
+	[Fact]
+	public void PreviewWeightIsTheBuildersDataLoad()
+	{
+		start();
+		string menu = run("wait 4", "show"), builder = run("click menuManageMain.garageMvDesign", "wait 6", "show");
+		Assert.Contains("label _singleRaceMachineWeight: WEIGHT " + Regex.Match(builder, "Data Load: \\S+ ([0-9]+) /").Groups[1].Value + "\n", menu);
+	}
+
+	[Fact]
 	public void PreviewSwapsMainAndSubEveryTenSeconds()
 	{
 		start();
@@ -125,6 +145,16 @@ public class MainMenuTests : HostTests, IDisposable
 		// Korean: the effects label says what the setting is
 		config._language = 4; config._gAlwaysSimple = true;
 		Assert.Contains("label _gT02C06value: Simple", run("frames 1", "click settingGroup.saveSettings", "show"));
+	}
+
+	[Fact]
+	public void TheAppliedResolutionAndWindowModeAreKeptAfterARestart()
+	{
+		start();
+		run("click settingGroup.gResLeft", "click settingGroup.gWinLeft", "click settingGroup.gApplyResolution");
+		string s = start() + run("show");
+		Assert.Contains("label _gResLabel: 1600*900", s);
+		Assert.Contains("label _gWinLabel: Window", s);
 	}
 
 	[Fact]

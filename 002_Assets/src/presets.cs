@@ -8,7 +8,7 @@ public static class presets {
 	public static string[,] presetB;			// sniper
 	public static string[,] presetT;			// tank
 	public static string[,] presetW;			// weapons: name, weapon code
-	public static string[,] firstMachinePlus;	// [0] main, [1] sub (same columns as the machine rows)
+	public static string[,] firstMachinePlus;	// [0] main, [1] sub (same columns as the machine rows), with the assist parts
 
 	// AI parameters: accuracy(1) boost energy %(2) boost priority x10(2) side boost energy %(2) brake x10(2) override(1) character(1)
 	const string _ai = "48011600911";
@@ -33,6 +33,13 @@ public static class presets {
 		presetB = makeTable("B", 30);
 		presetT = makeTable("T", 30);
 		firstMachinePlus = makeTable("SSA", 2);
+		// the first-run offer: the default machines with assist steering (S05_01 for the body's third system part) and
+		// auto fire (S06_01 on a free small connector: C1 of the main weapon's G01_01, C2 of the sub weapon's G01_02)
+		for(int i = 0; i < 2; i++){
+			firstMachinePlus[i, 4] = firstMachinePlus[i, 4].Replace("S0000401MVPREDALS0000401", "S0000501MVPREDALS0000401");
+		}
+		firstMachinePlus[0, 2] = firstMachinePlus[0, 3] = _wepMain.Replace("C4LDG0000101MVCD", "C4LDG0000101MVCDC1LDS0000601");
+		firstMachinePlus[1, 2] = firstMachinePlus[1, 3] = _wepSub.Replace("C1LDS1800101", "C1LDS1800101C2LDS0000601");
 		presetW = new string[32, 2];
 		for(int i = 0; i < 32; i++){
 			presetW[i, 0] = "W-" + (i + 1).ToString("d2");

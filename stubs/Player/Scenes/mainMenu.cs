@@ -6,6 +6,7 @@ public static partial class Scenes {
 	public static void mainMenu() {
 		Transform ui = Wiring.Make<UIPanel>("mainMenuPanel").transform;
 		buildMachine machine = Prefabs.MachineRig(null);
+		machine._buildWepL._wepSys._isMine = machine._buildWepR._wepSys._isMine = true;	// the player's weapons: their weights go to playerParameter
 
 		menuManageMain menu = Wiring.Make<menuManageMain>("menuManageMain", ui);
 		menu._titleMenuCursors = Wiring.Objs("_titleMenuCursors", 7, menu.transform, false);

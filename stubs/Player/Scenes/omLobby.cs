@@ -6,6 +6,7 @@ public static partial class Scenes {
 	public static void omLobby() {
 		Transform ui = Wiring.Make<UIPanel>("omLobbyPanel").transform;
 		buildMachine machine = Prefabs.MachineRig(null);
+		machine._buildWepL._wepSys._isMine = machine._buildWepR._wepSys._isMine = true;	// the player's weapons: their weights go to playerParameter
 
 		lobbyMain lobby = Wiring.Make<lobbyMain>("lobbyMain", ui);
 		lobby._photonview = Wiring.Get<PhotonView>(lobby.gameObject);	// scene view: the RPC target

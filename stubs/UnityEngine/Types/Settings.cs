@@ -1,4 +1,4 @@
-// Stand-in for Unity's PlayerPrefs (a real file playerprefs.txt in EngineHost.PersistentDataPath), Screen, QualitySettings and Cursor.
+// Stand-in for Unity's PlayerPrefs (a real file playerprefs.txt in EngineHost.PersistentDataPath), Screen (its resolution kept in PlayerPrefs), QualitySettings and Cursor.
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -82,8 +82,17 @@ namespace UnityEngine
 		public static bool fullScreen = true;
 		// in full screen the resolution that was set, in a window the desktop's (as Unity)
 		public static Resolution currentResolution { get { return fullScreen ? new Resolution { width = width, height = height, refreshRate = 60 } : desktop; } }
-		public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
-		internal static void Reset() { width = 1920; height = 1080; fullScreen = true; }
+		// the player keeps what was set in PlayerPrefs under its own keys and starts with it
+		public static void SetResolution(int w, int h, bool full)
+		{
+			width = w; height = h; fullScreen = full;
+			PlayerPrefs.SetInt("Screenmanager Resolution Width", w); PlayerPrefs.SetInt("Screenmanager Resolution Height", h); PlayerPrefs.SetInt("Screenmanager Is Fullscreen mode", full ? 1 : 0);
+		}
+		internal static void Reset()
+		{
+			width = PlayerPrefs.GetInt("Screenmanager Resolution Width", 1920); height = PlayerPrefs.GetInt("Screenmanager Resolution Height", 1080);
+			fullScreen = PlayerPrefs.GetInt("Screenmanager Is Fullscreen mode", 1) == 1;
+		}
 	}
 
 	public static class QualitySettings
