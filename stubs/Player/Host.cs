@@ -114,9 +114,10 @@ public class Host {
 		string[] p = rest.Split(new[] { ' ' }, 2);
 		string name;
 		Component c = Target(p[0], out name);
-		foreach (GameObject go in EngineHost.AllObjects())
-			if (click && go != null && go.activeInHierarchy && go.name == c.GetType().Name + "." + name && go.GetComponent<UIButton>() is UIButton b && !b.isEnabled)
-				throw new Exception("button " + go.name + " is disabled");
+		GameObject[] buttons = EngineHost.AllObjects().Where(go => click && go.name == c.GetType().Name + "." + name && go.GetComponent<UIButton>() != null).ToArray();
+		if (buttons.Length > 0 && !buttons.Any(go => go.activeInHierarchy)) throw new Exception("button " + buttons[0].name + " is hidden");
+		foreach (GameObject go in buttons)
+			if (go.activeInHierarchy && !go.GetComponent<UIButton>().isEnabled) throw new Exception("button " + go.name + " is disabled");
 		int n = p.Length > 1 ? 1 : 0;
 		MethodInfo m = c.GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
 			.FirstOrDefault(x => x.Name == name && x.GetParameters().Length == n);
@@ -150,8 +151,8 @@ public class Host {
 	static void Ray(string name) {
 		if (name == "none") { EngineHost.RaycastProvider = null; return; }
 		GameObject go = GameObject.Find(name) ?? throw new Exception("no active object " + name);
-		EngineHost.RaycastProvider = (ray, dist, mask) => {
-			if (go == null) return null;
+		EngineHost.RaycastProvider = (ray, dist, mask) => {	// as physics: an inactive object or one of a layer outside the mask is missed
+			if (go == null || !go.activeInHierarchy || (mask & 1 << go.layer) == 0) return null;
 			Collider col = go.GetComponent<Collider>();
 			return new RaycastHit { point = go.transform.position, distance = Vector3.Distance(ray.origin, go.transform.position), collider = col };
 		};

@@ -97,6 +97,8 @@ public static partial class Scenes {
 		mb._currentConditionObj = Panel("_currentConditionObj", ui, mb);
 		mb._currentAnimEnabledMarker = Wiring.Objs("animMarker", 6, mb._currentConditionObj.transform, false);
 		mb._cameraSettingPanel = Panel("_cameraSettingPanel", ui, mb, "_camSettingBgLabel", "_camSettingDofModeLabel", "_camSettingDofDistLabel", "_camSettingLightLabel");
+		foreach (string m in new[] { "camSettingBgCol", "camSettingDofMode", "camSettingDofDist", "camSettingLightPos", "camSettingClose" })	// its buttons: shown with it in photo mode
+			Btn(vanish, mb, m).transform.SetParent(mb._cameraSettingPanel.transform, false);
 		mb._dbgPartsCode = Wiring.Obj("_dbgPartsCode", ui, false);
 		mb._daizaMat = new Material { name = "daiza" };
 		mb._daizaMat2 = new Material { name = "daiza2" };
