@@ -243,8 +243,17 @@ public class RaceTests
 		h.Run("frames 2");
 		Assert.Contains("label _gpPlayerScore0: 25pts", show());
 		Assert.Equal(new[] { 25, 15 }, commonVariables._playerGpPoints.Take(2));
+		h.Run("click racingUI.poseRetry");	// the finished race again: its points and its place in the grand prix are taken back, once
+		Assert.Equal(new[] { 0, 0 }, commonVariables._playerGpPoints.Take(2));
+		until(() => commonVariables._cv_raceStatus == 2, 40);
+		Assert.Equal(0, commonVariables._raceCurrentProgress);
+		lap();
+		until(() => commonVariables._completeWpLoad, 30);
+		Assert.Equal(new[] { 25, 15 }, commonVariables._playerGpPoints.Take(2));
+		h.Run("frames 2");
 		h.Run("click racingUI.exitRace");
 		until(() => SceneManager.GetActiveScene().name == "raceC03" && commonVariables._cv_raceStatus == 2, 40);
+		Assert.Equal(1, commonVariables._currentLap);
 		for (int n = 0; n < 2; n++) {	// the grand prix's second race has 2 laps
 			for (int i = 2; i <= 9; i++) h.Run("trigger 0Tester chk0" + i);
 			h.Run("trigger 0Tester chk01");
@@ -334,6 +343,8 @@ public class RaceTests
 		Assert.Contains("buttons racingTutorial: confirmShowHelp confirmCloseHelp", show());
 		h.Run("click racingTutorial.confirmCloseHelp");
 		Assert.Equal(1f, Time.timeScale);
+		h.Run("trigger 0Tester chk02");
+		Assert.Equal(2, commonVariables._currentPos);
 		h.Run("press Escape");
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Contains("poseContinue poseRetry poseExitrace", show());
@@ -349,6 +360,7 @@ public class RaceTests
 		h.Run("press Escape");
 		h.Run("click racingUI.poseRetry");
 		until(() => SceneManager.GetActiveScene().name == "raceC02" && commonVariables._cv_raceStatus == 2, 40);
+		Assert.Equal(1, commonVariables._currentPos);
 		commonVariables._raceMode = 0;
 		h.Run("press Escape");
 		h.Run("click racingUI.poseExitrace");
@@ -357,11 +369,16 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void TheFpsLabelCountsAndADirectLoadStartsTheDebugRace()
+	public void TheFpsLabelCountsTheFrames()
 	{
 		race(2);
 		h.Run("wait 1");
-		Assert.StartsWith("FPS: ", find<getFPS>().dbgText.text);
+		Assert.InRange(float.Parse(find<getFPS>().dbgText.text.Substring(5), System.Globalization.CultureInfo.InvariantCulture), 59.5f, 60.5f);
+	}
+
+	[Fact]
+	public void ADirectLoadStartsTheDebugRace()
+	{
 		h.Start(Directory.CreateTempSubdirectory("race").FullName);
 		h.Run("frames 2");
 		playerParameter._networkName = "Tester";
