@@ -53,7 +53,7 @@ public class MachineBuildTests : IDisposable
 	// the parts placed on the body (not the head, not the weapons)
 	static partsData[] bodyParts(buildMachine bm)
 	{
-		return bm.GetComponentsInChildren<partsData>(true).Where(p => !p.name.StartsWith("head") && p.GetComponentsInParent<weaponSystem>(true).Length == 0).ToArray();
+		return bm.GetComponentsInChildren<partsData>(true).Where(p => !p.name.StartsWith("head") && p.gameObject.GetComponentInParent<weaponSystem>() == null).ToArray();
 	}
 
 	static float weightOf(partsData p)
@@ -105,8 +105,8 @@ public class MachineBuildTests : IDisposable
 		Assert.Equal(config._wbCapacity * parts.Sum(p => p._wCapacity), left._wepCapacity, 2);
 		Assert.Equal(prefab("models/parts/weapon/E01_01")._wPow, left._wepPowBase);
 		Assert.True(left._wepLockonable);
-		Assert.True(bm._buildWepL._cover[0].activeSelf && bm._buildWepL._cover[1].activeSelf);
-		Assert.False(bm._buildWepR._cover[0].activeSelf || bm._buildWepR._cover[1].activeSelf);
+		Assert.True(bm._buildWepL._cover[0].activeInHierarchy && bm._buildWepL._cover[1].activeInHierarchy);
+		Assert.False(bm._buildWepR._cover[0].activeInHierarchy || bm._buildWepR._cover[1].activeInHierarchy);
 		Assert.NotEqual(left._wepWeight, right._wepWeight);
 		Assert.True(right._wepWeight >= 500 && right._wepWeight <= 4000 && left._wepWeight >= 500);
 	}

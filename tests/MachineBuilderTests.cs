@@ -73,18 +73,18 @@ public class MachineBuilderTests : HostTests
 		Assert.Contains("MODULES 0 / 80", run("show"));
 		run("click machineBuilderUI.backMain", "click machineBuilderUI.currentlyWeaponDesignR", "wait 3");
 		Assert.Equal(5, commonVariables._currentPlace);
-		Assert.True(obj("wepObj").activeSelf && !obj("machineObj").activeSelf && obj("_partsMenuWep").activeSelf && obj("_weaponStatus").activeSelf);
+		Assert.True(obj("wepObj").activeInHierarchy && !obj("machineObj").activeInHierarchy && obj("_partsMenuWep").activeInHierarchy && obj("_weaponStatus").activeInHierarchy);
 		Assert.Equal(playerParameter._wepRCodeMain, design._buildWepEdit._partsCode);
 		Assert.Contains("label _machineName: R-WEAPON", run("show"));
 		run("click machineDesign.rebuildcodeWep", "click machineBuilderUI.currentlyBase", "wait 6");	// the loading mark is gone: the rebuilds are done
 		Assert.Equal(2, commonVariables._currentPlace);
 		Assert.Equal(0, commonVariables._fleezeControl);
-		Assert.True(obj("machineObj").activeSelf && obj("_machineStatus").activeSelf);
+		Assert.True(obj("machineObj").activeInHierarchy && obj("_machineStatus").activeInHierarchy);
 		run("click machineBuilderUI.switchMainSub", "wait 8");
 		Assert.False(commonVariables._asmCurrentBuildingIsMain);
 		Assert.Equal(playerParameter._partsCodeSub, design._buildMachine._partsCode);
 		Assert.Equal(playerParameter._wepLCodeSub, design._buildWepL._partsCode);
-		Assert.True(obj("subIcon").activeSelf && !obj("mainIcon").activeSelf);
+		Assert.True(obj("subIcon").activeInHierarchy && !obj("mainIcon").activeInHierarchy);
 		Assert.Contains("label _machineName: CRITERIA - Type02", run("show"));
 		Assert.Equal(0, commonVariables._fleezeControl);
 	}
@@ -110,7 +110,7 @@ public class MachineBuilderTests : HostTests
 		Assert.Contains("label _detailName: A02_01", shown);
 		Assert.Contains("Shield: [00ccff]+ ", shown);
 		run("hover A02_01/partsSelectBtn.OutMouseAct", "frames 1");
-		Assert.False(obj("_detailRoot").activeSelf);
+		Assert.False(obj("_detailRoot").activeInHierarchy);
 		// a preset asks first, then loads
 		run("click sumbnailLoader.loadMachinePreset", "click preset002/partsSelectBtn.selectParts", "frames 2");
 		Assert.Equal(1f, find<TweenAlpha>("_presetConfirmTw").tweenFactor);
@@ -132,7 +132,7 @@ public class MachineBuilderTests : HostTests
 		Assert.NotNull(GameObject.Find("model/body1/A02_01"));
 		// a joint's configuration: right click opens it, the speed steps up
 		run("ray M04_01/hitCol", "press Mouse1", "frames 1");
-		Assert.True(obj("_partsConfigWindow").activeSelf);
+		Assert.True(obj("_partsConfigWindow").activeInHierarchy);
 		string before = find<UILabel>("_pcSpd").text;
 		run("click machineDesign.pcColumn04Right", "ray none");
 		Assert.Equal(int.Parse(before) + 1, int.Parse(find<UILabel>("_pcSpd").text));
@@ -157,7 +157,7 @@ public class MachineBuilderTests : HostTests
 		run("click machineBuilderUI.showRenameBox", "type machineBuilderUI._machineNameInputSc Falcon", "click machineBuilderUI.submitNewName");
 		Assert.Equal("Falcon", playerParameter._machineNameMain);
 		Assert.Contains("label _machineName: Falcon", run("show"));
-		Assert.False(obj("_machineNameInput").activeSelf);
+		Assert.False(obj("_machineNameInput").activeInHierarchy);
 	}
 
 	[Fact]
@@ -212,17 +212,17 @@ public class MachineBuilderTests : HostTests
 		Assert.Equal(playerParameter._partsCodeMain, design._buildMachine._partsCode);
 		// photo mode: Tab hides the UI, N opens the camera settings
 		run("press Tab", "press N", "click machineBuilderUI.camSettingBgCol", "click machineBuilderUI.camSettingDofMode");
-		Assert.False(obj("vanishUI").activeSelf);
+		Assert.False(obj("vanishUI").activeInHierarchy);
 		string shown = run("show");
 		Assert.Contains("label _camSettingBgLabel: Dark", shown);
 		Assert.Contains("label _camSettingDofModeLabel: Low", shown);
 		run("press Tab", "click machineBuilderUI.showHelpBox01");
-		Assert.True(obj("_helpBox").activeSelf && find<UILabel>("_helpLabel").text.Length > 0);
+		Assert.True(obj("_helpBox").activeInHierarchy && find<UILabel>("_helpLabel").text.Length > 0);
 		// the tutorial prompt on the first visit, with its saved flag
 		Assert.Equal(1, SaveData.GetInt("SBT", 0));
-		Assert.True(obj("_confirmHelp0").activeSelf);
+		Assert.True(obj("_confirmHelp0").activeInHierarchy);
 		run("click buildTutorial.confirmShowHelp", "click buildTutorial.btn02");
-		Assert.True(obj("_tutorialRoot").activeSelf);
+		Assert.True(obj("_tutorialRoot").activeInHierarchy);
 		Assert.NotEqual("", find<UILabel>("_titleLabel").text);
 		Assert.Equal("noImage", find<UITexture>("_movPlace").mainTexture.name);
 	}

@@ -234,7 +234,7 @@ public class MainMenuTests : HostTests, IDisposable
 	{
 		start();
 		KiiBucket bucket = Kii.Bucket("course1");
-		long now = Kii.ServerTimeMs();
+		long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
 		for (int i = 0; i <= 6; i++) {
 			KiiObject o = bucket.NewKiiObject();
 			o["name"] = "r" + i; o["time"] = 60.0 - i * 5; o["date"] = i == 6 ? now - 31L * 86400000 : now - i * 1000; o["sid"] = "x";

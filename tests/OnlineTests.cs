@@ -36,14 +36,16 @@ public class OnlineTests {
 
 	static string label(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }
 	static bool shown(string name) { return GameObject.Find(name) != null; }
-	static lobbyMain main { get { return UnityEngine.Object.FindObjectOfType<lobbyMain>(); } }
-	static roomInfomation row(string serverName) { return UnityEngine.Object.FindObjectsOfType<roomInfomation>().First(r => r._roomName_serverside == serverName); }
+	static lobbyMain main { get { return GameObject.Find("lobbyMain").GetComponent<lobbyMain>(); } }
+	static roomInfomation row(string serverName) { return main._uiRoomListParent.GetComponentsInChildren<roomInfomation>().First(r => r._roomName_serverside == serverName); }
 
 	// another client's player as lobbyMain publishes it
 	static PhotonPlayer other(string nick, bool ready = false) {
-		return new PhotonPlayer(nick, new Hashtable { { "rate", 1400 }, { "ping", 35 }, { "ready", ready }, { "state", 0 }, { "obs", false }, { "syncTime", 0 },
+		PhotonPlayer p = new PhotonPlayer(false, 0, nick);
+		p.SetCustomProperties(new Hashtable { { "rate", 1400 }, { "ping", 35 }, { "ready", ready }, { "state", 0 }, { "obs", false }, { "syncTime", 0 },
 			{ "pcm", playerParameter._partsCodeSub }, { "wlm", playerParameter._wepLCodeSub }, { "wrm", playerParameter._wepRCodeSub }, { "crm", playerParameter._colorSub },
 			{ "pcs", playerParameter._partsCodeSub }, { "wls", playerParameter._wepLCodeSub }, { "wrs", playerParameter._wepRCodeSub }, { "crs", playerParameter._colorSub } });
+		return p;
 	}
 	static Hashtable roomProps(string name, string pass, int round, bool rs, bool hnd) {
 		return new Hashtable { { "name", name }, { "pass", pass }, { "rule", 0 }, { "round", round }, { "rate", 1000 }, { "rs", rs }, { "hnd", hnd } };
@@ -65,7 +67,7 @@ public class OnlineTests {
 		Assert.Contains("There are currently 3 artists", label("_uiMachineInfo"));
 		_h.Run("wait 10");
 		Assert.Equal("[SINGLE, GP 03, NORS, HND][ARTIST: 2/6]", row("us-1")._roomInfo.text);
-		Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<roomInfomation>(), r => r._roomName_serverside == "jp-1");
+		Assert.DoesNotContain(main._uiRoomListParent.GetComponentsInChildren<roomInfomation>(), r => r._roomName_serverside == "jp-1");
 	}
 
 	[Fact]
@@ -188,8 +190,8 @@ public class OnlineTests {
 		PhotonNetwork.SeedRoom(CloudRegionCode.jp, "locked", roomProps("Locked Room", "pw", 2, true, true), other("1Keeper"));
 		lobby();
 		_h.Run("wait 10");
-		Assert.True(row("locked")._roomLock.activeSelf);
-		Assert.False(row("open")._roomLock.activeSelf);
+		Assert.True(row("locked")._roomLock.activeInHierarchy);
+		Assert.False(row("open")._roomLock.activeInHierarchy);
 		row("open").intoRoom();
 		_h.Run("wait 1");
 		Assert.Equal("Open Room", label("_uiInRoomName"));
@@ -259,9 +261,9 @@ public class OnlineTests {
 		Assert.Equal(2, commonVariables._maxLap);
 		Assert.Equal(false, PhotonNetwork.player.CustomProperties["ready"]);
 		_h.Run("click showroomSc.sendSkipRequest");
-		Assert.False(UnityEngine.Object.FindObjectOfType<showroomSc>()._skipBtn.isEnabled);	// sendSkipReq ran here
+		Assert.False(GameObject.Find("showroomSc").GetComponent<showroomSc>()._skipBtn.isEnabled);	// sendSkipReq ran here
 		_h.Run("wait 3");	// the shown racer's main and sub machines are built and pose
-		showroomSc sr = UnityEngine.Object.FindObjectOfType<showroomSc>();
+		showroomSc sr = GameObject.Find("showroomSc").GetComponent<showroomSc>();
 		Assert.Contains("#2", EngineHost.Log);
 		Assert.True(sr._buildMachine[0]._isComplete && sr._buildMachine[1]._isComplete);
 		Assert.Equal(playerParameter._partsCodeSub, sr._buildMachine[1]._partsCode);

@@ -8,7 +8,6 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
-using System.Text.RegularExpressions;
 using JsonOrg;
 using UnityEngine;
 
@@ -21,17 +20,7 @@ namespace KiiCorp.Cloud.Storage
 
 	public static class Kii
 	{
-		public static Func<long> ServerTimeMs = () => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();	// the server's clock (settable for tests)
-		// Deployed server code: entry name -> function of the argument giving the "returnedValue".
-		public static readonly Dictionary<string, Func<JsonObject, object>> ServerCode = new Dictionary<string, Func<JsonObject, object>> {
-			{ "server_time", arg => ServerTimeMs().ToString() },
-		};
-
-		public static KiiBucket Bucket(string name)
-		{
-			if (!Regex.IsMatch(name ?? "", "^[a-zA-Z0-9_-]{2,64}$")) throw new ArgumentException("invalid bucket name: " + name);
-			return new KiiBucket(name);
-		}
+		public static KiiBucket Bucket(string name) { return new KiiBucket(name); }
 
 		public static KiiServerCodeEntry ServerCodeEntry(string name) { return new KiiServerCodeEntry(name); }
 
@@ -80,8 +69,6 @@ namespace KiiCorp.Cloud.Storage
 		public void Register(string password, Action<KiiUser, Exception> callback)
 		{
 			Kii.Call(() => {
-				if (!Regex.IsMatch(Username ?? "", "^[a-zA-Z0-9._-]{3,64}$") || !Regex.IsMatch(password ?? "", "^[\\x20-\\x7e]{4,50}$"))
-					throw new CloudException("INVALID_INPUT_DATA");
 				Dictionary<string, string> users = Users();
 				if (users.ContainsKey(Username)) throw new CloudException("USER_ALREADY_EXISTS");
 				System.IO.File.AppendAllText(Kii.File("users.txt"), Username + "\t" + Hash(Username, password) + "\n");
@@ -255,9 +242,8 @@ namespace KiiCorp.Cloud.Storage
 		public void Execute(KiiServerCodeEntryArgument argument, Action<KiiServerCodeEntry, KiiServerCodeEntryArgument, KiiServerCodeExecResult, Exception> callback)
 		{
 			Kii.Call(() => {
-				Func<JsonObject, object> code;
-				if (!Kii.ServerCode.TryGetValue(EntryName, out code)) throw new CloudException("ENDPOINT_NOT_FOUND: " + EntryName);
-				return new KiiServerCodeExecResult { ReturnedValue = new JsonObject().Put("returnedValue", code(argument == null ? null : argument.Argument)) };
+				if (EntryName != "server_time") throw new CloudException("ENDPOINT_NOT_FOUND: " + EntryName);	// the deployed server code: the server's clock
+				return new KiiServerCodeExecResult { ReturnedValue = new JsonObject().Put("returnedValue", DateTimeOffset.UtcNow.ToUnixTimeMilliseconds().ToString()) };
 			}, (r, e) => callback(this, argument, r, e));
 		}
 	}

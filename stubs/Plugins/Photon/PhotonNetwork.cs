@@ -79,8 +79,6 @@ public static class PhotonNetwork
 	static void EnterLobby()
 	{
 		state = ClientState.JoinedLobby;
-		RaiseNow("OnJoinedLobby");
-		RaiseNow("OnReceivedRoomListUpdate");
 	}
 	public static void Disconnect()
 	{
@@ -112,7 +110,7 @@ public static class PhotonNetwork
 		ClientState back = state; state = ClientState.Joining;
 		Later(() => {
 			if (Rooms(region).Exists(x => x.Name == roomName)) { state = back; Raise("OnPhotonCreateRoomFailed", new object[] { new object[] { (short)32766, "A game with the specified id already exist." } }); return; }
-			Room r = new Room(roomName) { IsOpen = roomOptions.IsOpen, IsVisible = roomOptions.IsVisible, MaxPlayers = roomOptions.MaxPlayers, lobbyKeys = roomOptions.CustomRoomPropertiesForLobby ?? new string[0] };
+			Room r = new Room(roomName) { IsVisible = roomOptions.IsVisible, MaxPlayers = roomOptions.MaxPlayers, lobbyKeys = roomOptions.CustomRoomPropertiesForLobby ?? new string[0] };
 			Merge(r.CustomProperties, roomOptions.CustomRoomProperties);
 			Rooms(region).Add(r);
 			r.Add(player); current = r; state = ClientState.Joined;
@@ -226,7 +224,6 @@ public static class PhotonNetwork
 		Merge(r.CustomProperties, props);
 		foreach (PhotonPlayer p in others) r.Add(p);
 		Rooms(code).Add(r);
-		if (insideLobby && code == region) Raise("OnReceivedRoomListUpdate");
 		return r;
 	}
 	// Another client's player joins the current room (OnPhotonPlayerConnected).

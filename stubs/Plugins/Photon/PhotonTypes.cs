@@ -23,7 +23,6 @@ public class TypedLobby
 public class RoomOptions
 {
 	public bool IsVisible = true;
-	public bool IsOpen = true;
 	public byte MaxPlayers;
 	public Hashtable CustomRoomProperties;
 	public string[] CustomRoomPropertiesForLobby = new string[0];
@@ -37,20 +36,12 @@ public class PhotonPlayer
 	public string UserId { get; set; }
 	public Hashtable CustomProperties { get; internal set; }
 	public PhotonPlayer(bool isLocal, int actorID, string name) { IsLocal = isLocal; ID = actorID; NickName = name; CustomProperties = new Hashtable(); }
-	// host/test convenience: another client's player with its nickname and properties
-	public PhotonPlayer(string name, Hashtable properties) : this(false, 0, name) { PhotonNetwork.Merge(CustomProperties, properties); }
 
 	public bool IsMasterClient
 	{
 		get { Room r = PhotonNetwork.room; return PhotonNetwork.offlineMode ? IsLocal : r != null && r.masterId == ID && r.players.Contains(this); }
 	}
-	public void SetCustomProperties(Hashtable propertiesToSet, Hashtable expectedValues = null, bool webForward = false)
-	{
-		if (propertiesToSet == null) return;
-		Hashtable changed = new Hashtable(propertiesToSet);
-		PhotonNetwork.Merge(CustomProperties, changed);
-		if (PhotonNetwork.room != null && PhotonNetwork.room.players.Contains(this)) PhotonNetwork.Raise("OnPhotonPlayerPropertiesChanged", new object[] { new object[] { this, changed } });
-	}
+	public void SetCustomProperties(Hashtable propertiesToSet, Hashtable expectedValues = null, bool webForward = false) { PhotonNetwork.Merge(CustomProperties, propertiesToSet); }
 	public static PhotonPlayer Find(int id)
 	{
 		Room r = PhotonNetwork.room;
@@ -82,13 +73,6 @@ public class Room : RoomInfo
 	public new bool IsOpen { get { return base.IsOpen; } set { base.IsOpen = value; } }
 	public new bool IsVisible { get { return base.IsVisible; } set { base.IsVisible = value; } }
 	public new int MaxPlayers { get { return base.MaxPlayers; } set { base.MaxPlayers = value; } }
-	public void SetCustomProperties(Hashtable propertiesToSet, Hashtable expectedValues = null, bool webForward = false)
-	{
-		if (propertiesToSet == null) return;
-		Hashtable changed = new Hashtable(propertiesToSet);
-		PhotonNetwork.Merge(CustomProperties, changed);
-		if (PhotonNetwork.room == this) PhotonNetwork.Raise("OnPhotonCustomRoomPropertiesChanged", changed);
-	}
 	internal void Add(PhotonPlayer p)
 	{
 		p.ID = ++lastActor;
@@ -103,21 +87,11 @@ public struct PhotonMessageInfo
 	public PhotonMessageInfo(PhotonPlayer player) { sender = player; }
 }
 
-// OnPhotonSerializeView's stream: written values queue up and are read back in the same order.
+// OnPhotonSerializeView's stream: views are serialized for other clients, which are not on this machine, so none is made.
 public class PhotonStream
 {
-	readonly bool write;
-	readonly Queue<object> data;
-	public PhotonStream(bool write, object[] incomingData) { this.write = write; data = new Queue<object>(incomingData ?? new object[0]); }
-	public bool isWriting { get { return write; } }
-	public void SendNext(object obj)
-	{
-		if (!write) { UnityEngine.Debug.LogError("Error: you cannot write/send to a stream that is in \"reading\" mode!"); return; }
-		data.Enqueue(obj);
-	}
-	public object ReceiveNext()
-	{
-		if (write) { UnityEngine.Debug.LogError("Error: you cannot read this stream that you are writing!"); return null; }
-		return data.Dequeue();
-	}
+	PhotonStream() { }
+	public bool isWriting { get { return false; } }
+	public void SendNext(object obj) { }
+	public object ReceiveNext() { return null; }
 }

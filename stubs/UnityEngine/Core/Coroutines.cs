@@ -1,5 +1,4 @@
 // Stand-in for Unity's yield instructions, Coroutine and AsyncOperation (resumed by EngineHost's frame loop).
-using System;
 using System.Collections;
 
 namespace UnityEngine
@@ -7,7 +6,6 @@ namespace UnityEngine
 	public class YieldInstruction { }
 	public sealed class WaitForSeconds : YieldInstruction { internal float _seconds; public WaitForSeconds(float seconds) { _seconds = seconds; } }
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public sealed class Coroutine : YieldInstruction
 	{
@@ -23,8 +21,6 @@ namespace UnityEngine
 	{
 		internal bool _done;
 		public bool isDone { get { return _done; } }
-		public bool allowSceneActivation { get; set; } = true;
-		public event Action<AsyncOperation> completed;
-		internal void Complete() { _done = true; completed?.Invoke(this); }
+		internal void Complete() { _done = true; }
 	}
 }

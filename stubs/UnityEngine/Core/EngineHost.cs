@@ -67,7 +67,6 @@ namespace UnityEngine
 				Broadcast("FixedUpdate");
 				Guard(() => Physics.Step(Time.fixedDeltaTime * Time.timeScale));
 				Time._deltaTime = FrameStep * Time.timeScale;
-				Resume(c => c._wait is WaitForFixedUpdate, f + 1);
 			}
 			_phase = f + 2;
 			Broadcast("Update");

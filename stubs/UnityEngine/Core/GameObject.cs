@@ -26,7 +26,6 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return this; } }
 		public Transform transform { get { return _transform; } }
-		public bool activeSelf { get { return _activeSelf; } }
 		public bool activeInHierarchy { get { return !_destroyed && _activeSelf && (_transform._parent == null || _transform._parent.gameObject.activeInHierarchy); } }
 		public Scene scene { get { return _transform.root.gameObject._scene; } }
 		public void SetActive(bool value)
@@ -69,7 +68,6 @@ namespace UnityEngine
 		public Component[] GetComponentsInChildren(Type t, bool includeInactive = false) { var l = new List<Component>(); CollectInChildren(l, includeInactive, t); return l.ToArray(); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { T[] a = GetComponentsInChildren<T>(includeInactive); return a.Length > 0 ? a[0] : default(T); }
 		public T GetComponentInParent<T>() { for (Transform p = _transform; p != null; p = p._parent) { if (!p.gameObject.activeInHierarchy) continue; T c = p.gameObject.GetComponent<T>(); if (c != null) return c; } return default(T); }
-		public T[] GetComponentsInParent<T>(bool includeInactive = false) { var l = new List<T>(); for (Transform p = _transform; p != null; p = p._parent) if (includeInactive || p.gameObject.activeInHierarchy) l.AddRange(p.gameObject.GetComponents<T>()); return l.ToArray(); }
 
 		// ---- messages ----
 		public void SendMessage(string methodName, object value, SendMessageOptions options)

@@ -41,23 +41,6 @@ namespace UnityEngine
 			if (go != null) go.transform.root.gameObject._scene = SceneManagement.SceneManager.DontDestroyScene;
 		}
 
-		// ---- find ----
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-		public static T[] FindObjectsOfType<T>() where T : Object { return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o); }
-		public static Object FindObjectOfType(Type type) { Object[] all = FindObjectsOfType(type); return all.Length > 0 ? all[0] : null; }
-		public static Object[] FindObjectsOfType(Type type)
-		{
-			var res = new List<Object>();
-			foreach (GameObject go in EngineHost.AllObjects())
-			{
-				if (!go.activeInHierarchy || go._isTemplate) continue;
-				if (type.IsInstanceOfType(go)) res.Add(go);
-				foreach (Component c in go._components)
-					if (type.IsInstanceOfType(c) && !(c is Behaviour b && !b.enabled)) res.Add(c);
-			}
-			return res.ToArray();
-		}
-
 		// ---- instantiate ----
 		public static Object Instantiate(Object original) { return Clone(original, null, false, default, default); }
 		public static Object Instantiate(Object original, Transform parent) { return Instantiate(original, parent, false); }

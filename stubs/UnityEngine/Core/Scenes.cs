@@ -30,11 +30,7 @@ namespace UnityEngine.SceneManagement
 		internal static readonly Scene TemplateScene = new Scene { _handle = -2, _name = "" };
 		static Scene _active, _building;
 		static int _nextHandle;
-		class Pending
-		{
-			public string name; public LoadSceneMode mode; public bool unload; public AsyncOperation op;
-			public bool held { get { return op != null && !op.allowSceneActivation; } }   // an async load kept back by allowSceneActivation
-		}
+		class Pending { public string name; public LoadSceneMode mode; public bool unload; public AsyncOperation op; }
 		static readonly List<Pending> _pending = new List<Pending>();
 
 		internal static Scene CurrentScene { get { return _building._handle != 0 ? _building : _active; } }
@@ -72,7 +68,7 @@ namespace UnityEngine.SceneManagement
 			return p.op;
 		}
 
-		// at the end of the frame: unload, load and build what was asked (async loads wait for allowSceneActivation)
+		// at the end of the frame: unload, load and build what was asked
 		internal static void ProcessPending()
 		{
 			for (int guard = 0; guard < 8 && _pending.Count > 0; guard++)
@@ -80,12 +76,10 @@ namespace UnityEngine.SceneManagement
 				Pending[] list = _pending.ToArray(); _pending.Clear();
 				foreach (Pending p in list)
 				{
-					if (p.held) { _pending.Add(p); continue; }
 					if (p.unload) Unload(p.name);
 					else Load(p.name, p.mode);
 					p.op?.Complete();
 				}
-				if (_pending.TrueForAll(p => p.held)) break;
 			}
 		}
 		static void DestroyScene(Scene s)

@@ -68,8 +68,8 @@ namespace UnityEngine
 			set { localRotation = _parent != null ? Quaternion.Inverse(_parent.rotation) * value : value; }
 		}
 		public Vector3 lossyScale { get { return _parent != null ? Vector3.Scale(_parent.lossyScale, _localScale) : _localScale; } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
+		public Vector3 forward { get { return rotation * Vector3.forward; } }
+		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		// ---- conversions ----
 		public Vector3 TransformPoint(Vector3 p)

@@ -8,8 +8,7 @@ namespace UnityEngine
 		public float normalizedTime { get; internal set; }
 	}
 
-	// Keeps parameters and layer weights; the current state's playhead runs on Time.time (a state lasts 1 s),
-	// at speed times the float parameter named by speedParameter (the host sets it where a state uses one).
+	// Keeps parameters and layer weights; the current state's playhead runs on Time.time (a state lasts 1 s) at speed.
 	public class Animator : Behaviour
 	{
 		readonly Dictionary<string, object> _params = new Dictionary<string, object>();
@@ -18,15 +17,14 @@ namespace UnityEngine
 		float _nt0, _speed = 1f;
 		double _t0;
 		bool _stopped;
-		public string speedParameter;
 
-		float Rate { get { if (_stopped) return 0f; float m = 1f; object v; if (speedParameter != null && _params.TryGetValue(speedParameter, out v) && v is float f) m = f; return _speed * m; } }
+		float Rate { get { return _stopped ? 0f : _speed; } }
 		float Playhead { get { return _nt0 + (float)(Time.time - _t0) * Rate; } }
 		void Rebase() { _nt0 = Playhead; _t0 = Time.time; }
 
 		public float speed { get { return _speed; } set { Rebase(); _speed = value; } }
 		T Get<T>(string key) { object v; return _params.TryGetValue(key, out v) && v is T t ? t : default(T); }
-		void Set(string key, object v) { if (key == speedParameter) Rebase(); _params[key] = v; }
+		void Set(string key, object v) { _params[key] = v; }
 		public void SetBool(string key, bool v) { Set(key, v); }
 		public void SetFloat(string key, float v) { Set(key, v); }
 		public float GetFloat(string key) { return Get<float>(key); }
@@ -44,12 +42,6 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		public struct MinMaxCurve
-		{
-			public float constant, constantMin, constantMax;
-			public MinMaxCurve(float c) { constant = constantMin = constantMax = c; }
-			public static implicit operator MinMaxCurve(float c) { return new MinMaxCurve(c); }
-		}
 		public struct MinMaxGradient
 		{
 			public Color color, colorMin, colorMax;
@@ -67,12 +59,11 @@ namespace UnityEngine
 		internal MinMaxGradient _startColor = new MinMaxGradient(Color.white);
 		public bool enableEmission = true;
 		public float emissionRate = 10f;
-		public int maxParticles = 1000, particleCount, emittedCount;
 		public MainModule main { get { return new MainModule { ps = this }; } }
 
 		public void Play() { Play(true); }
 		public void Play(bool withChildren) { }
-		public void Emit(int count) { count = Mathf.Max(0, count); emittedCount += count; particleCount = Mathf.Min(maxParticles, particleCount + count); }
+		public void Emit(int count) { }
 	}
 
 	public class AudioClip : Object
@@ -80,17 +71,14 @@ namespace UnityEngine
 		public AudioClip() { }
 	}
 
-	// Records every start of a sound in Played ("objectName:clipName").
 	public class AudioSource : Behaviour
 	{
-		public static readonly List<string> Played = new List<string>();
 		public AudioClip clip;
 		public float volume = 1f;
 		public bool loop;
 
-		void Record(AudioClip c) { Played.Add(name + ":" + (c != null ? c.name : "")); }
-		public void Play() { Record(clip); }
-		public void PlayOneShot(AudioClip c) { Record(c); }
+		public void Play() { }
+		public void PlayOneShot(AudioClip c) { }
 		public void Stop() { }
 	}
 

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Input and KeyCode: key, mouse button and axis state that the host sets, with Down/Up edges per frame.
+// Stand-in for Unity's Input and KeyCode: key and mouse button state that the host sets, with Down edges per frame.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -48,29 +48,6 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetMouseButton(int b) { return GetKey(KeyCode.Mouse0 + b); }
 		public static bool GetMouseButtonDown(int b) { return GetKeyDown(KeyCode.Mouse0 + b); }
-
-		// the default input manager's axes and buttons
-		public static float GetAxis(string name) { return GetAxisRaw(name); }
-		public static float GetAxisRaw(string name)
-		{
-			if (name == "Horizontal") return Pair(KeyCode.LeftArrow, KeyCode.RightArrow) + Pair(KeyCode.A, KeyCode.D);
-			if (name == "Vertical") return Pair(KeyCode.DownArrow, KeyCode.UpArrow) + Pair(KeyCode.S, KeyCode.W);
-			return GetButton(name) ? 1f : 0f;
-		}
-		static float Pair(KeyCode neg, KeyCode pos) { return (GetKey(pos) ? 1f : 0f) - (GetKey(neg) ? 1f : 0f); }
-		static KeyCode[] ButtonKeys(string name)
-		{
-			switch (name)
-			{
-				case "Fire1": return new[] { KeyCode.LeftControl, KeyCode.Mouse0, KeyCode.JoystickButton0 };
-				case "Fire2": return new[] { KeyCode.LeftAlt, KeyCode.Mouse1, KeyCode.JoystickButton1 };
-				case "Fire3": return new[] { KeyCode.LeftShift, KeyCode.Mouse2, KeyCode.JoystickButton2 };
-				case "Jump": return new[] { KeyCode.Space, KeyCode.JoystickButton3 };
-				case "Submit": return new[] { KeyCode.Return, KeyCode.KeypadEnter, KeyCode.JoystickButton0 };
-				case "Cancel": return new[] { KeyCode.Escape, KeyCode.JoystickButton1 };
-				default: return new KeyCode[0];
-			}
-		}
-		public static bool GetButton(string name) { foreach (KeyCode k in ButtonKeys(name)) if (GetKey(k)) return true; return false; }
+		public static float GetAxis(string name) { return 0f; }	// the scripts ask for the mouse axes; the host moves no mouse
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Mathf, Color, Color32, Rect, Bounds, Random, ColorUtility and RenderSettings (Unity's formulas; Random is seeded and deterministic).
+// Stand-in for Unity's Mathf, Color, Rect, Random, ColorUtility and RenderSettings (Unity's formulas; Random is seeded and deterministic).
 using System.Globalization;
 using M = System.Math;
 
@@ -59,14 +59,6 @@ namespace UnityEngine
 		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
 	}
 
-	public struct Color32
-	{
-		public byte r, g, b, a;
-		public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public static implicit operator Color32(Color c) { return new Color32((byte)Mathf.RoundToInt(Mathf.Clamp01(c.r) * 255f), (byte)Mathf.RoundToInt(Mathf.Clamp01(c.g) * 255f), (byte)Mathf.RoundToInt(Mathf.Clamp01(c.b) * 255f), (byte)Mathf.RoundToInt(Mathf.Clamp01(c.a) * 255f)); }
-		public static implicit operator Color(Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
-	}
-
 	public struct Rect
 	{
 		public float x, y, width, height;
@@ -90,22 +82,14 @@ namespace UnityEngine
 	// Stand-in for Unity's ColorUtility (html colour strings).
 	public static class ColorUtility
 	{
-		static readonly System.Collections.Generic.Dictionary<string, string> named = new System.Collections.Generic.Dictionary<string, string> {
-			{ "red", "#FF0000" }, { "cyan", "#00FFFF" }, { "blue", "#0000FF" }, { "darkblue", "#0000A0" }, { "lightblue", "#ADD8E6" }, { "purple", "#800080" },
-			{ "yellow", "#FFFF00" }, { "lime", "#00FF00" }, { "fuchsia", "#FF00FF" }, { "white", "#FFFFFF" }, { "silver", "#C0C0C0" }, { "grey", "#808080" },
-			{ "black", "#000000" }, { "orange", "#FFA500" }, { "brown", "#A52A2A" }, { "maroon", "#800000" }, { "green", "#008000" }, { "olive", "#808000" },
-			{ "navy", "#000080" }, { "teal", "#008080" }, { "aqua", "#00FFFF" }, { "magenta", "#FF00FF" } };
 		public static bool TryParseHtmlString(string s, out Color color)
 		{
 			color = new Color(0f, 0f, 0f, 0f);
-			if (string.IsNullOrEmpty(s)) return false;
-			string n;
-			if (s[0] != '#') { if (!named.TryGetValue(s.ToLowerInvariant(), out n)) return false; s = n; }
+			if (string.IsNullOrEmpty(s) || s[0] != '#') return false;
 			string h = s.Substring(1);
-			if (h.Length == 3 || h.Length == 4) { var b = new System.Text.StringBuilder(); foreach (char c in h) b.Append(c).Append(c); h = b.ToString(); }
 			if (h.Length == 6) h += "FF";
 			if (h.Length != 8 || !uint.TryParse(h, System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.InvariantCulture, out uint v)) return false;
-			color = new Color32((byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v);
+			color = new Color((byte)(v >> 24) / 255f, (byte)(v >> 16) / 255f, (byte)(v >> 8) / 255f, (byte)v / 255f);
 			return true;
 		}
 	}

@@ -60,35 +60,28 @@ namespace UnityEngine
 	public sealed class Rigidbody : Component
 	{
 		Vector3 _velocity, _angularVelocity, _accel, _dv, _angAccel, _dw;
-		bool _sleeping;
-		public float mass = 1f, drag = 0f, angularDrag = 0.05f, maxAngularVelocity = 7f;
-		public bool isKinematic, useGravity = true, freezeRotation;
-		public RigidbodyConstraints constraints;
-		public Vector3 centerOfMass, inertiaTensor = Vector3.one;
+		public float mass = 1f, angularDrag = 0.05f;
+		public bool isKinematic;
 		public Rigidbody() { Physics.bodies.Add(this); }
 
-		public Vector3 velocity { get { return _velocity; } set { _velocity = value; _sleeping = false; } }
-		public Vector3 angularVelocity { get { return _angularVelocity; } set { _angularVelocity = value; _sleeping = false; } }
-		public Vector3 worldCenterOfMass { get { return transform.position + transform.rotation * centerOfMass; } }
+		public Vector3 velocity { get { return _velocity; } set { _velocity = value; } }
+		public Vector3 angularVelocity { get { return _angularVelocity; } set { _angularVelocity = value; } }
 
 		// Force and Acceleration act over the next step; Impulse and VelocityChange at once (in the next step)
 		public void AddForce(Vector3 f, ForceMode mode = ForceMode.Force)
 		{
-			_sleeping = false;
 			float m = mass > 0f ? mass : 1f;
 			switch (mode) { case ForceMode.Force: _accel += f / m; break; case ForceMode.Acceleration: _accel += f; break; case ForceMode.Impulse: _dv += f / m; break; default: _dv += f; break; }
 		}
 		public void AddRelativeForce(Vector3 f, ForceMode mode = ForceMode.Force) { AddForce(transform.rotation * f, mode); }
 		public void AddTorque(Vector3 t, ForceMode mode = ForceMode.Force)
 		{
-			_sleeping = false;
-			Vector3 inv = new Vector3(1f / Inertia(inertiaTensor.x), 1f / Inertia(inertiaTensor.y), 1f / Inertia(inertiaTensor.z));
-			switch (mode) { case ForceMode.Force: _angAccel += Vector3.Scale(t, inv); break; case ForceMode.Acceleration: _angAccel += t; break; case ForceMode.Impulse: _dw += Vector3.Scale(t, inv); break; default: _dw += t; break; }
+			float inv = 1f / Mathf.Max(mass, 1E-4f);	// a unit inertia tensor
+			switch (mode) { case ForceMode.Force: _angAccel += t * inv; break; case ForceMode.Acceleration: _angAccel += t; break; case ForceMode.Impulse: _dw += t * inv; break; default: _dw += t; break; }
 		}
-		float Inertia(float i) { return Mathf.Max(i * mass, 1E-4f); }
 		public void AddExplosionForce(float force, Vector3 pos, float radius, float upwards = 0f, ForceMode mode = ForceMode.Force)
 		{
-			Vector3 c = worldCenterOfMass, d = c - pos;
+			Vector3 c = transform.position, d = c - pos;	// the centre of mass at the body's origin
 			float dist = d.magnitude;
 			if (radius > 0f && dist > radius) return;
 			if (upwards != 0f) { d = c - (pos - Vector3.up * upwards); }
@@ -99,21 +92,11 @@ namespace UnityEngine
 		internal void Integrate(float dt)
 		{
 			if (isKinematic) { _accel = _dv = _angAccel = _dw = Vector3.zero; return; }
-			if (_sleeping) return;
-			_velocity += _dv + (_accel + (useGravity ? Physics.gravity : Vector3.zero)) * dt;
+			_velocity += _dv + (_accel + Physics.gravity) * dt;	// every body falls under gravity
 			_angularVelocity += _dw + _angAccel * dt;
 			_accel = _dv = _angAccel = _dw = Vector3.zero;
-			_velocity *= Mathf.Max(0f, 1f - drag * dt);
 			_angularVelocity *= Mathf.Max(0f, 1f - angularDrag * dt);
-			RigidbodyConstraints c = constraints;
-			if ((c & RigidbodyConstraints.FreezePositionX) != 0) _velocity.x = 0f;
-			if ((c & RigidbodyConstraints.FreezePositionY) != 0) _velocity.y = 0f;
-			if ((c & RigidbodyConstraints.FreezePositionZ) != 0) _velocity.z = 0f;
-			if (freezeRotation) _angularVelocity = Vector3.zero;
-			if ((c & RigidbodyConstraints.FreezeRotationX) != 0) _angularVelocity.x = 0f;
-			if ((c & RigidbodyConstraints.FreezeRotationY) != 0) _angularVelocity.y = 0f;
-			if ((c & RigidbodyConstraints.FreezeRotationZ) != 0) _angularVelocity.z = 0f;
-			if (_angularVelocity.magnitude > maxAngularVelocity) _angularVelocity = _angularVelocity.normalized * maxAngularVelocity;
+			if (_angularVelocity.magnitude > 7f) _angularVelocity = _angularVelocity.normalized * 7f;	// Unity's default limit of the angular speed
 			Transform t = transform;
 			t.position += _velocity * dt;
 			float w = _angularVelocity.magnitude;

@@ -93,20 +93,6 @@ namespace UnityEngine
 			else { float s = (float)System.Math.Sqrt(1f + m22 - m00 - m11) * 2f; q = new Quaternion((m02 + m20) / s, (m12 + m21) / s, 0.25f * s, (m10 - m01) / s); }
 			return Normalize(q);
 		}
-		public static Quaternion FromToRotation(Vector3 from, Vector3 to)
-		{
-			Vector3 a = from.normalized, b = to.normalized;
-			float d = Vector3.Dot(a, b);
-			if (d > 0.999999f) return identity;
-			if (d < -0.999999f)
-			{
-				Vector3 ax = Vector3.Cross(Vector3.right, a);
-				if (ax.sqrMagnitude < 1E-6f) ax = Vector3.Cross(Vector3.up, a);
-				return AngleAxis(180f, ax);
-			}
-			Vector3 c = Vector3.Cross(a, b);
-			return Normalize(new Quaternion(c.x, c.y, c.z, 1f + d));
-		}
 		public static Quaternion Lerp(Quaternion a, Quaternion b, float t) { return LerpUnclamped(a, b, Mathf.Clamp01(t)); }
 		public static Quaternion LerpUnclamped(Quaternion a, Quaternion b, float t)
 		{

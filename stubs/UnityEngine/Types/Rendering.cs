@@ -59,15 +59,8 @@ namespace UnityEngine
 	{
 		public Texture2D(int width, int height) { Resize(width, height); }
 		public bool Resize(int w, int h) { this.width = w; this.height = h; return true; }
-		// takes its size from a PNG header (the pixels are not decoded)
-		public bool LoadImage(byte[] data)
-		{
-			if (data == null || data.Length < 24 || data[1] != 'P' || data[2] != 'N' || data[3] != 'G') { Resize(8, 8); return false; }
-			Resize((data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19], (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23]);
-			return true;
-		}
+		public bool LoadImage(byte[] data) { return true; }	// the pixels are not decoded
 	}
-	public class RenderTexture : Texture { }
 	public sealed class MovieTexture : Texture
 	{
 		public bool loop;
@@ -80,20 +73,18 @@ namespace UnityEngine
 	{
 		static readonly List<Camera> all = new List<Camera>();
 		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, orthographicSize = 5f;
-		public bool orthographic;
 		public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
-		public RenderTexture targetTexture;
 		public Rect rect = new Rect(0f, 0f, 1f, 1f);
 		public Camera() { all.Add(this); }
 
 		// the first enabled camera tagged MainCamera
 		public static Camera main { get { all.RemoveAll(c => c._destroyed); foreach (Camera c in all) if (c.isActiveAndEnabled && c.tag == "MainCamera") return c; return null; } }
 
-		public int pixelWidth { get { return Mathf.RoundToInt((targetTexture != null ? targetTexture.width : Screen.width) * rect.width); } }
-		public int pixelHeight { get { return Mathf.RoundToInt((targetTexture != null ? targetTexture.height : Screen.height) * rect.height); } }
+		public int pixelWidth { get { return Mathf.RoundToInt(Screen.width * rect.width); } }
+		public int pixelHeight { get { return Mathf.RoundToInt(Screen.height * rect.height); } }
 		public float aspect { get { return pixelHeight > 0 ? (float)pixelWidth / pixelHeight : 1f; } }
-		// half the view's size at distance 1 (perspective) or in world units (orthographic)
-		Vector2 HalfExtent(float z) { float h = orthographic ? orthographicSize : z * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad); return new Vector2(h * aspect, h); }
+		// half the view's size at distance z
+		Vector2 HalfExtent(float z) { float h = z * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad); return new Vector2(h * aspect, h); }
 		public Vector3 WorldToScreenPoint(Vector3 p)
 		{
 			Vector3 l = Quaternion.Inverse(transform.rotation) * (p - transform.position);
@@ -109,7 +100,6 @@ namespace UnityEngine
 		}
 		public Ray ScreenPointToRay(Vector3 s)
 		{
-			if (orthographic) return new Ray(ScreenToWorldPoint(new Vector3(s.x, s.y, nearClipPlane)), transform.rotation * Vector3.forward);
 			return new Ray(transform.position, ScreenToWorldPoint(new Vector3(s.x, s.y, 1f)) - transform.position);
 		}
 	}

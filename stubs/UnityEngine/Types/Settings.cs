@@ -76,12 +76,11 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static readonly Resolution desktop = new Resolution { width = 1920, height = 1080, refreshRate = 60 };
 		public static int width { get; private set; } = 1920;
 		public static int height { get; private set; } = 1080;
 		public static bool fullScreen = true;
-		// in full screen the resolution that was set, in a window the desktop's (as Unity)
-		public static Resolution currentResolution { get { return fullScreen ? new Resolution { width = width, height = height, refreshRate = 60 } : desktop; } }
+		// in full screen the resolution that was set, in a window the desktop's, 1920 x 1080 (as Unity)
+		public static Resolution currentResolution { get { return new Resolution { width = fullScreen ? width : 1920, height = fullScreen ? height : 1080, refreshRate = 60 }; } }
 		// the player keeps what was set in PlayerPrefs under its own keys and starts with it
 		public static void SetResolution(int w, int h, bool full)
 		{
@@ -121,7 +120,7 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			Input.Reset(); PlayerPrefs.Reset(); Screen.Reset(); QualitySettings.Reset(); Cursor.Reset();
-			Random.InitState(0); AudioSource.Played.Clear(); Physics.gravity = new Vector3(0f, -9.81f, 0f);
+			Random.InitState(0); Physics.gravity = new Vector3(0f, -9.81f, 0f);
 		}
 	}
 }
