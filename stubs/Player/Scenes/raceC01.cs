@@ -3,7 +3,6 @@
 // ground) and the rays (the ground, and the machines on the ray's layers). raceContacts delivers the contacts (by position, each frame).
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -50,7 +49,7 @@ public static partial class Scenes {
 			if ((mask & ~(1 << 10)) != 0)
 				foreach (Collider c in raceContacts.Solids())	// a ray that starts inside a collider doesn't meet it
 					if (c is BoxCollider b && (mask & (1 << b.gameObject.layer)) != 0 && b.gameObject.layer != 10) {
-						float t = raceContacts.Enter(b, ray.origin, ray.origin + ray.direction * Mathf.Min(dist, 10000f)) * Mathf.Min(dist, 10000f);
+						float len = Mathf.Min(dist, 10000f), t = raceContacts.Enter(b, ray.origin, ray.origin + ray.direction * len) * len;
 						if (t > 0f && (hit == null || t < hit.Value.distance)) hit = new RaycastHit { point = ray.origin + ray.direction * t, normal = -ray.direction, distance = t, collider = b };
 					}
 			return hit;
@@ -199,23 +198,24 @@ public class raceContacts : MonoBehaviour {
 	}
 
 	void Update() {
-		Dictionary<GameObject, Vector3> last = _last;
 		HashSet<(Component, Component)> inside = _inside;
-		_last = new Dictionary<GameObject, Vector3>();
 		_inside = new HashSet<(Component, Component)>();
+		Dictionary<GameObject, Vector3> start = new Dictionary<GameObject, Vector3>();	// where each body's path this frame starts
 		List<Collider> bodies = new List<Collider>();
 		foreach (GameObject go in EngineHost.AllObjects()) {
 			Collider c = go.GetComponent<Rigidbody>() != null && go.activeInHierarchy ? go.GetComponent<Collider>() : null;
 			if (c == null) continue;
 			bodies.Add(c);
 			Vector3 p = go.transform.position, from;
-			if (!last.TryGetValue(go, out from) || go.tag == "Player" && (p - from).magnitude > 50f) from = p;
-			_last[go] = from;
+			if (!_last.TryGetValue(go, out from) || go.tag == "Player" && (p - from).magnitude > 50f) from = p;
+			start[go] = from;
 		}
+		_last = new Dictionary<GameObject, Vector3>();
 		List<Collider> solids = Solids();
 		foreach (Collider c in bodies) {
 			GameObject m = c.gameObject;
-			Vector3 p = m.transform.position, from = _last[m];
+			Vector3 p = m.transform.position, from = start[m];
+			_last[m] = p;
 			if (m.tag == "Player")
 				foreach (BoxCollider z in _zones)
 					if (Enter(z, from, p) >= 0f && Met(inside, c, z)) {
@@ -227,13 +227,12 @@ public class raceContacts : MonoBehaviour {
 				GameObject og = o.gameObject;
 				Vector3 oFrom;
 				if (og == m || og.tag == "Player" && m.tag == "Player" || !(o is BoxCollider b)) continue;
-				Vector3 shift = _last.TryGetValue(og, out oFrom) ? og.transform.position - oFrom : Vector3.zero;	// the path as seen from the other side
+				Vector3 shift = start.TryGetValue(og, out oFrom) ? og.transform.position - oFrom : Vector3.zero;	// the path as seen from the other side
 				if (Enter(b, from - shift, p) < 0f || !Met(inside, c, o)) continue;
 				if (c.isTrigger) { m.SendMessage("OnTriggerEnter", o, SendMessageOptions.DontRequireReceiver); og.SendMessage("OnTriggerEnter", c, SendMessageOptions.DontRequireReceiver); }
 				else { m.SendMessage("OnCollisionEnter", new Collision { collider = o }, SendMessageOptions.DontRequireReceiver); og.SendMessage("OnCollisionEnter", new Collision { collider = c }, SendMessageOptions.DontRequireReceiver); }
 			}
 		}
-		foreach (GameObject go in _last.Keys.ToArray()) _last[go] = go.transform.position;
 	}
 
 	// a meeting this frame: true when it is new
