@@ -216,6 +216,7 @@ public class MachineBuilderTests : HostTests
 		string shown = run("show");
 		Assert.Contains("label _camSettingBgLabel: Dark", shown);
 		Assert.Contains("label _camSettingDofModeLabel: Low", shown);
+		Assert.DoesNotContain("error", run("press B", "click machineBuilderUI.animationCheckAtk", "ray animMarker2", "ray animMarker3"));	// B: the animation panel
 		run("press Tab", "click machineBuilderUI.showHelpBox01");
 		Assert.True(obj("_helpBox").activeInHierarchy && find<UILabel>("_helpLabel").text.Length > 0);
 		// the tutorial prompt on the first visit, with its saved flag

@@ -150,9 +150,11 @@ public class RaceTests
 		h.Run("wait 1.5");
 		Assert.Same(cpu, commonVariables._lockTarget);
 		Assert.True(commonVariables._lockProgress > 0f);
+		Assert.DoesNotContain("panel _uiHit", show());
 		h.Run("hold Mouse0");
 		h.Run("wait 1");
 		Assert.Contains("[ A1 ] none", show());
+		Assert.Contains("panel _uiHit", show());
 		machineStatus st = cpu.GetComponent<machineStatus>();
 		Assert.InRange(st._currentHealth, 1, st._maxHealth - 100);
 	}
@@ -193,6 +195,29 @@ public class RaceTests
 		Assert.True(near.GetComponent<machineStatus>()._currentHealth < nearHealth);
 		Assert.Equal(farHealth, far.GetComponent<machineStatus>()._currentHealth);
 		Assert.True(playerParameter._currentHealth < playerParameter._maxHealth);	// the blast spares no one
+	}
+
+	[Fact]
+	public void ThePlayerBrokenByTheCpusFireLosesTheHudAndComesBackWithFullHealth()
+	{
+		race(2, racers: 6);
+		GameObject me = machine(0);
+		h.Run("hold S");
+		for (int t = 0; t < 30 && playerParameter._currentHealth > 0; t++) {	// stopped in front of the stopped CPUs
+			Vector3 front = Vector3.zero;
+			for (int n = 1; n < 6; n++) { machine(n).GetComponent<autoCruise>()._enebledAutocruise = false; machine(n).GetComponent<Rigidbody>().velocity = Vector3.zero; front += machine(n).transform.position / 5f; }
+			me.transform.rotation = machine(1).transform.rotation;
+			me.transform.position = front + me.transform.forward * 120f;
+			h.Run("wait 1");
+		}
+		Assert.Equal(0, playerParameter._currentHealth);
+		h.Run("wait 0.5");
+		Assert.DoesNotContain("_ui02HealthPer", show());
+		Assert.Contains("panel _uiDam", show());
+		until(() => playerParameter._currentHealth > 0, 8);
+		h.Run("frames 1");
+		Assert.Contains("label _ui02HealthPer: " + playerParameter._maxHealth, show());
+		Assert.DoesNotContain("[Error]", h.Run("log"));
 	}
 
 	[Fact]

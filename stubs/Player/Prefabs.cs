@@ -210,6 +210,8 @@ public static class Prefabs {
 		cameraActionControl cam = Wiring.Get<cameraActionControl>(mi._camera);
 		cam.mainCam = Wiring.Make<Camera>("mainCam", mi._camera.transform);
 		cam.mainCam.gameObject.tag = "MainCamera";
+		cam.breakCamera = Wiring.Make<Camera>("breakCamera", mi._camera.transform, false).gameObject;
+		cam.breakCamera.tag = "MainCamera";
 		cam._isMain = true;
 		cam._localPositions = new Vector3[4];
 		cam._localRots = new Vector3[4];

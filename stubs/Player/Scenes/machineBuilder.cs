@@ -96,6 +96,8 @@ public static partial class Scenes {
 		mb._loadingObj = Wiring.Obj("_loadingObj", ui, false);
 		mb._currentConditionObj = Panel("_currentConditionObj", ui, mb);
 		mb._currentAnimEnabledMarker = Wiring.Objs("animMarker", 6, mb._currentConditionObj.transform, false);
+		foreach (string m in new[] { "animationCheckNone", "animationCheckBst", "animationCheckReload", "animationCheckAtk", "animationCheckKamae", "animationCheckOr", "animationCheckBrk" })
+			Btn(vanish, mb, m).transform.SetParent(mb._currentConditionObj.transform, false);
 		mb._cameraSettingPanel = Panel("_cameraSettingPanel", ui, mb, "_camSettingBgLabel", "_camSettingDofModeLabel", "_camSettingDofDistLabel", "_camSettingLightLabel");
 		foreach (string m in new[] { "camSettingBgCol", "camSettingDofMode", "camSettingDofDist", "camSettingLightPos", "camSettingClose" })	// its buttons: shown with it in photo mode
 			Btn(vanish, mb, m).transform.SetParent(mb._cameraSettingPanel.transform, false);

@@ -99,7 +99,8 @@ public static partial class Scenes {
 		r._uiPoslapTween = Wiring.Get<TweenAlpha>(r._uiPoslap.gameObject);
 		Put(r, Put(r, hud, false, "_uiReloadL"), true, "_uiReloadHeatL", "_uiReloadEnergyL");
 		Put(r, Put(r, hud, false, "_uiReloadR"), true, "_uiReloadHeatR", "_uiReloadEnergyR");
-		Put(r, hud, false, "_uiHit", "_uiDam", "_overrideStart", "_jkrStart", "_jkrRedMask");
+		Put(r, hud, false, "_overrideStart", "_jkrStart", "_jkrRedMask");
+		foreach (Transform t in new[] { Put(r, hud, false, "_uiHit"), Put(r, hud, false, "_uiDam") }) Wiring.Get<UIPanel>(t.gameObject);	// markers: NGUI draws them as HUD panels
 		Put(r, Put(r, hud, false, "_uiErrBst"), true, "_uiErrBstPrg");
 		Put(r, Put(r, hud, false, "_uiErrOr"), true, "_uiErrOrPrg");
 		Put(r, Put(r, hud, false, "_uiErrDam"), true, "_uiErrDamPrg");
