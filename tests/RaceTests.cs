@@ -153,8 +153,9 @@ public class RaceTests
 		Assert.DoesNotContain("panel _uiHit", show());
 		h.Run("hold Mouse0");
 		h.Run("wait 1");
-		Assert.Contains("[ A1 ] none", show());
-		Assert.Contains("panel _uiHit", show());
+		string shown = show();
+		Assert.Contains("[ A1 ] none", shown);
+		Assert.Contains("panel _uiHit", shown);
 		machineStatus st = cpu.GetComponent<machineStatus>();
 		Assert.InRange(st._currentHealth, 1, st._maxHealth - 100);
 	}
@@ -212,8 +213,9 @@ public class RaceTests
 		}
 		Assert.Equal(0, playerParameter._currentHealth);
 		h.Run("wait 0.5");
-		Assert.DoesNotContain("_ui02HealthPer", show());
-		Assert.Contains("panel _uiDam", show());
+		string shown = show();
+		Assert.DoesNotContain("_ui02HealthPer", shown);
+		Assert.Contains("panel _uiDam", shown);
 		until(() => playerParameter._currentHealth > 0, 8);
 		h.Run("frames 1");
 		Assert.Contains("label _ui02HealthPer: " + playerParameter._maxHealth, show());

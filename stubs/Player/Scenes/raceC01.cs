@@ -100,7 +100,8 @@ public static partial class Scenes {
 		Put(r, Put(r, hud, false, "_uiReloadL"), true, "_uiReloadHeatL", "_uiReloadEnergyL");
 		Put(r, Put(r, hud, false, "_uiReloadR"), true, "_uiReloadHeatR", "_uiReloadEnergyR");
 		Put(r, hud, false, "_overrideStart", "_jkrStart", "_jkrRedMask");
-		foreach (Transform t in new[] { Put(r, hud, false, "_uiHit"), Put(r, hud, false, "_uiDam") }) Wiring.Get<UIPanel>(t.gameObject);	// markers: NGUI draws them as HUD panels
+		Wiring.Get<UIPanel>(Put(r, hud, false, "_uiHit").gameObject);	// the hit and damage markers: NGUI draws them as HUD panels
+		Wiring.Get<UIPanel>(Put(r, hud, false, "_uiDam").gameObject);
 		Put(r, Put(r, hud, false, "_uiErrBst"), true, "_uiErrBstPrg");
 		Put(r, Put(r, hud, false, "_uiErrOr"), true, "_uiErrOrPrg");
 		Put(r, Put(r, hud, false, "_uiErrDam"), true, "_uiErrDamPrg");
