@@ -145,6 +145,10 @@ public class MainMenuTests : HostTests, IDisposable
 		// Korean: the effects label says what the setting is
 		config._language = 4; config._gAlwaysSimple = true;
 		Assert.Contains("label _gT02C06value: Simple", run("frames 1", "click settingGroup.saveSettings", "show"));
+		// the base quality on the basic tab sets the details: the detail tab shows them
+		s = run("click settingGroup.gT01C01right", "click settingGroup.gSwitchTab02", "show");
+		foreach (string l in new[] { "_gT02C02value: Beautiful", "_gT02C03value: Enabled", "_gT02C05value: FXAA", "_gT02C06value: Complex", "_gT02C07value: Enabled" })
+			Assert.Contains("label " + l, s);
 	}
 
 	[Fact]
@@ -155,6 +159,9 @@ public class MainMenuTests : HostTests, IDisposable
 		string s = start() + run("show");
 		Assert.Contains("label _gResLabel: 1600*900", s);
 		Assert.Contains("label _gWinLabel: Window", s);
+		// a window of a size not in the list: the next smaller size
+		Screen.SetResolution(1700, 956, false);
+		Assert.Contains("label _gResLabel: 1600*900", start() + run("click settingGroup.gResLeft", "show"));
 	}
 
 	[Fact]

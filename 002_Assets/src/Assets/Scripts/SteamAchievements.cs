@@ -29,7 +29,10 @@ internal class SteamAchievements : MonoBehaviour
 
 		Instance = gameObject.GetComponent<SteamAchievements>();
 
-		Initialize();
+		if (SteamManager.Initialized)
+		{
+			Initialize();
+		}
 	}
 
 	void Start ()
@@ -133,10 +136,10 @@ internal class SteamAchievements : MonoBehaviour
 		}
 		Instance.Initialize();
 
-		if (achievements[achievementAPIName] == false)
+		if (achievements.ContainsKey(achievementAPIName) == false || achievements[achievementAPIName] == false)
 		{
 			achievements[achievementAPIName]	= true;
-			Debug.Log("achievementAPIName");
+			Debug.Log(achievementAPIName);
 			return SteamUserStats.SetAchievement(achievementAPIName);
 		}
 		else
@@ -153,7 +156,7 @@ internal class SteamAchievements : MonoBehaviour
 		}
 		Instance.Initialize();
 
-		if (achievements[achievementAPIName] == true)
+		if (achievements.ContainsKey(achievementAPIName) == false || achievements[achievementAPIName] == true)
 		{
 			achievements[achievementAPIName]	= false;
 			return SteamUserStats.ClearAchievement(achievementAPIName);

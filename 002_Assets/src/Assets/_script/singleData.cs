@@ -40,6 +40,7 @@ public class singleData : MonoBehaviour
 	private int _currentMode;				// 0:グランプリ　1:ユーロード　2:タイムアタック
 
 	private bool _runningGpRefPicCoroutine;
+	private IEnumerator _gpRefPicCoroutine;
 	private int _gpRefCurrently;
 
 	public GameObject _raceStartBtn;
@@ -145,6 +146,9 @@ public class singleData : MonoBehaviour
 			}
 
 			string courses = _gpData[_currentSelectLv - 1, _currentSelectRace - 1, 2];
+			if (courses.Length <= _gpRefCurrently) {
+				_gpRefCurrently = 0;
+			}
 			_coursePic01.spriteName = "c0" + int.Parse(courses.Substring(_gpRefCurrently, 2));
 			_coursePic02.spriteName = "c0" + int.Parse(courses.Substring(_gpRefCurrently, 2)) + "_visual";
 			_gpRefCurrently += 2;
@@ -222,7 +226,8 @@ public class singleData : MonoBehaviour
 
 		if (!_runningGpRefPicCoroutine) {
 			_runningGpRefPicCoroutine = true;
-			StartCoroutine(refreshGpPic());
+			_gpRefPicCoroutine = refreshGpPic();
+			StartCoroutine(_gpRefPicCoroutine);
 		}
 	}
 
@@ -527,7 +532,9 @@ public class singleData : MonoBehaviour
 	public void exitSingleMode()
 	{
 		_runningGpRefPicCoroutine = false;
-		StopCoroutine(refreshGpPic());
+		if (_gpRefPicCoroutine != null) {
+			StopCoroutine(_gpRefPicCoroutine);
+		}
 		_lvSelectTw.PlayReverse();
 		_stageSelectTw.PlayReverse();
 		_raceInfoTw.PlayReverse();
@@ -619,7 +626,9 @@ public class singleData : MonoBehaviour
 
 		entry.Execute(arg, (KiiServerCodeEntry retEntry, KiiServerCodeEntryArgument args, KiiServerCodeExecResult result, Exception e) => {
 			if (e != null) {
+				_tatkGlobalTime.text = "[global time]\nConnection Error\nCheck your network and restart game.";
 				Debug.Log("error server code\n" + e.ToString());
+				_serverTime = null;
 				return;
 			}
 			JsonObject returned = result.ReturnedValue;
@@ -629,6 +638,10 @@ public class singleData : MonoBehaviour
 		do {
 			yield return null;
 		} while (_serverTime == string.Empty);
+
+		if (_serverTime == null) {
+			yield break;
+		}
 
 		commonVariables._serverTime = _serverTime;
 		Debug.Log("server time: " + _serverTime);

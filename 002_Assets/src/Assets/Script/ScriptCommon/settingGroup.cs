@@ -355,6 +355,12 @@ public class settingGroup : MonoBehaviour {
                 config._gMotionBlur = 2;
                 config._gAntialias = true;
                 QualitySettings.shadowResolution = ShadowResolution.Medium;
+                _gT02C06value.text = _charMaster[18];
+                _gT02C07value.text = _charMaster[0];
+                _gT02C04value.text = _charMaster[4];
+                _gT02C03value.text = _charMaster[1];
+                _gT02C02value.text = _charMaster[2];
+                _gT02C05value.text = _charMaster[15];
             }
         }
         else if(config._gBaseQuality == 1)
@@ -374,6 +380,12 @@ public class settingGroup : MonoBehaviour {
                 config._gMotionBlur = 0;
                 config._gAntialias = false;
                 QualitySettings.shadowResolution = ShadowResolution.Low;
+                _gT02C06value.text = _charMaster[18];
+                _gT02C07value.text = _charMaster[1];
+                _gT02C04value.text = _charMaster[1];
+                _gT02C03value.text = _charMaster[1];
+                _gT02C02value.text = _charMaster[1];
+                _gT02C05value.text = _charMaster[1];
             }
         }
         else
@@ -402,6 +414,12 @@ public class settingGroup : MonoBehaviour {
                 config._gMotionBlur = 2;
                 config._gAntialias = true;
                 QualitySettings.shadowResolution = ShadowResolution.Medium;
+                _gT02C06value.text = _charMaster[18];
+                _gT02C07value.text = _charMaster[0];
+                _gT02C04value.text = _charMaster[4];
+                _gT02C03value.text = _charMaster[1];
+                _gT02C02value.text = _charMaster[2];
+                _gT02C05value.text = _charMaster[15];
             }
         }
         else if (config._gBaseQuality == 1)
@@ -420,6 +438,12 @@ public class settingGroup : MonoBehaviour {
                 config._gMotionBlur = 2;
                 config._gAntialias = true;
                 QualitySettings.shadowResolution = ShadowResolution.High;
+                _gT02C06value.text = _charMaster[19];
+                _gT02C07value.text = _charMaster[0];
+                _gT02C04value.text = _charMaster[2];
+                _gT02C03value.text = _charMaster[0];
+                _gT02C02value.text = _charMaster[2];
+                _gT02C05value.text = _charMaster[15];
             }
         }
         else
@@ -658,6 +682,14 @@ public class settingGroup : MonoBehaviour {
 
     public void gResLeft()
     {
+        if(_gResCurrentSize == -1)
+        {
+            _gResCurrentSize = _gResMaxSize - 1;
+            while(_gResCurrentSize < (_resoList.GetLength(0) - 2) && _resoList[_gResCurrentSize + 1, 0] > Screen.width)
+            {
+                _gResCurrentSize++;
+            }
+        }
         if(_gResCurrentSize < (_resoList.GetLength(0) - 1))
         {
             _gResCurrentSize++;

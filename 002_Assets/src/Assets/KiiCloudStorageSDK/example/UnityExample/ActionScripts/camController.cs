@@ -41,9 +41,9 @@ public class camController : MonoBehaviour {
 				_camPivot.transform.Rotate(Vector3.right,_rotX,Space.Self);//ローカルで縦回転
 
 				//制御
-				if( (_camPivot.transform.rotation.eulerAngles.x >= 35) && (_camPivot.transform.rotation.eulerAngles.x <= 40) ) {//上
+				if( (_camPivot.transform.rotation.eulerAngles.x >= 35) && (_camPivot.transform.rotation.eulerAngles.x <= 180) ) {//上
 					_camPivot.transform.rotation = Quaternion.Euler(new Vector3(35f,0f,0f));
-				}else if( (_camPivot.transform.rotation.eulerAngles.x <= 320) && (_camPivot.transform.rotation.eulerAngles.x >= 40) ) {//下
+				}else if( (_camPivot.transform.rotation.eulerAngles.x <= 320) && (_camPivot.transform.rotation.eulerAngles.x > 180) ) {//下
 					_camPivot.transform.rotation = Quaternion.Euler(new Vector3(320f,0f,0f));
 				}
 
