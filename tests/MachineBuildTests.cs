@@ -58,7 +58,7 @@ public class MachineBuildTests : IDisposable
 
 	static float weightOf(partsData p)
 	{
-		return p._armor + 2 * p._energyCapcity + p._generation + p._processing + p._lockRange + p._maxSpeed + p._maxWeight + p._corneringForce + p._bstForce + p._sbstForce + p._etc + p._absorbEnergy;
+		return p._armor + p._energyCapcity + p._generation + p._processing + p._lockRange + p._maxSpeed + p._maxWeight + p._corneringForce + p._bstForce + p._sbstForce + p._etc + p._absorbEnergy;
 	}
 
 	static partsData prefab(string path) { return ((GameObject)Resources.Load(path)).GetComponent<partsData>(); }

@@ -610,7 +610,7 @@ public class machineDesign : MonoBehaviour {
         if (commonVariables._currentPlace == 3) {
             //機体パラメータ
             playerParameter._addCurrentWeight += Mathf.RoundToInt((_data._armor +
-                _data._energyCapcity + _data._generation + _data._energyCapcity + _data._processing + _data._lockRange + _data._maxSpeed + _data._maxWeight + _data._corneringForce + _data._bstForce + _data._sbstForce + _data._etc + _data._absorbEnergy) * config._pbWeight * _inv);
+                _data._energyCapcity + _data._generation + _data._processing + _data._lockRange + _data._maxSpeed + _data._maxWeight + _data._corneringForce + _data._bstForce + _data._sbstForce + _data._etc + _data._absorbEnergy) * config._pbWeight * _inv);
             playerParameter._addMaxWeight += config._pbMaxWeight * (_data._maxWeight * _inv);
             playerParameter._addMaxHealth += config._pbArmor * (_data._armor * _inv);
             playerParameter._addMaxEnergy += config._pbEnergyCapcity * (_data._energyCapcity * _inv);
@@ -1993,7 +1993,7 @@ public class machineDesign : MonoBehaviour {
             _mtxt = _pData._partsDetailKr;
         }
 
-        float _tPBW = (_pData._armor + _pData._energyCapcity + _pData._generation + _pData._energyCapcity + _pData._processing + _pData._lockRange
+        float _tPBW = (_pData._armor + _pData._energyCapcity + _pData._generation + _pData._processing + _pData._lockRange
                 + _pData._maxSpeed + _pData._maxWeight + _pData._corneringForce
                 + _pData._bstForce + _pData._sbstForce + _pData._etc + _pData._absorbEnergy) * config._pbWeight;
         float _tPBWMax = config._pbMaxWeight * _pData._maxWeight;

@@ -486,7 +486,7 @@ public class buildTutorial : MonoBehaviour
     
     void OnEnable()
     {
-        if(_movPlace.mainTexture != null && _movPlace.mainTexture.GetType().FullName == "UnityEngine.MovieTexture"){
+        if(_tutorialRoot.activeInHierarchy && _movPlace.mainTexture != null && _movPlace.mainTexture.GetType().FullName == "UnityEngine.MovieTexture"){
             MovieTexture mt = (MovieTexture) _movPlace.mainTexture;
             mt.Play();
         }        

@@ -2282,21 +2282,35 @@ public class machineBuilderUI : MonoBehaviour
 
         //リチャージ時間
         playerParameter._wRecharge = playerParameter._wFireUsage / (playerParameter._wGeneration - playerParameter._wUsage);
-        if (playerParameter._wRecharge < 0.1f)
+        if (playerParameter._wRecharge < 0.1f && playerParameter._wRecharge > 0)
         {
             playerParameter._wRecharge = 0.1f;
         }
         _rankText = getStatusRank(playerParameter._wRecharge, 0.3f, 8f, true);
-        _weaponStatusLabels[4].text = _weaponStatusName[4] + _rankText + playerParameter._wRecharge.ToString("f2") + "s";
+        if (playerParameter._wRecharge <= 0)
+        {
+            _weaponStatusLabels[4].text = _weaponStatusName[4] + "none";
+        }
+        else
+        {
+            _weaponStatusLabels[4].text = _weaponStatusName[4] + _rankText + playerParameter._wRecharge.ToString("f2") + "s";
+        }
 
         //排熱時間
         playerParameter._wCooling = playerParameter._wFireHeat / (playerParameter._wBaseCooling - playerParameter._wHeat);
-        if (playerParameter._wCooling < 0.1f)
+        if (playerParameter._wCooling < 0.1f && playerParameter._wCooling > 0)
         {
             playerParameter._wCooling = 0.1f;
         }
         _rankText = getStatusRank(playerParameter._wCooling, 0.3f, 8f, true);
-        _weaponStatusLabels[5].text = _weaponStatusName[5] + _rankText + playerParameter._wCooling.ToString("f2") + "s";
+        if (playerParameter._wCooling <= 0)
+        {
+            _weaponStatusLabels[5].text = _weaponStatusName[5] + "none";
+        }
+        else
+        {
+            _weaponStatusLabels[5].text = _weaponStatusName[5] + _rankText + playerParameter._wCooling.ToString("f2") + "s";
+        }
 
         //エネルギ容量
         _rankText = getStatusRank(playerParameter._wCapacity, 100, 800, false);
@@ -2800,7 +2814,7 @@ public class machineBuilderUI : MonoBehaviour
         _v[6] = (playerParameter._wCapacity + playerParameter._wAddCapacity) / 400f * 220f;
         _v[7] = (0) / 3f * 220f;
         _v[8] = (0) / 5f * 220f;
-        float _time = playerParameter._wBaseTime * (playerParameter._wTimeCoe + playerParameter._wAddTimeCoe + 1.0f);
+        float _time = playerParameter._wBaseTime + playerParameter._wAddBaseTime + (playerParameter._wTimeCoe + playerParameter._wAddTimeCoe);
         _v[9] = (_time) / 3f * 220f;
         float _size = playerParameter._wBaseBulletSize * ((playerParameter._wPowCoe + playerParameter._wAddPowCoe) * 0.5f + 1.0f);
         _v[10] = (_size) / 1.5f * 220f;

@@ -248,7 +248,7 @@ public class buildMachine : MonoBehaviour {
 			partsData _loadPartsData = _loadObj.GetComponent<partsData>();
 			if(!_statusCalcLock){
 				_status._currentWeight += (_loadPartsData._armor + _loadPartsData._energyCapcity + _loadPartsData._generation
-			                         + _loadPartsData._energyCapcity + _loadPartsData._processing + _loadPartsData._lockRange
+			                         + _loadPartsData._processing + _loadPartsData._lockRange
 			                         + _loadPartsData._maxSpeed + _loadPartsData._maxWeight + _loadPartsData._corneringForce
 			                         + _loadPartsData._bstForce + _loadPartsData._sbstForce + _loadPartsData._etc
 				                         + _loadPartsData._absorbEnergy) * config._pbWeight;
@@ -409,7 +409,7 @@ public class buildMachine : MonoBehaviour {
 			}
 			if(!_statusCalcLock){
 				_status._currentWeight += (_loadPartsData._armor + _loadPartsData._energyCapcity + _loadPartsData._generation
-			                         + _loadPartsData._energyCapcity + _loadPartsData._processing + _loadPartsData._lockRange
+			                         + _loadPartsData._processing + _loadPartsData._lockRange
 			                         + _loadPartsData._maxSpeed + _loadPartsData._maxWeight + _loadPartsData._corneringForce
 			                         + _loadPartsData._bstForce + _loadPartsData._sbstForce + _loadPartsData._etc) * config._pbWeight;
 				_status._maxWeight += config._pbMaxWeight * _loadPartsData._maxWeight;

@@ -24,7 +24,7 @@ public class moveMouse : MonoBehaviour {
 		if (_target != null) {
 			transform.parent = _target._miscObj.transform;
 			yield return null;
-			transform.localPosition = _target._miscObj.transform.localPosition;
+			transform.localPosition = Vector3.zero;
 			transform.localRotation = Quaternion.identity;
 		}
 		yield break;

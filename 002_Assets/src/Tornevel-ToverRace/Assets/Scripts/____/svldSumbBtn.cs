@@ -8,6 +8,7 @@ public class svldSumbBtn : MonoBehaviour {
 	private int _backNum;
 	public UILabel _dataName;
 	public UITexture _dataPic;
+	private Texture2D _tex;
 
 	void Start(){
 		
@@ -83,6 +84,8 @@ public class svldSumbBtn : MonoBehaviour {
 			Texture2D tex = new Texture2D(0, 0);
 			tex.LoadImage(_img);
 			
+			Destroy(_tex);
+			_tex = tex;
 			_dataPic.mainTexture = tex;
 		}
 		
