@@ -163,6 +163,17 @@ public class OnlineTests {
 		Assert.True(PhotonNetwork.insideLobby);
 		Assert.True(main._uiCreateBtn.isEnabled);
 		Assert.Equal(0, commonVariables._errNumber);
+		// the connection drops again and so does the reconnect attempt: the error shows again and the next attempt gets back to the lobby
+		PhotonNetwork.SimulateConnectionFail();
+		_h.Run("wait 2");
+		for (int i = 0; i < 30 && PhotonNetwork.connectionStateDetailed != ClientState.ConnectedToMaster; i++) _h.Run("frames 1");
+		Assert.Equal(ClientState.ConnectedToMaster, PhotonNetwork.connectionStateDetailed);
+		PhotonNetwork.SimulateConnectionFail();
+		_h.Run("frames 3");
+		Assert.True(shown("_err01"));
+		_h.Run("wait 3");
+		Assert.False(shown("_errPanel"));
+		Assert.True(PhotonNetwork.insideLobby && main._uiCreateBtn.isEnabled);
 	}
 
 	[Fact]
@@ -268,6 +279,23 @@ public class OnlineTests {
 		Assert.True(sr._buildMachine[0]._isComplete && sr._buildMachine[1]._isComplete);
 		Assert.Equal(playerParameter._partsCodeSub, sr._buildMachine[1]._partsCode);
 		Assert.Equal(1, sr._machineStatus[0]._winPose);
+		Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("[Error]"));
+	}
+
+	[Fact]
+	public void TheShowroomViewsTheRacersPastASpectator() {
+		lobby();
+		create();
+		PhotonPlayer watcher = other("#Watcher", true);	// a spectator, ahead of the second racer
+		watcher.SetCustomProperties(new Hashtable { { "obs", true } });
+		PhotonNetwork.SeedPlayer(watcher);
+		PhotonNetwork.SeedPlayer(other("0Guest", true));
+		_h.Run("click lobbyMain.readyGame");
+		_h.Run("wait 6");
+		Assert.Equal("showroom", SceneManager.GetActiveScene().name);
+		_h.Run("click showroomSc.player02");	// the second racer
+		_h.Run("wait 1");
+		Assert.Equal("Guest", label("_title"));
 		Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("[Error]"));
 	}
 

@@ -183,11 +183,12 @@ public class showroomSc : MonoBehaviour
 
     private void setPlayerName()
     {
+        PhotonPlayer[] _racers = System.Array.FindAll(PhotonNetwork.playerList, _p => _p.NickName.Substring(0, 1) != "#");
         for (int i = 0; i < 6; i++)
         {
-            if (i < PhotonNetwork.playerList.Length)
+            if (i < _racers.Length)
             {
-                this._playerName[i].text = PhotonNetwork.playerList[i].NickName.Substring(1);
+                this._playerName[i].text = _racers[i].NickName.Substring(1);
             }
             else
             {
@@ -218,7 +219,7 @@ public class showroomSc : MonoBehaviour
 
 		if (_raceNum >= this._currentViewNum)
 		{
-			PhotonPlayer _playerInfo = PhotonNetwork.playerList[this._currentViewNum - 1];
+			PhotonPlayer _playerInfo = System.Array.FindAll(PhotonNetwork.playerList, _p => _p.NickName.Substring(0, 1) != "#")[this._currentViewNum - 1];
 			ExitGames.Client.Photon.Hashtable _hash = _playerInfo.CustomProperties;
 
 			this._title.text = _playerInfo.NickName.Substring(1);

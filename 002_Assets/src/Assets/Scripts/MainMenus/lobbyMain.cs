@@ -62,11 +62,13 @@ public class lobbyMain : Photon.PunBehaviour
     public UILabel _debugLabel;
 
     private GameObject[] _uiRoomListObj = new GameObject[0];
+    private IEnumerator _refreshRoomlistRoutine;
 
     public GameObject _errPanel;
     public GameObject _err01;
     public GameObject _errReConnect;
     private bool _reconnectOnce;
+    private bool _reconnectFailed;
 
     public UILabel _csSelectedCourses;
     public UILabel _csName;
@@ -150,7 +152,7 @@ public class lobbyMain : Photon.PunBehaviour
             //最初にリストを更新する。それ以後は想定
             _uiMachineNameTmp = "[MAIN] " + playerParameter._machineNameMain;
             _createRoomLock = false;
-            StartCoroutine(refreshRoomlist());
+            StartCoroutine(_refreshRoomlistRoutine = refreshRoomlist());
 
             commonVariables._courseNumbers = new int[9];
 
@@ -592,6 +594,7 @@ public class lobbyMain : Photon.PunBehaviour
     private void OnPhotonCreateRoomFailed()
     {
         Debug.Log("#CREATED ROOM FAILED");
+        _createRoomLock = false;
         _uiRoomlistTw.PlayReverse();
     }
 
@@ -1591,7 +1594,11 @@ public class lobbyMain : Photon.PunBehaviour
 
         _chatSys.disconnectChat();
 
-        StartCoroutine(refreshRoomlist());
+        if (_refreshRoomlistRoutine != null)
+        {
+            StopCoroutine(_refreshRoomlistRoutine);
+        }
+        StartCoroutine(_refreshRoomlistRoutine = refreshRoomlist());
     }
 
 
@@ -1656,6 +1663,10 @@ public class lobbyMain : Photon.PunBehaviour
             _uiMachineDesignBtn.isEnabled = false;
             _uiRegionBtn.isEnabled = false;
 
+        } else
+        {
+            //再接続中の失敗は再接続をやり直させる
+            _reconnectFailed = true;
         }
     }
 
@@ -2157,6 +2168,14 @@ public class lobbyMain : Photon.PunBehaviour
 
         while (!PhotonNetwork.insideLobby)
         {
+            //再接続に失敗したら最初からやり直す
+            if (_reconnectFailed)
+            {
+                _reconnectFailed = false;
+                _errReConnect.SetActive(false);
+                _reconnectOnce = false;
+                yield break;
+            }
             yield return null;
         }
 
