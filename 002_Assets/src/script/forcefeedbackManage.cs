@@ -28,6 +28,7 @@ public class forcefeedbackManage : MonoBehaviour {
 				}
 			}
 		}
+		prevState = GamePad.GetState(playerIndex);
 
 
 

@@ -1029,7 +1029,7 @@ public class racingUI : MonoBehaviour
 						playerParameter.savePlayerData();
 						if(commonVariables._raceMode == 2)
 						{
-							Debug.Log("#save single race result " + commonVariables._singleSelectLv + "_" + commonVariables._singleSelectNum + " rank: " + commonVariables._currentRank + 1);
+							Debug.Log("#save single race result " + commonVariables._singleSelectLv + "_" + commonVariables._singleSelectNum + " rank: " + (commonVariables._currentRank + 1));
 							playerParameter.saveSingleData(false,commonVariables._singleSelectLv + "_" + commonVariables._singleSelectNum,commonVariables._currentRank + 1);
 						}
 						

@@ -331,6 +331,10 @@ public class autoCruise : MonoBehaviour {
 						_yAxis = 0f;
 					}
 
+					if(_isMine == false && _pAiCharacter == 3 && _chkPR._racingTime < 5){
+						_yAxis = -1f;
+					}
+
 
 					if(_isMine){
 						if(playerParameter._maxEnergy > playerParameter._currentEnergy){
@@ -538,7 +542,7 @@ public class autoCruise : MonoBehaviour {
 								_LR =  Mathf.Sign(_rayRatio) * -1f;
 							}						
 
-							if(_pSidebstEn * 0.01f * _machineStatus._maxEnergy <= _machineStatus._currentEnergy){
+							if(_isMine ? _pSidebstEn * 0.01f * playerParameter._maxEnergy <= playerParameter._currentEnergy : _pSidebstEn * 0.01f * _machineStatus._maxEnergy <= _machineStatus._currentEnergy){
 								_sideBoostBtn = true;
 							}
 						}else{
@@ -696,13 +700,13 @@ public class autoCruise : MonoBehaviour {
 					}
 
 					if(_machineStatus._animBrake == false){
-						_sound._brakeSnd.volume = commonVariables._currentVelocity / 300f* (config._sSEvol * 0.1f);	
+						_sound._brakeSnd.volume = _machineStatus._currentVelocity / 300f* (config._sSEvol * 0.1f);	
 						_sound._brakeSnd.Play();
 					}
 						
 
 					_machineStatus._animBrake = true;
-					_sound._cuizeSnd.volume = commonVariables._currentVelocity / 200f* (config._sSEvol * 0.1f);
+					_sound._cuizeSnd.volume = _machineStatus._currentVelocity / 200f* (config._sSEvol * 0.1f);
 					_sound._bstLoop.volume = 0f;
 				}else{
 					_machineStatus._animBrake = false;
@@ -771,11 +775,15 @@ public class autoCruise : MonoBehaviour {
 					float tgDist = Vector3.Distance(_machineStatus._lockTarget.transform.position,this.gameObject.transform.position);
 					if(tgDist < _machineStatus._lockonRange * 0.35f ){
 						_savingSpdLevel = 1;
+					}else{
+						_savingSpdLevel = 0;
 					}
 				}else if(_machineStatus._lockTargetBehind != null){
 					float tgDist = Vector3.Distance(_machineStatus._lockTargetBehind.transform.position,this.gameObject.transform.position);
 					if(tgDist < _machineStatus._lockonRange * 0.6f ){
 						_savingSpdLevel = 1;
+					}else{
+						_savingSpdLevel = 0;
 					}
 				}else{
 					_savingSpdLevel = 0;

@@ -439,7 +439,7 @@ public class statusManagement : MonoBehaviour {
 		//フィールド外の判定		
 		if( col.gameObject.layer == 14 ){
 			_autoCruise._forceReturnFlag = true;
-		}else if( col.gameObject.name.Substring(5) != this.name.Substring(1) && col.gameObject.GetComponent<bulletSystem>() != null ){
+		}else if( col.gameObject.GetComponent<bulletSystem>() != null && col.gameObject.name.Substring(5) != this.name.Substring(1) ){
 			bulletSystem _colBlt = col.gameObject.GetComponent<bulletSystem>();
 			_bltType = _colBlt._wepType;
 			//グレネードダメージは常に10

@@ -466,13 +466,17 @@ public class movingPlayer : MonoBehaviour
 			}
 			if(commonVariables._enabledOverride || _machineStatus._currentHealth > 0)
 			{
-				float tmpXAx = _xAxis + _assistCruiseVal;
+				float tmpXAx = _xAxis;
 				myRigid.AddTorque(transform.TransformDirection(Vector3.up) * _cornering * myRigid.mass * tmpXAx * adjustValue._adj_cornering * orCrrtabl);
 			}
 			
 			if(_yAxis < -.5f || commonVariables._jkrState == 1)
 			{
 				float yAxSub = 1 - (1 + _yAxis); //yAxis subtraction
+				if(commonVariables._jkrState == 1)
+				{
+					yAxSub = 1;
+				}
 				myRigid.AddForce(-myRigid.velocity.normalized * 1000 * adjustValue._adf_brake * yAxSub * _machineStatus._brakingCoe); // yAxisはマイナス方向を上としているのでプラスマイナスを反対にしておく
 				if(!_machineStatus._animBrake)
 				{
