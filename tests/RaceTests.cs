@@ -145,8 +145,13 @@ public class RaceTests
 	[Fact]
 	public void TheLockOnFindsTheCpuAheadAndTheShotsHurtIt()
 	{
-		race(2);
-		GameObject cpu = cpuAhead();
+		race(2, racers: 3, toStart: false);
+		playerParameter._wepRCodeMain = playerParameter._wepRCodeMain.Replace("S0000101", "S0000201");	// the right weapon homes (S02)
+		until(() => commonVariables._cv_raceStatus == 2, 40);
+		GameObject cpu = cpuAhead(), far = machine(2);
+		far.GetComponent<autoCruise>()._enebledAutocruise = false;	// a second CPU further ahead: the nearer one is locked
+		far.GetComponent<Rigidbody>().velocity = Vector3.zero;
+		far.transform.position = cpu.transform.position + cpu.transform.forward * 100f;
 		h.Run("wait 1.5");
 		Assert.Same(cpu, commonVariables._lockTarget);
 		Assert.True(commonVariables._lockProgress > 0f);
@@ -158,6 +163,13 @@ public class RaceTests
 		Assert.Contains("panel _uiHit", shown);
 		machineStatus st = cpu.GetComponent<machineStatus>();
 		Assert.InRange(st._currentHealth, 1, st._maxHealth - 100);
+		h.Run("release Mouse0");
+		machine(0).transform.position += cpu.transform.TransformDirection(Vector3.right) * 50f;	// the CPU off the line of fire: a homing shot turns to it gradually
+		h.Run("hold Mouse1");
+		bulletSystem shot = null;
+		until(() => (shot = EngineHost.AllObjects().Select(g => g.GetComponent<bulletSystem>()).FirstOrDefault(b => b != null && b._wepHomingable && b._targetObj != null)) != null, 2);
+		h.Run("frames 2");
+		Assert.True(Vector3.Dot(shot.transform.forward, (shot._targetObj.transform.position - shot.transform.position).normalized) < 0.995f);
 	}
 
 	[Fact]
@@ -178,6 +190,11 @@ public class RaceTests
 		h.Run("wait 5");
 		Assert.Equal(0, st._currentHealth);
 		until(() => st._currentHealth == st._maxHealth, 1);
+		h.Run("wait 2");	// the second cannon reloads
+		h.Run("press Alpha2");	// and its next shot hits the same machine again
+		machine(1).transform.rotation = machine(0).transform.rotation;	// level (it comes back tilted)
+		cpuAhead();
+		until(() => st._currentHealth < st._maxHealth, 6);
 	}
 
 	[Fact]
@@ -187,9 +204,9 @@ public class RaceTests
 		withAssists("I0000801key1");
 		until(() => commonVariables._cv_raceStatus == 2, 40);
 		GameObject near = cpuAhead(), far = machine(2), me = machine(0);
-		me.transform.position = near.transform.position - near.transform.forward * 20f;
 		far.GetComponent<autoCruise>()._enebledAutocruise = false;
 		h.Run("wait 4");
+		me.transform.position = near.transform.position - near.transform.forward * 20f;
 		int nearHealth = near.GetComponent<machineStatus>()._currentHealth, farHealth = far.GetComponent<machineStatus>()._currentHealth;
 		h.Run("press Alpha1");
 		h.Run("wait 1");
@@ -204,10 +221,10 @@ public class RaceTests
 		race(2, racers: 6);
 		GameObject me = machine(0);
 		h.Run("hold S");
-		for (int t = 0; t < 30 && playerParameter._currentHealth > 0; t++) {	// stopped in front of the stopped CPUs
-			Vector3 front = Vector3.zero;
-			for (int n = 1; n < 6; n++) { machine(n).GetComponent<autoCruise>()._enebledAutocruise = false; machine(n).GetComponent<Rigidbody>().velocity = Vector3.zero; front += machine(n).transform.position / 5f; }
-			me.transform.rotation = machine(1).transform.rotation;
+		for (int t = 0; t < 30 && playerParameter._currentHealth > 0; t++) {	// stopped in front of the stopped CPUs, abreast (each locks the nearest ahead)
+			Vector3 front = machine(3).transform.position, side = machine(3).transform.TransformDirection(Vector3.right);
+			for (int n = 1; n < 6; n++) { machine(n).GetComponent<autoCruise>()._enebledAutocruise = false; machine(n).GetComponent<Rigidbody>().velocity = Vector3.zero; machine(n).transform.rotation = machine(3).transform.rotation; machine(n).transform.position = front + side * (n - 3) * 40f; }
+			me.transform.rotation = machine(3).transform.rotation;
 			me.transform.position = front + me.transform.forward * 120f;
 			h.Run("wait 1");
 		}
@@ -351,10 +368,12 @@ public class RaceTests
 			race(2, mode: 3, racers: 1, dir: dir);
 			playerParameter._networkName = name;
 			commonVariables._serverTime = "1700000000000";
+			KiiCorp.Cloud.Storage.Kii.Latency = name == "Bob" ? 1.5f : 0f;	// Bob's answers come slowly
 			h.Run("wait " + late);
 			lap();
 			until(() => commonVariables._completeWpLoad, 30);
 		}
+		KiiCorp.Cloud.Storage.Kii.Latency = 0f;
 		h.Run("frames 2");
 		Assert.Matches("label _resultRankLabel: Rank: 2 \\([0-9.]+s\\)", show());
 	}

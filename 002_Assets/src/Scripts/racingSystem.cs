@@ -635,7 +635,7 @@ public class racingSystem : MonoBehaviour
             //Save失敗でもCount続行
             bool _saveChk = false;
 
-            //自分のデータがあった場合はtrue
+            //自分のデータがあった場合（または確認できなかった場合）はtrue
             bool _hasDataCalc = false;
 
             _bk.Query(_query, (result, e) =>
@@ -643,6 +643,7 @@ public class racingSystem : MonoBehaviour
                 if (e != null)
                 {
                     Debug.Log("Rank update error\n" + e.ToString());
+                    _hasDataCalc = true;
                     _saveChk = true;
                     return;
                 }
@@ -727,15 +728,20 @@ public class racingSystem : MonoBehaviour
                 {
                     Debug.Log("Rank count error");
                     rank = 999999;
+                    _saveChk = true;
                     return;
                 }
 
                 rank = count;
+                _saveChk = true;
             }
             );
 
             //UI表示・順位を表示するための時間稼ぎ
             yield return new WaitForSeconds(1);
+
+            while (!_saveChk)
+                yield return null;
 
             if (rank == 0) rank = 1;
 

@@ -31,13 +31,19 @@ namespace KiiCorp.Cloud.Storage
 			return path;
 		}
 
-		// Runs the request now and gives its result, or its failure, to the callback on the next frame.
+		// Seconds of simulated time a request's answer takes (tests: a slow server); 0: the next frame.
+		public static float Latency;
+
+		// Runs the request now and gives its result, or its failure, to the callback on the next frame (or after Latency).
 		internal static void Call<T>(Func<T> request, Action<T, Exception> callback)
 		{
 			T result = default(T);
 			Exception error = null;
 			try { result = request(); } catch (Exception e) { error = e; }
-			EngineHost.Post(() => callback(result, error));
+			float due = Time.realtimeSinceStartup + Latency;
+			Action answer = null;
+			answer = () => { if (Time.realtimeSinceStartup < due) EngineHost.Post(answer); else callback(result, error); };
+			EngineHost.Post(answer);
 		}
 	}
 

@@ -59,7 +59,7 @@ public class lockonSystem : MonoBehaviour
 						{
 							float temp_Range = Vector3.Distance (otherPlayer.transform.position, transform.position);
 							
-							if(temp_Range > targetRange || otherPlayer.tag == "breakable")
+							if(_target == null || temp_Range < targetRange)
 							{
 								float lockonRange = playerParameter._lockonRange;
 								if(!_isMine)

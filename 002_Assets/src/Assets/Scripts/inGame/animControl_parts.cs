@@ -137,7 +137,7 @@ public class partsAnimControl : MonoBehaviour {
 			if(_animator != null) {
 				_currentAngle		= _animator.GetCurrentAnimatorStateInfo(0).normalizedTime;
 			}
-		} else if (commonVariables._currentPlace <= 2 && _status == null ) {
+		} else if (commonVariables._currentPlace <= 2 && _status == null && !_getStatusLock) {
 			_getStatusLock	= true;
 			StartCoroutine(getStatus());
 		}
@@ -297,7 +297,7 @@ public class partsAnimControl : MonoBehaviour {
 
 		}
 
-		if (isJoints) {
+		if (isJoints && _animator != null) {
 			while (true) {
 				animSetIsJoint();
 				yield return null;
@@ -458,6 +458,11 @@ public class partsAnimControl : MonoBehaviour {
 		yield return null;
 		_getStatusLock	= false;
 		yield return new WaitForSeconds(3f);
+
+		if(onceSw) {
+			yield break;
+		}
+		onceSw	= true;
 
 		StartCoroutine(animSpeedCtrler());
 

@@ -107,8 +107,8 @@ public class bulletSystem : MonoBehaviour {
 						_finishedHoming = true;
 					}
 				} else if (_wepHomingable) {
-					transform.rotation = Quaternion.Lerp(Quaternion.LookRotation(_targetObj.transform.position - transform.position),
-					                                     transform.rotation, 0.8f * Time.deltaTime);
+					transform.rotation = Quaternion.Lerp(transform.rotation,
+					                                     Quaternion.LookRotation(_targetObj.transform.position - transform.position), 0.8f * Time.deltaTime);
 				} else {
 					transform.rotation = Quaternion.LookRotation(_targetObj.transform.position - transform.position);
 					if (_adjustTimer > 0.25f) {

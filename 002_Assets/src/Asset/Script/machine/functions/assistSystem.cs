@@ -140,12 +140,12 @@ public class assistSystem : MonoBehaviour {
 								}
 								var hitTarget = hit.collider.gameObject;
 
-								_val01=_status._maxHealth*0.5f;
+								float _dam=_status._maxHealth*0.5f;
 								var _manage = hitTarget.GetComponent<statusManagement>();
-								_manage.nonHitDam(Mathf.RoundToInt(_val01),_isMine,_sender._pv.owner);
+								_manage.nonHitDam(Mathf.RoundToInt(_dam),_isMine,_sender._pv.owner);
 								var _rigd = hitTarget.GetComponent<Rigidbody>();
 								Vector3 _forceVec = (hitTarget.transform.position-this.transform.position).normalized;
-								_rigd.AddForce(_forceVec*_val01,ForceMode.Impulse);
+								_rigd.AddForce(_forceVec*_dam,ForceMode.Impulse);
 							}
 
 						}
@@ -329,6 +329,7 @@ public class assistSystem : MonoBehaviour {
 			forcefeedbackManage._powOneshot++;
 		}
 
+		_laserMultiHitSaver=new string[6];
 		_isRunningLaser=true;
 
 		_laserEffects.SetActive(true);
