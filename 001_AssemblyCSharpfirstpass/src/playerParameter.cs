@@ -352,12 +352,12 @@ public class playerParameter : MonoBehaviour
 	}
 	public static bool checkSecretParts01()
 	{
-		if(SaveData.GetInt("ur_1_4",0) != (int)1)
+		if(SaveData.GetInt("ur_1_4",0) != 1)
 		{
             return false;
 		}
 
-		if(SaveData.GetInt("gp_2_1",0) != (int)1)
+		if(SaveData.GetInt("gp_2_1",0) != 1)
 		{
             return false;
 		}
@@ -368,7 +368,7 @@ public class playerParameter : MonoBehaviour
 		}
 		else
 		{
-            SaveData.SetInt("secret01", (int)1);
+            SaveData.SetInt("secret01", 1);
 			return true;
 		}
 	}
@@ -385,7 +385,7 @@ public class playerParameter : MonoBehaviour
 		}
 		else
 		{
-			SaveData.SetInt("secret02", (int)1);
+			SaveData.SetInt("secret02", 1);
 			return true;
 		}
 	}
@@ -407,7 +407,7 @@ public class playerParameter : MonoBehaviour
 		}
 		else
 		{
-			SaveData.SetInt("exrace", (int)1);
+			SaveData.SetInt("exrace", 1);
 			return true;
 		}
 	}
