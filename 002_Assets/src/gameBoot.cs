@@ -40,9 +40,9 @@ public class gameBoot : MonoBehaviour {
 
 		// Apply settings
 		Localization.language = _languageNames[config._language];
-		SoundManager.Instance.volume.BGM = (float)(config._sBGMvol * 0.1f);
-		SoundManager.Instance.volume.SE = (float)(config._sSEvol * 0.08f);
-		SoundManager.Instance.volume.Voice = (float)(config._sVOICEvol * 0.1f);
+		SoundManager.Instance.volume.BGM = config._sBGMvol * 0.1f;
+		SoundManager.Instance.volume.SE = config._sSEvol * 0.08f;
+		SoundManager.Instance.volume.Voice = config._sVOICEvol * 0.1f;
 		for(int i = config._gBaseQuality; i < 2; i++){
 			QualitySettings.DecreaseLevel();
 		}

@@ -541,7 +541,7 @@ public class statusManagement : MonoBehaviour {
 		_machineStatus._currentHealth = Mathf.RoundToInt (( float )_machineStatus._maxHealth * _shieldRatio);
 
 		//エネルギー比率を調べる(不要。退避してごり押し)
-		float _energyRatio = ( float )_machineStatus._currentEnergy / ( float )_machineStatus._maxEnergy;
+		float _energyRatio = _machineStatus._currentEnergy / _machineStatus._maxEnergy;
 		Debug.Log ( "E-Ratio: " + _energyRatio );
 		
 		//エネルギーだけはモードでよびだす（変形中障害）

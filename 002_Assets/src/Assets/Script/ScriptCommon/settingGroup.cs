@@ -763,7 +763,7 @@ public class settingGroup : MonoBehaviour {
             config._sBGMvol--;
             _sC01value.text = config._sBGMvol.ToString();
 
-            SoundManager.Instance.volume.BGM = (float)(config._sBGMvol * 0.1f);
+            SoundManager.Instance.volume.BGM = config._sBGMvol * 0.1f;
         }
         else
         {
@@ -780,7 +780,7 @@ public class settingGroup : MonoBehaviour {
             config._sBGMvol++;
             _sC01value.text = config._sBGMvol.ToString();
 
-            SoundManager.Instance.volume.BGM = (float)(config._sBGMvol * 0.1f);
+            SoundManager.Instance.volume.BGM = config._sBGMvol * 0.1f;
         }
         else
         {
@@ -797,7 +797,7 @@ public class settingGroup : MonoBehaviour {
             config._sSEvol--;
             _sC02value.text = config._sSEvol.ToString();
 
-            SoundManager.Instance.volume.SE = (float)(config._sSEvol * 0.08f);
+            SoundManager.Instance.volume.SE = config._sSEvol * 0.08f;
         }
         else
         {
@@ -814,7 +814,7 @@ public class settingGroup : MonoBehaviour {
             config._sSEvol++;
             _sC02value.text = config._sSEvol.ToString();
 
-            SoundManager.Instance.volume.SE = (float)(config._sSEvol * 0.08f);
+            SoundManager.Instance.volume.SE = config._sSEvol * 0.08f;
         }
         else
         {
@@ -831,7 +831,7 @@ public class settingGroup : MonoBehaviour {
             config._sVOICEvol--;
             _sC03value.text = config._sVOICEvol.ToString();
 
-            SoundManager.Instance.volume.Voice = (float)(config._sVOICEvol * 0.1f);
+            SoundManager.Instance.volume.Voice = config._sVOICEvol * 0.1f;
         }
         else
         {
@@ -848,7 +848,7 @@ public class settingGroup : MonoBehaviour {
             config._sVOICEvol++;
             _sC03value.text = config._sVOICEvol.ToString();
 
-            SoundManager.Instance.volume.Voice = (float)(config._sVOICEvol * 0.1f);
+            SoundManager.Instance.volume.Voice = config._sVOICEvol * 0.1f;
         }
         else
         {
