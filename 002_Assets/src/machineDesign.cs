@@ -2012,7 +2012,7 @@ public class machineDesign : MonoBehaviour {
             + _pData._wAddSpd + _pData._wAddTime + _pData._wAddWeight) * config._wbWeight;
         float _tWBArm = _pData._wArmor * config._wbArmor;
         float _tWBEn = _pData._wCapacity * config._wbCapacity;
-        float _tWBCorFc = _pData._wCooling * config._wbCooling;
+        float _tWBCool = _pData._wCooling * config._wbCooling;
         float _tWBGen = _pData._wGeneration * config._wbGeneration;
 
         //effect
@@ -2123,10 +2123,10 @@ public class machineDesign : MonoBehaviour {
             } else if (_tWBGen < 0) {
                 _mtxt += _detailParamText[5] + "[ff0000] " + Mathf.RoundToInt(_tWBGen) + "[-]\n";
             }
-            if (_tWBCorFc > 0) {
-                _mtxt += _detailParamText[15] + "[00ccff]+ " + Mathf.RoundToInt(_tWBCorFc) + "[-]\n";
-            } else if (_tWBCorFc < 0) {
-                _mtxt += _detailParamText[15] + "[ff0000] " + Mathf.RoundToInt(_tWBCorFc) + "[-]\n";
+            if (_tWBCool > 0) {
+                _mtxt += _detailParamText[15] + "[00ccff]+ " + Mathf.RoundToInt(_tWBCool) + "[-]\n";
+            } else if (_tWBCool < 0) {
+                _mtxt += _detailParamText[15] + "[ff0000] " + Mathf.RoundToInt(_tWBCool) + "[-]\n";
             }
             if (_pData._wHeat > 0) {
                 _mtxt += _detailParamText[16] + "[ff0000]+ " + Mathf.RoundToInt(_pData._wHeat) + "[-]\n";

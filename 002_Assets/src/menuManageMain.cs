@@ -266,20 +266,20 @@ public class menuManageMain : MonoBehaviour {
 		
 		// Arrive all achievement
 		bool isAchieved;
-		bool _arrivedAll = false;
+		bool _notAllArrived = false;
 		for(int i=1;i<= 18;i++){
 			if(SteamAchievements.GetAchievement ("ACHIEVEMENT_"+i.ToString("d2"),out isAchieved)){
 				if(!isAchieved){
-					_arrivedAll = true;
+					_notAllArrived = true;
 				}
 			}else{
 				// Not Unlock in this environment
-				_arrivedAll = true;
+				_notAllArrived = true;
 			}
 		}
 		
 		// Arrive All achievement
-		if(!_arrivedAll){
+		if(!_notAllArrived){
 			SteamAchievements.UnlockAchievement ("ACHIEVEMENT_20");
 		}
 	}

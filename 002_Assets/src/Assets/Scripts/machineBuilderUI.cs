@@ -1191,34 +1191,34 @@ public class machineBuilderUI : MonoBehaviour
             _currentBgCol = 0;
         }
 
-        Color _num0 = Color.black;
-        Color _num1 = Color.black;
-        Color _num2 = Color.black;
+        Color _daizaColor01 = Color.black;
+        Color _daizaColor02 = Color.black;
+        Color _bgColor = Color.black;
         if (_currentBgCol == 0)
         {
             _camSettingBgLabel.text = "Default";
-            ColorUtility.TryParseHtmlString(_daizaColors01[0], out _num0);
-            ColorUtility.TryParseHtmlString(_daizaColors02[0], out _num1);
-            ColorUtility.TryParseHtmlString(_bgColors[0], out _num2);
+            ColorUtility.TryParseHtmlString(_daizaColors01[0], out _daizaColor01);
+            ColorUtility.TryParseHtmlString(_daizaColors02[0], out _daizaColor02);
+            ColorUtility.TryParseHtmlString(_bgColors[0], out _bgColor);
         }
         else if (_currentBgCol == 1)
         {
             _camSettingBgLabel.text = "Dark";
-            ColorUtility.TryParseHtmlString(_daizaColors01[1], out _num0);
-            ColorUtility.TryParseHtmlString(_daizaColors02[1], out _num1);
-            ColorUtility.TryParseHtmlString(_bgColors[1], out _num2);
+            ColorUtility.TryParseHtmlString(_daizaColors01[1], out _daizaColor01);
+            ColorUtility.TryParseHtmlString(_daizaColors02[1], out _daizaColor02);
+            ColorUtility.TryParseHtmlString(_bgColors[1], out _bgColor);
         }
         else if (_currentBgCol == 2)
         {
             _camSettingBgLabel.text = "Bright";
-            ColorUtility.TryParseHtmlString(_daizaColors01[2], out _num0);
-            ColorUtility.TryParseHtmlString(_daizaColors02[2], out _num1);
-            ColorUtility.TryParseHtmlString(_bgColors[2], out _num2);
+            ColorUtility.TryParseHtmlString(_daizaColors01[2], out _daizaColor01);
+            ColorUtility.TryParseHtmlString(_daizaColors02[2], out _daizaColor02);
+            ColorUtility.TryParseHtmlString(_bgColors[2], out _bgColor);
         }
-        _daizaMat.color = _num0;
-        _daizaMat2.color = _num1;
-        _mainCam.backgroundColor = _num2;
-        RenderSettings.fogColor = _num2;
+        _daizaMat.color = _daizaColor01;
+        _daizaMat2.color = _daizaColor02;
+        _mainCam.backgroundColor = _bgColor;
+        RenderSettings.fogColor = _bgColor;
     }
 
     public void camSettingDofMode()

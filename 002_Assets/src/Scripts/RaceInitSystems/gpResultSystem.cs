@@ -34,18 +34,18 @@ public class gpResultSystem : MonoBehaviour {
 			PhotonNetwork.player.SetCustomProperties (_myProperties);
 
 			if (PhotonNetwork.isMasterClient && !_onlineGotoNext) {
-				bool _canNext = false;
+				bool _anyoneNotReady = false;
 				for (int i = 0; i < PhotonNetwork.room.PlayerCount; i++) {
 					if (NetworkSync.IsRejectID (PhotonNetwork.playerList [i].ID)) {
 						continue;
 					}
 					ExitGames.Client.Photon.Hashtable __properties = PhotonNetwork.playerList [i].CustomProperties;
 					if ((int)__properties ["state"] != 4) {
-						_canNext = true;
+						_anyoneNotReady = true;
 					}
 				}
 
-				if (!_canNext) {
+				if (!_anyoneNotReady) {
 					//次へ
 					_onlineGotoNext = true;
 					StartCoroutine (exitRaceDelay ());

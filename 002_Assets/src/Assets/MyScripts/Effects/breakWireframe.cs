@@ -58,20 +58,20 @@ public class breakWireframe : MonoBehaviour {
 					}
 				}
 
-				bool aaa = false;
+				bool isLocalPlayer = false;
 				if(!PhotonNetwork.offlineMode) {
 					if(_status._photonview.isMine && !_status._photonview.isSceneView) {
-						aaa = true;
+						isLocalPlayer = true;
 					}
 				}
 				else {
 					if(_status._myNumber == 0) {
-						aaa = true;
+						isLocalPlayer = true;
 					}
 				}
 
 				if(commonVariables._cv_raceStatus >= 1) {
-					if((_status._distanceToPlayer > 100 || config._gAlwaysSimple) && !aaa) {
+					if((_status._distanceToPlayer > 100 || config._gAlwaysSimple) && !isLocalPlayer) {
 						if(_skining) {
 							_renderer.enabled = false;
 						}
@@ -149,8 +149,8 @@ public class breakWireframe : MonoBehaviour {
 			_defaultMaterials = _renderer.materials;
 			wiremat = new Material[_renderer.materials.Length];
 			for(int i=0; i<_renderer.materials.Length; i++) {
-				int ieme = _renderer.materials[i].name.IndexOf("color5");
-				if(ieme >= 0) {
+				int color5Index = _renderer.materials[i].name.IndexOf("color5");
+				if(color5Index >= 0) {
 					wiremat[i] = _renderer.materials[i];
 				}
 				else {
@@ -164,8 +164,8 @@ public class breakWireframe : MonoBehaviour {
 			_defaultMaterials = _renderer2.materials;
 			wiremat = new Material[_renderer2.materials.Length];
 			for(int i=0; i<_renderer2.materials.Length; i++) {
-				int ieme = _renderer2.materials[i].name.IndexOf("color5");
-				if(ieme >= 0) {
+				int color5Index = _renderer2.materials[i].name.IndexOf("color5");
+				if(color5Index >= 0) {
 					wiremat[i] = _renderer2.materials[i];
 				}
 				else {

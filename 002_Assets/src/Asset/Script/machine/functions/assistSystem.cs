@@ -461,11 +461,11 @@ public class assistSystem : MonoBehaviour {
 	bool _aiFireCnnChk(){
 		foreach (GameObject _gm in commonVariables._otherPlayers){
 			if(_gm!=null){
-				var myPos = _gm.transform.position-gameObject.transform.position;
+				var relPos = _gm.transform.position-gameObject.transform.position;
 				var myRight = transform.TransformDirection(Vector3.right);
 				var myForward = transform.TransformDirection(Vector3.forward);
-				float dotR = Vector3.Dot(myRight, myPos.normalized);
-				float dotF = Vector3.Dot(myForward, myPos.normalized);
+				float dotR = Vector3.Dot(myRight, relPos.normalized);
+				float dotF = Vector3.Dot(myForward, relPos.normalized);
 				
 				if (Mathf.Abs(dotR) < 0.6f && dotF > 0){
 					float _dist = Vector3.Distance(_gm.transform.position,gameObject.transform.position);

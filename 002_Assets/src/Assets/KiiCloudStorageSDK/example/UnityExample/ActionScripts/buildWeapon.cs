@@ -293,7 +293,7 @@ public class buildWeapon : MonoBehaviour {
 			string partsId = _partsCode.Substring(_c,2);
 			string partsIdOption = _partsCode.Substring(_c+2,2);
 			_c += 4;//次の文字を読む
-			int args = int.Parse(_partsCode.Substring(_c,3));
+			int startVal = int.Parse(_partsCode.Substring(_c,3));
 			string actKind = _partsCode.Substring(_c+3,1);
 			_c += 4;//次の文字を読む
 			int actSpd = 0;
@@ -341,7 +341,7 @@ public class buildWeapon : MonoBehaviour {
 
 			//パーツアニメーション処理
 			partsAnimControl pac = _loadObj.GetComponent<partsAnimControl>();
-			pac._startVal = args;
+			pac._startVal = startVal;
 			pac._actVal = actVal;
 			pac._animationSpd = actSpd;
 			if(actKind == "B"){
