@@ -76,8 +76,7 @@ public class SoundManager : MonoBehaviour {
 	}
 
 	public void PlaySE (int index) {
-		AudioClip _clip = Resources.Load<AudioClip>("sound/se/se" + index.ToString("d2"));
-		_seSource.PlayOneShot(_clip);
+		_seSource.PlayOneShot(Resources.Load<AudioClip>("sound/se/se" + index.ToString("d2")));
 	}
 
 	public void PlaySE (SE se) {

@@ -300,8 +300,7 @@ public class machineInitialize : MonoBehaviour {
 		_breakExplosion._meshExploder.Explode();
 		yield return new WaitForSeconds(1f);
 		if(commonVariables._raceMode == 3){
-			int dp = int.Parse (commonVariables._defaultPositions.Substring(_machineStatus._myNumber*2-2, 2));
-			_aiMaster._autoCruise._startPosition = dp;
+			_aiMaster._autoCruise._startPosition = int.Parse (commonVariables._defaultPositions.Substring(_machineStatus._myNumber*2-2, 2));
 			yield return null;
 		}else{
 			_machineStatus.statusLoader();

@@ -407,8 +407,7 @@ public class menuManageMain : MonoBehaviour {
 		} else {
 			this._singleRaceMachineName.text = "[SUB] " + playerParameter._machineNameSub;
 		}
-		string _weight = "WEIGHT " + (this._status._currentWeight + playerParameter._wWeightL + playerParameter._wWeightR);
-		this._singleRaceMachineWeight.text = _weight;
+		this._singleRaceMachineWeight.text = "WEIGHT " + (this._status._currentWeight + playerParameter._wWeightL + playerParameter._wWeightR);
 		
 		// Loading Control
 		if(commonVariables._fleezeControl > 0 && this._svPanel.value >= 1){

@@ -466,8 +466,7 @@ public class movingPlayer : MonoBehaviour
 			}
 			if(commonVariables._enabledOverride || _machineStatus._currentHealth > 0)
 			{
-				float tmpXAx = _xAxis;
-				myRigid.AddTorque(transform.TransformDirection(Vector3.up) * _cornering * myRigid.mass * tmpXAx * adjustValue._adj_cornering * orCrrtabl);
+				myRigid.AddTorque(transform.TransformDirection(Vector3.up) * _cornering * myRigid.mass * _xAxis * adjustValue._adj_cornering * orCrrtabl);
 			}
 			
 			if(_yAxis < -.5f || commonVariables._jkrState == 1)

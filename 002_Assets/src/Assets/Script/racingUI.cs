@@ -370,8 +370,7 @@ public class racingUI : MonoBehaviour
 		{
 			//速度表示
 			int _spd = Mathf.RoundToInt(commonVariables._currentVelocity);
-			string _spdText = _spd.ToString();
-			this._uiSpd.text = _spdText;
+			this._uiSpd.text = _spd.ToString();
 			
 			//ランキングと周回数
 			if(commonVariables._raceMode < 3)

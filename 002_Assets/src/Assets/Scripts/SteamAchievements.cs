@@ -119,8 +119,7 @@ internal class SteamAchievements : MonoBehaviour
 		{
 			return string.Empty;
 		}
-		string name	= SteamUserStats.GetAchievementDisplayAttribute(achievementAPIName, "name");
-		return name;
+		return SteamUserStats.GetAchievementDisplayAttribute(achievementAPIName, "name");
 	}
 
 	public static bool UnlockAchievement(string achievementAPIName)

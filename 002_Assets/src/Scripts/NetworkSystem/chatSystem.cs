@@ -32,8 +32,7 @@ public class chatSystem : MonoBehaviour, ExitGames.Client.Photon.Chat.IChatClien
 			//---ng word check---
 			bool _isNgWordsContain = false;
 			for (int i = 0; i < _ngWords.Length; i++) {
-				int _index = _s.IndexOf (_ngWords [i]);
-				if (_index >= 0) {
+				if (_s.IndexOf (_ngWords [i]) >= 0) {
 					_isNgWordsContain = true;
 				}
 			}

@@ -117,9 +117,8 @@ public class aiMaster : MonoBehaviour
             if (_rank == 2f) { _rank = 2.6f; }
             if (_rank == 1f) { _rank = 2f; }
             float _bn = (_rank - 3f) * this._defaultLv * 0.08f;
-            float _alv = this._defaultLv - _bn;
 
-            this._cpuLevel = _alv;
+            this._cpuLevel = this._defaultLv - _bn;
             this._autoCruise._cpuLevel = this._cpuLevel * 0.09f;
 
             bool _downLv = false;

@@ -168,8 +168,7 @@ public class attitudeControl : MonoBehaviour
 
         if (_rayHitTarget.transform != null)
         {
-            Vector3 _hitPos = _rayHitTarget.point;
-            this.transform.position = Vector3.Lerp(this.transform.position, _hitPos, 0.9f);
+            this.transform.position = Vector3.Lerp(this.transform.position, _rayHitTarget.point, 0.9f);
         }
 
         #endregion

@@ -51,8 +51,7 @@ public class moreInfomationAstUI : MonoBehaviour {
 			}
 		}
 		if (_bo != null) {
-			float tmp = (float)_bo._currentHealth / (float)_bo._maxHealth;
-			_shield.fillAmount = tmp;
+			_shield.fillAmount = (float)_bo._currentHealth / (float)_bo._maxHealth;
 		}
 	}
 
@@ -61,20 +60,16 @@ public class moreInfomationAstUI : MonoBehaviour {
 			_status = commonVariables._lockTarget.GetComponent<machineStatus>();
 			_sManage = commonVariables._lockTarget.GetComponent<statusManagement>();
 			if (_status != null) {
-				float tmp = (float)_status._currentHealth / (float)_status._maxHealth;
-				_shield.fillAmount = tmp;
-				float tmp1 = _status._currentEnergy / _status._maxEnergy;
-				_energy.fillAmount = tmp1;
-				float tmp2 = _status._currentOrGage / 100f;
-				_override.fillAmount = tmp2;
+				_shield.fillAmount = (float)_status._currentHealth / (float)_status._maxHealth;
+				_energy.fillAmount = _status._currentEnergy / _status._maxEnergy;
+				_override.fillAmount = _status._currentOrGage / 100f;
 				
 				_orTw.enabled = false;
 				_override.alpha = 1f;
 			}
 		} else {
 			_bo = commonVariables._lockTarget.GetComponent<breakableObject>();
-			float tmp = (float)_bo._currentHealth / (float)_bo._maxHealth;
-			_shield.fillAmount = tmp;
+			_shield.fillAmount = (float)_bo._currentHealth / (float)_bo._maxHealth;
 		}
 	}
 }

@@ -91,8 +91,7 @@ public class bulletSystem : MonoBehaviour {
 			transform.rotation = _parentTransform.rotation;
 		}
 		if (_wepType == 1 && _adjustTimer > 0.2f) {
-			float nx = _trpLockPos.y;
-			float y = Mathf.Lerp(transform.position.y, nx, 8f * Time.deltaTime);
+			float y = Mathf.Lerp(transform.position.y, _trpLockPos.y, 8f * Time.deltaTime);
 			transform.position = new Vector3(transform.position.x, y, transform.position.z);
 		}
 	}
@@ -130,9 +129,8 @@ public class bulletSystem : MonoBehaviour {
 		if (_wepType == 0 && _targetObj == null) {
 			RaycastHit hit;
 			if (Physics.Raycast(transform.position, transform.TransformDirection(Vector3.down), out hit, 100f, _mask.value)) {
-				float tmp = hit.distance;
 
-				diff = tmp - _startHeight;
+				diff = hit.distance - _startHeight;
 			} else {
 				diff = 0f;
 			}
