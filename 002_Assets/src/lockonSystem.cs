@@ -69,7 +69,7 @@ public class lockonSystem : MonoBehaviour
 								if(temp_Range <= lockonRange)
 								{
 									Vector3 relativeDirection = otherPlayer.transform.position - transform.position;
-									Vector3 tForward = transform.TransformDirection(Vector3.right);
+									Vector3 tRight = transform.TransformDirection(Vector3.right);
 									Vector3 tBehind;
 									if(!_machineStatus._isTurned)
 									{
@@ -80,7 +80,7 @@ public class lockonSystem : MonoBehaviour
 										tBehind = transform.TransformDirection(-Vector3.forward);
 									}
 									
-									float ang = Vector3.Dot(tForward, relativeDirection.normalized);
+									float ang = Vector3.Dot(tRight, relativeDirection.normalized);
 									float angB = Vector3.Dot(tBehind, relativeDirection.normalized);
 									if(Mathf.Abs(ang) < 0.6f && angB > 0)
 									{

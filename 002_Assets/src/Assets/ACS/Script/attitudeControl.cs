@@ -246,7 +246,7 @@ public class attitudeControl : MonoBehaviour
 
     private IEnumerator calcHeight()
     {
-        bool _miniboo = true;
+        bool _goingUp = true;
         float _t03 = 0.8f;
 
         while (true)
@@ -256,7 +256,7 @@ public class attitudeControl : MonoBehaviour
             {
                 yield return null;
 
-                if (_miniboo)
+                if (_goingUp)
                 {
                     _t03 = 0.8f - this._heightAdjuster;
                     this._heightAdjuster += Time.deltaTime * _t03 * _ease;
@@ -269,8 +269,8 @@ public class attitudeControl : MonoBehaviour
 
                 if (Mathf.Abs(this._heightAdjuster) > 0.7f)
                 {
-                    _miniboo = !_miniboo;
-                    if (_miniboo) { _t03 = 0.8f; }
+                    _goingUp = !_goingUp;
+                    if (_goingUp) { _t03 = 0.8f; }
                     else { _t03 = -0.8f; }
                     break;
                 }
